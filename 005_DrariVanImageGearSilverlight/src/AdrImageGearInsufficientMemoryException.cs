@@ -1,0 +1,8 @@
+namespace LanvoTor
+{
+    public class AdrImageGearInsufficientMemoryException : imageGearException
+    {
+        public AdrImageGearInsufficientMemoryException(int errCount, string errMsg)
+            : base(errCount, errMsg) { }
+    }
+}

@@ -1,0 +1,7 @@
+namespace LanvoTor
+{
+    public enum enumRecordingType
+    {
+        None, Cephalo, Panorama, Dent, CT
+    };
+}
