@@ -237,7 +237,7 @@ namespace LanvoTor {
 
             static Save() {
                 // Neo_Save.iniのパスを取得
-                string strDir = Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location);
+                string strDir = Path.GetDirectoryName(global::System.Reflection.Assembly.GetEntryAssembly().Location);
                 _strIniFilePath = Path.Combine(strDir, INI_NAME);
 
                 // Neo_Save.iniの存在を確認
@@ -420,7 +420,7 @@ namespace LanvoTor {
 
             static Print() {
                 // Neo_PrintManager.iniのパスを取得
-                string strDir = Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location);
+                string strDir = Path.GetDirectoryName(global::System.Reflection.Assembly.GetEntryAssembly().Location);
                 _strIniFilePath = Path.Combine(strDir, INI_NAME);
 
                 // Neo_PrintManager.iniの存在を確認
@@ -567,7 +567,7 @@ namespace LanvoTor {
 
             static BackUp() {
                 // Neo_BackUp.iniのパスを取得
-                string strDir = Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location);
+                string strDir = Path.GetDirectoryName(global::System.Reflection.Assembly.GetEntryAssembly().Location);
                 _strIniFilePath = Path.Combine(strDir, INI_NAME);
 
                 // Neo_BackUp.iniの存在を確認
@@ -684,7 +684,7 @@ namespace LanvoTor {
 
             static BackUpErr() {
                 // Neo_BackUpErr.iniのパスを取得
-                string strDir = Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location);
+                string strDir = Path.GetDirectoryName(global::System.Reflection.Assembly.GetEntryAssembly().Location);
                 _strIniFilePath = Path.Combine(strDir, INI_NAME);
 
                 // Neo_BackUpErr.iniの存在を確認
@@ -797,7 +797,7 @@ namespace LanvoTor {
 
             static Restore() {
                 // Neo_Restore.iniのパスを取得
-                string strDir = Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location);
+                string strDir = Path.GetDirectoryName(global::System.Reflection.Assembly.GetEntryAssembly().Location);
                 _strIniFilePath = Path.Combine(strDir, INI_NAME);
 
                 // Neo_Restore.iniの存在を確認

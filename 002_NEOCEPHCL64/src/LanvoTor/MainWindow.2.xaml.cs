@@ -152,7 +152,7 @@ namespace LanvoTor
             bool boo = pri_clsCCD.ReadDigiCephIniString();
             if (boo == false)
             {
-                ZenrenexMessageBox.Show(strGetString(70010), "", ZenrenexMessageBox.EnBtnFlag.OK);
+                AdrMessageBox.Show(strGetString(70010), "", AdrMessageBox.EnBtnFlag.OK);
                 Close();
                 return;
             }
@@ -260,7 +260,7 @@ namespace LanvoTor
             //余分に撮影し
             if ((!IsTomo(pri_clsCCD.pri_iSelectMode) && (pri_clsCCD.g_iRealPictTime > 0)) || (IsTomo(pri_clsCCD.pri_iSelectMode) && (pri_clsCCD.g_iRealPictTime >= 8)))
             {
-                if (ZenrenexMessageBox.ShowSmall(strGetString(10417), "", ZenrenexMessageBox.EnBtnFlag.YesNo) == ZenrenexMessageBox.EnResult.YES)
+                if (AdrMessageBox.ShowSmall(strGetString(10417), "", AdrMessageBox.EnBtnFlag.YesNo) == AdrMessageBox.EnResult.YES)
                 {
                     vSetStat(12);
 
@@ -291,7 +291,7 @@ namespace LanvoTor
                 }
                 else
                 {
-                    if (ZenrenexMessageBox.ShowSmall(strGetString(16005), "", ZenrenexMessageBox.EnBtnFlag.YesNo) != ZenrenexMessageBox.EnResult.YES)
+                    if (AdrMessageBox.ShowSmall(strGetString(16005), "", AdrMessageBox.EnBtnFlag.YesNo) != AdrMessageBox.EnResult.YES)
                     {
                         return;
                     }
@@ -375,7 +375,7 @@ namespace LanvoTor
             {
                 //起動失敗
                 m_BooLoad = false;
-                ZenrenexMessageBox.ShowSmall(strGetString(31003), "", ZenrenexMessageBox.EnBtnFlag.OK);
+                AdrMessageBox.ShowSmall(strGetString(31003), "", AdrMessageBox.EnBtnFlag.OK);
                 Close();
                 return;
             }
@@ -585,14 +585,14 @@ namespace LanvoTor
             //１枚目
             if (File.Exists(DataFilePath + @"\0001.raw") == false)
             {
-                ZenrenexMessageBox.ShowSmall(strGetString(20210) + "\n" + DataFilePath + @"\0001.raw", "", ZenrenexMessageBox.EnBtnFlag.OK);
+                AdrMessageBox.ShowSmall(strGetString(20210) + "\n" + DataFilePath + @"\0001.raw", "", AdrMessageBox.EnBtnFlag.OK);
                 bResult = false;
             }
 
             //２枚目
             if (File.Exists(DataFilePath + @"\0002.raw") == false)
             {
-                ZenrenexMessageBox.ShowSmall(strGetString(20210) + "\n" + DataFilePath + @"\0002.raw", "", ZenrenexMessageBox.EnBtnFlag.OK);
+                AdrMessageBox.ShowSmall(strGetString(20210) + "\n" + DataFilePath + @"\0002.raw", "", AdrMessageBox.EnBtnFlag.OK);
                 bResult = false;
             }
 
@@ -709,7 +709,7 @@ namespace LanvoTor
             }
 
             // 年齢計算
-            ZenrenexCommon.GetAge(lstPtt[0].dtBirthDay.Year, lstPtt[0].dtBirthDay.Month, lstPtt[0].dtBirthDay.Day, out iAge, out iMonth);
+            AdrCommon.GetAge(lstPtt[0].dtBirthDay.Year, lstPtt[0].dtBirthDay.Month, lstPtt[0].dtBirthDay.Day, out iAge, out iMonth);
 
             // 患者情報表示
             SetPatientInfo(
@@ -954,7 +954,7 @@ namespace LanvoTor
                     System.Windows.Forms.Cursor objCur = System.Windows.Forms.Cursor.Current;
                     System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
 
-                    if (ZenrenexMessageBox.ShowSmall(RES_STR_MES_9, "", ZenrenexMessageBox.EnBtnFlag.OKCancel, ZenrenexMessageBox.EnResult.OK) == ZenrenexMessageBox.EnResult.CANCEL)
+                    if (AdrMessageBox.ShowSmall(RES_STR_MES_9, "", AdrMessageBox.EnBtnFlag.OKCancel, AdrMessageBox.EnResult.OK) == AdrMessageBox.EnResult.CANCEL)
                     {
                         //ﾈｯﾄﾜｰｸ接続切断用
                         pri_clsCCDdll.pub_booLanErr = true;
@@ -1007,8 +1007,8 @@ namespace LanvoTor
                                 if (iStat1 != 0)
                                 {
                                     tmStart.Enabled = false;
-                                    ZenrenexMessageBox.ShowSmall(strGetString(11458) + "\nCmd : TM0", "", ZenrenexMessageBox.EnBtnFlag.OK);
-                                    ZenrenexCommon.LogOutput(strGetString(11458) + "\nCmd : TM0", "Ceph_C_Err");
+                                    AdrMessageBox.ShowSmall(strGetString(11458) + "\nCmd : TM0", "", AdrMessageBox.EnBtnFlag.OK);
+                                    AdrCommon.LogOutput(strGetString(11458) + "\nCmd : TM0", "Ceph_C_Err");
                                     Wait.CloseWaitForm();
                                     Close();
                                     return;
@@ -1053,8 +1053,8 @@ namespace LanvoTor
                             if (iStat2 != 0)
                             {
                                 tmStart.Enabled = false;
-                                ZenrenexMessageBox.ShowSmall(strGetString(11458) + "\nCmd : PS/c1", "", ZenrenexMessageBox.EnBtnFlag.OK);
-                                ZenrenexCommon.LogOutput(strGetString(11458) + "\nCmd : PS/c1", "Ceph_C_Err");
+                                AdrMessageBox.ShowSmall(strGetString(11458) + "\nCmd : PS/c1", "", AdrMessageBox.EnBtnFlag.OK);
+                                AdrCommon.LogOutput(strGetString(11458) + "\nCmd : PS/c1", "Ceph_C_Err");
                                 Wait.CloseWaitForm();
                                 Close();
                                 return;

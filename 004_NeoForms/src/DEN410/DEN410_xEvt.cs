@@ -11,7 +11,7 @@ namespace LanvoTor{
         #region ---------------------　変数宣言　---------------------
 
         private static DataBaseAccess _WindowInstance;
-        private ZenrenexDefine.EnDialogResult _enDialogResult;
+        private AdrDefine.EnDialogResult _enDialogResult;
         private static bool _blnCancel;//中断フラグ
 
         private enum EnConnectState{Close,//初期値(未接続)
@@ -56,7 +56,7 @@ namespace LanvoTor{
         /// <summary>
         /// ダイアログ結果のセットOK/Cancel
         /// </summary>
-        public ZenrenexDefine.EnDialogResult enDialogResult{
+        public AdrDefine.EnDialogResult enDialogResult{
             get { return _enDialogResult; }
             set { _enDialogResult = value; }
         }
@@ -71,7 +71,7 @@ namespace LanvoTor{
             try{
                 _blnCancel = true;
             }catch(Exception ex){
-                ZenrenexException.Process(ex);}
+                AdrException.Process(ex);}
         }
 
         /// <summary>
@@ -89,7 +89,7 @@ namespace LanvoTor{
                 MultiDisplay.CenterizeWindow_ForNeoPremDefault(this);
                 btnCancel.Focus();
             }catch(Exception ex){
-                ZenrenexException.Process(ex);}
+                AdrException.Process(ex);}
         }
 
         #endregion
@@ -100,8 +100,8 @@ namespace LanvoTor{
         private static void WorkerStaticDBConnect() {
             while (true) {
                 //１秒ごとにデータベース接続を試みる
-                ZenrenexDb.Result enResult = ZenrenexDb.Connect(ZenrenexIni.System.DatabaseDb, 
-                                                    ZenrenexIni.System.DatabaseUser, ZenrenexIni.System.DatabasePassword);
+                ZenrenexDb.Result enResult = ZenrenexDb.Connect(AdrIni.System.DatabaseDb, 
+                                                    AdrIni.System.DatabaseUser, AdrIni.System.DatabasePassword);
                 if (enResult == ZenrenexDb.Result.Ok) {//接続成功
                     _enConnectState = EnConnectState.Open;
                     return;
@@ -127,7 +127,7 @@ namespace LanvoTor{
                     e.Handled = true;
                 }
             }catch(Exception ex){
-                ZenrenexException.Process(ex);}
+                AdrException.Process(ex);}
         }
 
         /// <summary>
@@ -147,12 +147,12 @@ namespace LanvoTor{
             //データベース接続スレッド起動
             threadDB.Start();
             
-            while (_nConnectCnt < Convert.ToInt32(ZenrenexIni.Param.DataBaseRetry)) {
+            while (_nConnectCnt < Convert.ToInt32(AdrIni.Param.DataBaseRetry)) {
                 System.Windows.Forms.Application.DoEvents();
                 if (_enConnectState == EnConnectState.Open) {
                     return true;//常駐プログラムに限らず汎用的にここで即時reurnする
                 } else if (_enConnectState == EnConnectState.InvalidIdPassword) {
-                    ZenrenexMessageBox.ShowSmall("LangMsg0911", "", ZenrenexMessageBox.EnBtnFlag.Ok);
+                    AdrMessageBox.ShowSmall("LangMsg0911", "", AdrMessageBox.EnBtnFlag.Ok);
                     return false;
                 }
             }
@@ -371,7 +371,7 @@ namespace LanvoTor{
                     imgThumbnail.Source = null;
                     _strImagePath = value;
                     if (System.IO.File.Exists(_strImagePath)) {
-                        ZenrenexCommon.SetImageSource(imgThumbnail, _strImagePath);
+                        AdrCommon.SetImageSource(imgThumbnail, _strImagePath);
                     } else {
                         imgThumbnail.Source = new BitmapImage(new System.Uri("/NeoResource;component/Resource/x.png", System.UriKind.Relative));
                     }

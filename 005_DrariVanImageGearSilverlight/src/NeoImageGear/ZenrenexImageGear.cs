@@ -338,12 +338,12 @@ namespace LanvoTor
 
         private Result ReadGijiColorPalette()
         {
-            if (!ZenrenexIni.Param.Exists)
+            if (!AdrIni.Param.Exists)
             {
                 return Result.Success;
             }
 
-            string strFile = ZenrenexCommon.GetAppPath() + "\\" + ZenrenexIni.Param.GijiColor_PaletteFile;
+            string strFile = AdrCommon.GetAppPath() + "\\" + AdrIni.Param.GijiColor_PaletteFile;
 
             if (!System.IO.File.Exists(strFile))
             {
@@ -483,7 +483,7 @@ namespace LanvoTor
                     _nErrCode = nErrVal;
             }                                       /* YX-003：ステージを飛ばしたときのエラーコードを止め絵に送るように処理追加 END */
 
-            ZenrenexCommon.LogOutput(sb.ToString(), IMAGEGEAR_ERR_LOG_FILENAME);
+            AdrCommon.LogOutput(sb.ToString(), IMAGEGEAR_ERR_LOG_FILENAME);
 
             IGLib.IG_error_clear();
             return Result.Error;
@@ -501,7 +501,7 @@ namespace LanvoTor
                 strMsg = strMsg + e.Message + Environment.NewLine;
                 strMsg = strMsg + e.StackTrace;
 
-                ZenrenexCommon.LogOutput(strMsg, IMAGEGEAR_ERR_LOG_FILENAME);
+                AdrCommon.LogOutput(strMsg, IMAGEGEAR_ERR_LOG_FILENAME);
 
                 return Result.Error;
             }

@@ -155,11 +155,11 @@ namespace LanvoTor
 					_strPan2_PICT_LINECOLOR = AdrIni.getString(_strIniFilePath, "ExOption", "PictLineColor", "0");
 
 					// [DEBUG]
-					_strPan2_PROCESS = AdrIni.getString(_strIniFilePath, "ExOption", "PROCESS", "0");
-					_strPan2_PARAM = AdrIni.getString(_strIniFilePath, "ExOption", "PARAM", "0");
-					_strPan2_CHECKSTATE = AdrIni.getString(_strIniFilePath, "ExOption", "CHECKSTATE", "0");
-					_strPan2_DEBUG4 = AdrIni.getString(_strIniFilePath, "ExOption", "DEBUG4", "0");
-					_strPan2_OUTPUT = AdrIni.getString(_strIniFilePath, "ExOption", "OUTPUT", "0");
+					_strPan2_PROCESS = AdrIni.getString(_strIniFilePath, "DEBUG", "PROCESS", "0");
+					_strPan2_PARAM = AdrIni.getString(_strIniFilePath, "DEBUG", "PARAM", "0");
+					_strPan2_CHECKSTATE = AdrIni.getString(_strIniFilePath, "DEBUG", "CHECKSTATE", "0");
+					_strPan2_DEBUG4 = AdrIni.getString(_strIniFilePath, "DEBUG", "DEBUG4", "0");
+					_strPan2_OUTPUT = AdrIni.getString(_strIniFilePath, "DEBUG", "OUTPUT", "0");
 
 
                     // [DLL]
@@ -263,7 +263,7 @@ namespace LanvoTor
 
 					return true;
 				}
-				catch(System.Exception){
+				catch(global::System.Exception){
 					return false;
 				}	
 			}
@@ -394,7 +394,7 @@ namespace LanvoTor
 
 					return true;
 				}
-				catch(System.Exception){
+				catch(global::System.Exception){
 					return false;
 				}
 			}
@@ -444,7 +444,7 @@ namespace LanvoTor
 
                     return true;
                 }
-                catch (System.Exception)
+                catch (global::System.Exception)
                 {
                     return false;
                 }
@@ -458,7 +458,7 @@ namespace LanvoTor
 
                     return true;
                 }
-                catch (System.Exception)
+                catch (global::System.Exception)
                 {
                     return false;
                 }
@@ -512,7 +512,7 @@ namespace LanvoTor
 
                     return true;
                 }
-                catch (System.Exception)
+                catch (global::System.Exception)
                 {
                     return false;
                 }
@@ -526,7 +526,7 @@ namespace LanvoTor
 
                     return true;
                 }
-                catch (System.Exception)
+                catch (global::System.Exception)
                 {
                     return false;
                 }

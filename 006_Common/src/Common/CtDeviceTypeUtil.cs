@@ -11,16 +11,16 @@ namespace LanvoTor
         /// CT装置専用ini名を取得（CT装置以外はnull）
         /// </summary>
         /// <returns></returns>
-        public static string GetIniFileName(this ZenrenexDefine.EnCtDeviceType devicetype)
+        public static string GetIniFileName(this AdrDefine.EnCtDeviceType devicetype)
         {
             switch (devicetype)
             {
-                case ZenrenexDefine.EnCtDeviceType.AUGE: return "AUGE.ini";
-                case ZenrenexDefine.EnCtDeviceType.Alioth: return "Alioth.ini";
-                case ZenrenexDefine.EnCtDeviceType.AZ3000CT: return "AZ3000CT.ini";
-                case ZenrenexDefine.EnCtDeviceType.Alphard3030: return "Alphard.ini";
-                case ZenrenexDefine.EnCtDeviceType.Alphard2520: return "Alphard.ini";
-                case ZenrenexDefine.EnCtDeviceType.PSR9000N: return "PSR9000N.ini";
+                case AdrDefine.EnCtDeviceType.AUGE: return "AUGE.ini";
+                case AdrDefine.EnCtDeviceType.Alioth: return "Alioth.ini";
+                case AdrDefine.EnCtDeviceType.AZ3000CT: return "AZ3000CT.ini";
+                case AdrDefine.EnCtDeviceType.Alphard3030: return "Alphard.ini";
+                case AdrDefine.EnCtDeviceType.Alphard2520: return "Alphard.ini";
+                case AdrDefine.EnCtDeviceType.PSR9000N: return "PSR9000N.ini";
                 default: return null;
             }
         }
@@ -29,16 +29,16 @@ namespace LanvoTor
         /// CT装置専用補正パラメータファイル名を取得（CT装置以外はnull）
         /// </summary>
         /// <returns></returns>
-        public static string GetCalcFileName(this ZenrenexDefine.EnCtDeviceType devicetype)
+        public static string GetCalcFileName(this AdrDefine.EnCtDeviceType devicetype)
         {
             switch (devicetype)
             {
-                case ZenrenexDefine.EnCtDeviceType.AUGE: return "NeoAugeCalc.exe";
-                case ZenrenexDefine.EnCtDeviceType.Alioth: return "NeoAliothCalc.exe";
-                case ZenrenexDefine.EnCtDeviceType.AZ3000CT: return "NeoAzCtCalc.exe";
-                case ZenrenexDefine.EnCtDeviceType.Alphard3030: return "NeoAlphardCalc.exe";
-                case ZenrenexDefine.EnCtDeviceType.Alphard2520: return "NeoAlphard2Calc.exe";
-                case ZenrenexDefine.EnCtDeviceType.PSR9000N: return "NeoPsrCalc.exe";
+                case AdrDefine.EnCtDeviceType.AUGE: return "NeoAugeCalc.exe";
+                case AdrDefine.EnCtDeviceType.Alioth: return "NeoAliothCalc.exe";
+                case AdrDefine.EnCtDeviceType.AZ3000CT: return "NeoAzCtCalc.exe";
+                case AdrDefine.EnCtDeviceType.Alphard3030: return "NeoAlphardCalc.exe";
+                case AdrDefine.EnCtDeviceType.Alphard2520: return "NeoAlphard2Calc.exe";
+                case AdrDefine.EnCtDeviceType.PSR9000N: return "NeoPsrCalc.exe";
                 default: return null;
             }
         }
@@ -47,12 +47,12 @@ namespace LanvoTor
         /// CT系装置かどうか
         /// </summary>
         /// <returns></returns>
-        public static bool IsCt(this ZenrenexDefine.EnCtDeviceType devicetype)
+        public static bool IsCt(this AdrDefine.EnCtDeviceType devicetype)
         {
             try
             {
                 //装置なしは0
-                return ((int) devicetype != 0 && Enum.IsDefined(typeof (ZenrenexDefine.EnCtDeviceType), devicetype));
+                return ((int) devicetype != 0 && Enum.IsDefined(typeof (AdrDefine.EnCtDeviceType), devicetype));
             }
             catch
             {
@@ -65,15 +65,15 @@ namespace LanvoTor
         /// </summary>
         /// <param name="nDevId"></param>
         /// <returns></returns>
-        public static ZenrenexDefine.EnCtDeviceType GetDeviceType(int nDevId)
+        public static AdrDefine.EnCtDeviceType GetDeviceType(int nDevId)
         {
-            if (220 <= nDevId && nDevId <= 225) { return ZenrenexDefine.EnCtDeviceType.AUGE; }
-            else if (230 <= nDevId && nDevId <= 233) { return ZenrenexDefine.EnCtDeviceType.Alioth; }
-            else if (240 <= nDevId && nDevId <= 243) { return ZenrenexDefine.EnCtDeviceType.AZ3000CT; }
-            else if ( 250 == nDevId ) { return ZenrenexDefine.EnCtDeviceType.Alphard3030; }
-            else if ( 260 == nDevId ) { return ZenrenexDefine.EnCtDeviceType.Alphard2520; }
-            else if ( 270 == nDevId ) { return ZenrenexDefine.EnCtDeviceType.PSR9000N; }
-            else { return ZenrenexDefine.EnCtDeviceType.NotCt; }
+            if (220 <= nDevId && nDevId <= 225) { return AdrDefine.EnCtDeviceType.AUGE; }
+            else if (230 <= nDevId && nDevId <= 233) { return AdrDefine.EnCtDeviceType.Alioth; }
+            else if (240 <= nDevId && nDevId <= 243) { return AdrDefine.EnCtDeviceType.AZ3000CT; }
+            else if ( 250 == nDevId ) { return AdrDefine.EnCtDeviceType.Alphard3030; }
+            else if ( 260 == nDevId ) { return AdrDefine.EnCtDeviceType.Alphard2520; }
+            else if ( 270 == nDevId ) { return AdrDefine.EnCtDeviceType.PSR9000N; }
+            else { return AdrDefine.EnCtDeviceType.NotCt; }
         }
     }
 

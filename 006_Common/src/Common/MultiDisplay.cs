@@ -55,7 +55,7 @@ namespace LanvoTor
             // 接続ディスプレイ数が2枚未満
             // ※一時的にマルチディスプレイ解除できるようにするために、薔薇！のインストール時に
             //   「複数のディスプレイを接続しても、シングルディスプレイ動作します」を設定することにした
-            if ((ZenrenexIni.Param.Multi_Display_Mode != 0) || (WinForms.Screen.AllScreens.Length <= 1)) 
+            if ((AdrIni.Param.Multi_Display_Mode != 0) || (WinForms.Screen.AllScreens.Length <= 1)) 
             {
                 return EnScreenModeCheck.SingleScreen;
             }
@@ -97,15 +97,15 @@ namespace LanvoTor
                         break;
                     }
                 case EnScreenModeCheck.ResolutionDiffer:
-                    if (!ZenrenexIni.System.DisplayDifferentSizeMessageFlag)
+                    if (!AdrIni.System.DisplayDifferentSizeMessageFlag)
                     {
-                        ZenrenexMessageBox.ShowMiddle("{0067}", "",
-                                                 ZenrenexMessageBox.EnBtnFlag.EnBtnOK);
+                        AdrMessageBox.ShowMiddle("{0067}", "",
+                                                 AdrMessageBox.EnBtnFlag.EnBtnOK);
                     }
                     break;
                 case EnScreenModeCheck.NotHorizontal:
-                    ZenrenexMessageBox.ShowMiddle("{0068}", "",
-                                             ZenrenexMessageBox.EnBtnFlag.EnBtnOK);
+                    AdrMessageBox.ShowMiddle("{0068}", "",
+                                             AdrMessageBox.EnBtnFlag.EnBtnOK);
                     break;
             }
         }
@@ -127,7 +127,7 @@ namespace LanvoTor
             if (_bDualDisplayMode)
             {
                 // ディフォルト表示設定:１にすると画面１を返す。（２だと画面３を返す。実質２画面モード用）
-                if (ZenrenexIni.Param.Primary_Display == 1)
+                if (AdrIni.Param.Primary_Display == 1)
                 {
                     return WinForms.Screen.PrimaryScreen;
                 }
@@ -152,7 +152,7 @@ namespace LanvoTor
             if (_bDualDisplayMode)
             {
                 // ディフォルト表示設定:１にすると画面１を返す。（２だと画面３を返す。実質２画面モード用）
-                if (ZenrenexIni.Param.Primary_Display == 1)
+                if (AdrIni.Param.Primary_Display == 1)
                 {
                     return _scrnWinSystemSecondary;
                 }
@@ -175,7 +175,7 @@ namespace LanvoTor
         {
             if (_bDualDisplayMode)
             {
-                if (ZenrenexIni.Param.Image_Display_2D == 1)
+                if (AdrIni.Param.Image_Display_2D == 1)
                 {
                     return WinForms.Screen.PrimaryScreen;
                 }
@@ -197,7 +197,7 @@ namespace LanvoTor
         {
             if (_bDualDisplayMode)
             {
-                if (ZenrenexIni.Param.Image_Display_3D == 1)
+                if (AdrIni.Param.Image_Display_3D == 1)
                 {
                     return WinForms.Screen.PrimaryScreen;
                 }

@@ -8,6 +8,15 @@ namespace LanvoTor
 {
     public abstract class OrderFileAccessBase
     {
+        /// <summary>
+        /// オーダーファイルの項目名（島津形式：Pat*/Perf*、Medasys形式：DICOMの属性名）
+        /// </summary>
+        public enum enOrderListColumn
+        {
+            PatID, PatNameKana, PatNameKanji, PatNameRoma, PatSex, PatBirthday, PerfNameKanji, PerfNameKana,
+            PatientID, PatientsName, PatientsSex, PatientsBirthDate, OperatorsName
+        }
+
         // ファイルの情報
         public class TryGetDictionary : Dictionary<string, string>
         {
@@ -134,14 +143,14 @@ namespace LanvoTor
                 // オーダーを削除するより、エラーで落としたらわからないので追加
                 if (GetPttBirthdate() == default(DateTime))
                 {
-                    ZenrenexMessageBox.ShowSmall("患者の誕生日が不正な日付です。", "", ZenrenexMessageBox.EnBtnFlag.EnBtnOK);
+                    AdrMessageBox.ShowSmall("患者の誕生日が不正な日付です。", "", AdrMessageBox.EnBtnFlag.EnBtnOK);
                     return false;
                 }
                 #endregion
             }
             catch (Exception e)
             {
-                ZenrenexException.Process(e);
+                AdrException.Process(e);
                 return false;
             }
             finally
@@ -203,7 +212,7 @@ namespace LanvoTor
             }
             catch (Exception e)
             {
-                ZenrenexException.Process(e);
+                AdrException.Process(e);
                 return "";
             }
             finally
@@ -339,6 +348,59 @@ namespace LanvoTor
             }
 
             return strPerformer;
+        }
+    }
+
+    /// <summary>
+    /// Medasys形式のオーダー情報分析クラス（項目=値の行、項目名はDICOMの属性名）
+    /// </summary>
+    public class OrderFileAccessMedasys : OrderFileAccessShimadzu
+    {
+        /// <summary>
+        /// 患者名の3つの表記（DICOMの人名：ローマ字=漢字=カナ）
+        /// </summary>
+        public class TPttName
+        {
+            public string strRomanName = "";
+            public string strKanjiName = "";
+            public string strKanaName = "";
+        }
+
+        /// <summary>
+        /// オーダーファイルオブジェクトの初期化
+        /// </summary>
+        /// <param name="strOrderFilePath">オーダーファイルのパス</param>
+        public OrderFileAccessMedasys(string strOrderFilePath) : base(strOrderFilePath)
+        {
+        }
+
+        /// <summary>
+        /// 患者名を3つの表記に分ける
+        /// </summary>
+        public TPttName GetPttNameIn3Form()
+        {
+            TPttName name = new TPttName();
+            string[] strNames = _dicOrderData[enOrderListColumn.PatientsName.ToString()].Split('=');
+            name.strRomanName = strNames[0];
+            if (strNames.Length > 1) { name.strKanjiName = strNames[1]; }
+            if (strNames.Length > 2) { name.strKanaName = strNames[2]; }
+            return name;
+        }
+
+        /// <summary>
+        /// 患者の生年月日を取得する
+        /// </summary>
+        public override DateTime GetPttBirthdate()
+        {
+            return SplitDateString(_dicOrderData[enOrderListColumn.PatientsBirthDate.ToString()]);
+        }
+
+        /// <summary>
+        /// オーダー情報から撮影者名を得る
+        /// </summary>
+        public override string GetPhotographerName()
+        {
+            return _dicOrderData[enOrderListColumn.OperatorsName.ToString()];
         }
     }
 }

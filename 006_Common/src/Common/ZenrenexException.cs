@@ -5,7 +5,7 @@ namespace LanvoTor
     /// <summary>
     /// 例外処理クラス：ログ出力とメッセージ表示
     /// </summary>
-    public class ZenrenexException
+    public class AdrException
     {
         /// <summary>
         /// 例外をログに記録し、画面に表示する
@@ -20,7 +20,7 @@ namespace LanvoTor
             }
             strLog = strLog + e.Message + Environment.NewLine;
             strLog += e.StackTrace;
-            ZenrenexCommon.LogOutput(strLog, "LanvoTor_Err.log");
+            AdrCommon.LogOutput(strLog, "LanvoTor_Err.log");
             Show(e);
         }
 
@@ -31,7 +31,7 @@ namespace LanvoTor
         {
             string strMessage = "An unexpected error occured.\nPlease send the following information to your dealer.";
             strMessage = strMessage + Environment.NewLine + e.Message;
-            ZenrenexMessageBox.ShowMiddle(strMessage, "", ZenrenexMessageBox.EnBtnFlag.EnBtnOK);
+            AdrMessageBox.ShowMiddle(strMessage, "", AdrMessageBox.EnBtnFlag.EnBtnOK);
         }
     }
 }

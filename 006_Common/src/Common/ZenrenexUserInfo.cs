@@ -6,7 +6,7 @@ using System.Windows.Controls;
 
 namespace LanvoTor
 {
-    public class ZenrenexUserInfo
+    public class AdrUserInfo
     {
         // DLLをインポート:StringCryption.dllの場所は、DllImportで指定されているパスから検索
         [DllImport("CryptionString.dll")]
@@ -19,7 +19,7 @@ namespace LanvoTor
         /// ユーザー情報ファイル登録・読込用コンストラクタ
         /// </summary>
         /// <param name="strPathName">ユーザー情報ファイルへのパスを含む文字列</param>
-        public ZenrenexUserInfo(string strPathName)
+        public AdrUserInfo(string strPathName)
         {
             _strUserInfoFilePath = "";
             _userArray = null;
@@ -33,7 +33,7 @@ namespace LanvoTor
             else
             {
                 // 対象ファイルパス（フルパス）
-                LoadFile(Path.Combine(ZenrenexCommon.GetAppPath(), strPathName));
+                LoadFile(Path.Combine(AdrCommon.GetAppPath(), strPathName));
             }
         }
 
@@ -231,7 +231,7 @@ namespace LanvoTor
         /// <returns></returns>
         public static bool CheckSingleByteNumeric(string strGetStr)
         {
-            if (!ZenrenexCommon.CheckSingleByte(strGetStr.Trim()))    // 100607 追加
+            if (!AdrCommon.CheckSingleByte(strGetStr.Trim()))    // 100607 追加
             {
                 return false;
             }

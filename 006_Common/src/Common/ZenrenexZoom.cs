@@ -4,7 +4,7 @@ using System.Windows.Controls;
 
 namespace LanvoTor
 {
-    public class ZenrenexZoom
+    public class AdrZoom
     {
         public static double[] nZoomRatio = {0.25, 0.50, 2.00 / 3.00, 1.00, 1.50, 2.00, 3.00, 4.00, 5.00};
         public const int ciInitRatio = 3;
@@ -17,7 +17,7 @@ namespace LanvoTor
         /// <summary>
         /// コンストラクタ
         /// </summary>
-        public ZenrenexZoom()
+        public AdrZoom()
         {
             _nIndex = 3;
         }

@@ -6,7 +6,7 @@ using System.IO;
 
 namespace LanvoTor
 {
-	public static partial class ZenrenexIni
+	public static partial class AdrIni
 	{
 		public static partial class Param
 		{

@@ -651,8 +651,8 @@ namespace LanvoTor
             public static string IrradiationFilePath
             {
                 get {
-                    string dir = System.IO.Path.GetDirectoryName(System.Windows.Application.ResourceAssembly.Location);
-                    return System.IO.Path.Combine(dir, _strParam_IRRADIATION_FILEPATH);
+                    string dir = global::System.IO.Path.GetDirectoryName(global::System.Windows.Application.ResourceAssembly.Location);
+                    return global::System.IO.Path.Combine(dir, _strParam_IRRADIATION_FILEPATH);
                 }
                 set { _strParam_IRRADIATION_FILEPATH = value;
                 }
@@ -681,7 +681,7 @@ namespace LanvoTor
             static Param()
             {
                 // iniファイルパス
-                string dir = System.IO.Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
+                string dir = global::System.IO.Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
                 _strIniFilePath = Path.Combine(dir, INI_NAME);
 
                 // iniファイル存在チェック

@@ -23,12 +23,21 @@ namespace LanvoTor {
 		/// <summary>
 		/// ボタンの表示
 		/// </summary>
-		public enum EnBtnFlag { EnBtnNone = 0, EnBtnYesNo, EnBtnOK, EnBtnCancel, EnBtnYesNoCancel, EnBtnOKCancel };
+		public enum EnBtnFlag { EnBtnNone = 0, EnBtnYesNo, EnBtnOK, EnBtnCancel, EnBtnYesNoCancel, EnBtnOKCancel,
+			// 呼び出し元で使われている別名
+			YesNo = EnBtnYesNo,
+			OK = EnBtnOK, Ok = EnBtnOK, eOK = EnBtnOK, enOK = EnBtnOK, enOk = EnBtnOK, Btn_Ok = EnBtnOK, MSGBTN_OK = EnBtnOK, Small_OK = EnBtnOK,
+			Yes = EnBtnOK, close = EnBtnOK, Btn_Close = EnBtnOK,
+			Btn_Cancel = EnBtnCancel,
+			OKCancel = EnBtnOKCancel, Ok_Cancel = EnBtnOKCancel, eOKCancel = EnBtnOKCancel, enOKCancel = EnBtnOKCancel };
 
 		/// <summary>
 		/// 返答
 		/// </summary>
-		public enum EnResult { EnNone = 0, EnYes, EnNo, EnOK, EnCancel };
+		public enum EnResult { EnNone = 0, EnYes, EnNo, EnOK, EnCancel,
+			// 呼び出し元で使われている別名
+			Yes = EnYes, YES = EnYes, No = EnNo, OK = EnOK, Ok = EnOK, Res_Ok = EnOK,
+			CANCEL = EnCancel, Res_Cancel = EnCancel, eCancel = EnCancel, enCancel = EnCancel };
 
 		/// <summary>
 		/// メッセージボックスのサイズ
@@ -440,6 +449,14 @@ namespace LanvoTor {
 		/// </returns>
 		public static EnResult ShowMiddle(string strMsgID, string strTitleID, EnBtnFlag btnFlag, EnResult enFocus) {
 			return Show(strMsgID, strTitleID, btnFlag, (int)sizeMessageWindows[(int)EnMessageBoxType.M].Width, (int)sizeMessageWindows[(int)EnMessageBoxType.M].Height, enFocus);
+		}
+
+		/// <summary>
+		/// 小サイズメッセージボックス表示（タイトルなし、OKボタン）
+		/// </summary>
+		/// <param name="strMsgID">メッセージID</param>
+		public static EnResult ShowSmall(string strMsgID) {
+			return ShowSmall(strMsgID, "", EnBtnFlag.EnBtnOK);
 		}
 
 		/// <summary>

@@ -12,7 +12,7 @@ namespace LanvoTor
     /// iniファイル読み込み書き込みクラス
     /// </summary>
     // **************************************************************************
-    public static partial class ZenrenexIni
+    public static partial class AdrIni
     {
         #region システム設定ファイル
 
@@ -34,71 +34,71 @@ namespace LanvoTor
             {
                 try
                 {
-                    ZenrenexIni.setString(_strIniFilePath, "DATABASE", "DB", _strSystem_DATABASE_DB);
-                    ZenrenexIni.setString(_strIniFilePath, "DATABASE", "USER", _strSystem_DATABASE_USER);
-                    ZenrenexIni.setString(_strIniFilePath, "DATABASE", "PASSWORD", _strSystem_DATABASE_PASSWORD);
+                    AdrIni.setString(_strIniFilePath, "DATABASE", "DB", _strSystem_DATABASE_DB);
+                    AdrIni.setString(_strIniFilePath, "DATABASE", "USER", _strSystem_DATABASE_USER);
+                    AdrIni.setString(_strIniFilePath, "DATABASE", "PASSWORD", _strSystem_DATABASE_PASSWORD);
 
-                    ZenrenexIni.setString(_strIniFilePath, "XRAY", "PANORAMA", _strSystem_XRAY_PANORAMA);
-                    ZenrenexIni.setString(_strIniFilePath, "XRAY", "DENTAL", _strSystem_XRAY_DENTAL);
-                    ZenrenexIni.setString(_strIniFilePath, "XRAY", "CEPHAL", _strSystem_XRAY_CEPHAL);
-                    ZenrenexIni.setString(_strIniFilePath, "XRAY", "CT", _strSystem_XRAY_CT);
-                    ZenrenexIni.setString(_strIniFilePath, "XRAY", "IPSCANER", _strSystem_XRAY_IPSCANER);
-                    ZenrenexIni.setString(_strIniFilePath, "XRAY", "CAMERA", _strSystem_XRAY_CAMERA);
-                    ZenrenexIni.setString(_strIniFilePath, "XRAY", "MOVIE", _strSystem_XRAY_MOVIE);
+                    AdrIni.setString(_strIniFilePath, "XRAY", "PANORAMA", _strSystem_XRAY_PANORAMA);
+                    AdrIni.setString(_strIniFilePath, "XRAY", "DENTAL", _strSystem_XRAY_DENTAL);
+                    AdrIni.setString(_strIniFilePath, "XRAY", "CEPHAL", _strSystem_XRAY_CEPHAL);
+                    AdrIni.setString(_strIniFilePath, "XRAY", "CT", _strSystem_XRAY_CT);
+                    AdrIni.setString(_strIniFilePath, "XRAY", "IPSCANER", _strSystem_XRAY_IPSCANER);
+                    AdrIni.setString(_strIniFilePath, "XRAY", "CAMERA", _strSystem_XRAY_CAMERA);
+                    AdrIni.setString(_strIniFilePath, "XRAY", "MOVIE", _strSystem_XRAY_MOVIE);
 
-                    ZenrenexIni.setString(_strIniFilePath, "XRAYMENU", "DELETEMODE", _strSystem_XRAYMENU_DELETEMODE);
-                    ZenrenexIni.setString(_strIniFilePath, "XRAYMENU", "ORDERINFO", _strSystem_XRAYMENU_ORDERINFO);
-                    ZenrenexIni.setString(_strIniFilePath, "XRAYMENU", "ORDERINFOLIST", _strSystem_XRAYMENU_ORDERINFOLIST);
+                    AdrIni.setString(_strIniFilePath, "XRAYMENU", "DELETEMODE", _strSystem_XRAYMENU_DELETEMODE);
+                    AdrIni.setString(_strIniFilePath, "XRAYMENU", "ORDERINFO", _strSystem_XRAYMENU_ORDERINFO);
+                    AdrIni.setString(_strIniFilePath, "XRAYMENU", "ORDERINFOLIST", _strSystem_XRAYMENU_ORDERINFOLIST);
 
-                    ZenrenexIni.setString(_strIniFilePath, "XRAYEXE", "PANORAMA", _strSystem_XRAYEXE_PANORAMA);
-                    ZenrenexIni.setString(_strIniFilePath, "XRAYEXE", "DENTAL", _strSystem_XRAYEXE_DENTAL);
-                    ZenrenexIni.setString(_strIniFilePath, "XRAYEXE", "CEPHAL", _strSystem_XRAYEXE_CEPHAL);
-                    ZenrenexIni.setString(_strIniFilePath, "XRAYEXE", "CT", _strSystem_XRAYEXE_CT);
-                    ZenrenexIni.setString(_strIniFilePath, "XRAYEXE", "IPSCANER", _strSystem_XRAYEXE_IPSCANER);
-                    ZenrenexIni.setString(_strIniFilePath, "XRAYEXE", "CAMERA", _strSystem_XRAYEXE_CAMERA);
-                    ZenrenexIni.setString(_strIniFilePath, "XRAYEXE", "MOVIE", _strSystem_XRAYEXE_MOVIE);
+                    AdrIni.setString(_strIniFilePath, "XRAYEXE", "PANORAMA", _strSystem_XRAYEXE_PANORAMA);
+                    AdrIni.setString(_strIniFilePath, "XRAYEXE", "DENTAL", _strSystem_XRAYEXE_DENTAL);
+                    AdrIni.setString(_strIniFilePath, "XRAYEXE", "CEPHAL", _strSystem_XRAYEXE_CEPHAL);
+                    AdrIni.setString(_strIniFilePath, "XRAYEXE", "CT", _strSystem_XRAYEXE_CT);
+                    AdrIni.setString(_strIniFilePath, "XRAYEXE", "IPSCANER", _strSystem_XRAYEXE_IPSCANER);
+                    AdrIni.setString(_strIniFilePath, "XRAYEXE", "CAMERA", _strSystem_XRAYEXE_CAMERA);
+                    AdrIni.setString(_strIniFilePath, "XRAYEXE", "MOVIE", _strSystem_XRAYEXE_MOVIE);
 
-                    ZenrenexIni.setString(_strIniFilePath, "XRAYORDER", "PANORAMA", _strSystem_XRAYORDER_PANORAMA);
-                    ZenrenexIni.setString(_strIniFilePath, "XRAYORDER", "DENTAL", _strSystem_XRAYORDER_DENTAL);
-                    ZenrenexIni.setString(_strIniFilePath, "XRAYORDER", "CEPHAL", _strSystem_XRAYORDER_CEPHAL);
-                    ZenrenexIni.setString(_strIniFilePath, "XRAYORDER", "CT", _strSystem_XRAYORDER_CT);
-                    ZenrenexIni.setString(_strIniFilePath, "XRAYORDER", "IPSCANER", _strSystem_XRAYORDER_IPSCANER);
+                    AdrIni.setString(_strIniFilePath, "XRAYORDER", "PANORAMA", _strSystem_XRAYORDER_PANORAMA);
+                    AdrIni.setString(_strIniFilePath, "XRAYORDER", "DENTAL", _strSystem_XRAYORDER_DENTAL);
+                    AdrIni.setString(_strIniFilePath, "XRAYORDER", "CEPHAL", _strSystem_XRAYORDER_CEPHAL);
+                    AdrIni.setString(_strIniFilePath, "XRAYORDER", "CT", _strSystem_XRAYORDER_CT);
+                    AdrIni.setString(_strIniFilePath, "XRAYORDER", "IPSCANER", _strSystem_XRAYORDER_IPSCANER);
 
-                    ZenrenexIni.setString(_strIniFilePath, "PATIENTINFO", "DELETE", _strSystem_PATIENTINFO_DELETE);
-                    ZenrenexIni.setString(_strIniFilePath, "PATIENTINFO", "NOOVERLAPID", _strSystem_PATIENTINFO_NOOVERLAPID);
-                    ZenrenexIni.setString(_strIniFilePath, "PATIENTINFO", "NOCHANGEID", _strSystem_PATIENTINFO_NOCHANGEID);
-                    ZenrenexIni.setString(_strIniFilePath, "PATIENTINFO", "PICDELETE", _strSystem_PATIENTINFO_PICDELETE);
+                    AdrIni.setString(_strIniFilePath, "PATIENTINFO", "DELETE", _strSystem_PATIENTINFO_DELETE);
+                    AdrIni.setString(_strIniFilePath, "PATIENTINFO", "NOOVERLAPID", _strSystem_PATIENTINFO_NOOVERLAPID);
+                    AdrIni.setString(_strIniFilePath, "PATIENTINFO", "NOCHANGEID", _strSystem_PATIENTINFO_NOCHANGEID);
+                    AdrIni.setString(_strIniFilePath, "PATIENTINFO", "PICDELETE", _strSystem_PATIENTINFO_PICDELETE);
 
-                    ZenrenexIni.setString(_strIniFilePath, "MENU", "IMAGEDATAMOVE", _strSystem_MENU_IMAGEDATAMOVE);
-                    ZenrenexIni.setString(_strIniFilePath, "MENU", "UTILITY", _strSystem_MENU_UTILITY);
-                    ZenrenexIni.setString(_strIniFilePath, "MENU", "USER", _strSystem_MENU_USER);
+                    AdrIni.setString(_strIniFilePath, "MENU", "IMAGEDATAMOVE", _strSystem_MENU_IMAGEDATAMOVE);
+                    AdrIni.setString(_strIniFilePath, "MENU", "UTILITY", _strSystem_MENU_UTILITY);
+                    AdrIni.setString(_strIniFilePath, "MENU", "USER", _strSystem_MENU_USER);
 
-                    ZenrenexIni.setString(_strIniFilePath, "BACKUP", "AUTO", _strSystem_BACKUP_AUTO);
+                    AdrIni.setString(_strIniFilePath, "BACKUP", "AUTO", _strSystem_BACKUP_AUTO);
 
-                    ZenrenexIni.setString(_strIniFilePath, "AICEPH", "OUTPUT", _strSystem_AICEPH_OUTPUT);
-                    ZenrenexIni.setString(_strIniFilePath, "AICEPH", "STARTUP", _strSystem_AICEPH_STARTUP);
-                    ZenrenexIni.setString(_strIniFilePath, "AICEPH", "DATADRIVE", _strSystem_AICEPH_DATADRIVE);
-                    ZenrenexIni.setString(_strIniFilePath, "AICEPH", "EXE", _strSystem_AICEPH_EXE);
+                    AdrIni.setString(_strIniFilePath, "AICEPH", "OUTPUT", _strSystem_AICEPH_OUTPUT);
+                    AdrIni.setString(_strIniFilePath, "AICEPH", "STARTUP", _strSystem_AICEPH_STARTUP);
+                    AdrIni.setString(_strIniFilePath, "AICEPH", "DATADRIVE", _strSystem_AICEPH_DATADRIVE);
+                    AdrIni.setString(_strIniFilePath, "AICEPH", "EXE", _strSystem_AICEPH_EXE);
 
-                    ZenrenexIni.setString(_strIniFilePath, "HYGIENE", "EXE", _strSystem_HYGIENE_EXE);
+                    AdrIni.setString(_strIniFilePath, "HYGIENE", "EXE", _strSystem_HYGIENE_EXE);
 
-                    ZenrenexIni.setString(_strIniFilePath, "DENTALI", "EXE", _strSystem_DENTALI_EXE);
-                    ZenrenexIni.setString(_strIniFilePath, "DENTALI", "PICPATH", _strSystem_DENTALI_PICPATH);
+                    AdrIni.setString(_strIniFilePath, "DENTALI", "EXE", _strSystem_DENTALI_EXE);
+                    AdrIni.setString(_strIniFilePath, "DENTALI", "PICPATH", _strSystem_DENTALI_PICPATH);
 
-                    ZenrenexIni.setString(_strIniFilePath, "YUBIN", "CSVYUBIN", _strSystem_YUBIN_CSVYUBIN);
-                    ZenrenexIni.setString(_strIniFilePath, "YUBIN", "ZIPCODE3", _strSystem_YUBIN_ZIPCODE3);
+                    AdrIni.setString(_strIniFilePath, "YUBIN", "CSVYUBIN", _strSystem_YUBIN_CSVYUBIN);
+                    AdrIni.setString(_strIniFilePath, "YUBIN", "ZIPCODE3", _strSystem_YUBIN_ZIPCODE3);
 
-                    ZenrenexIni.setString(_strIniFilePath, "MOVE", "DRIVE", _strSystem_MOVE_DRIVE);
+                    AdrIni.setString(_strIniFilePath, "MOVE", "DRIVE", _strSystem_MOVE_DRIVE);
 
-                    ZenrenexIni.setString(_strIniFilePath, "USECTVIEWER", "TYPE", _strSystem_USECTVIEWER_TYPE);
+                    AdrIni.setString(_strIniFilePath, "USECTVIEWER", "TYPE", _strSystem_USECTVIEWER_TYPE);
 
-                    ZenrenexIni.setString(_strIniFilePath, "ORDERMODE", "EASY", _strSystem_ORDERMODE_EASY);
+                    AdrIni.setString(_strIniFilePath, "ORDERMODE", "EASY", _strSystem_ORDERMODE_EASY);
 
-                    ZenrenexIni.setString(_strIniFilePath, "ORDERPLURALIPSCAN", "PLURALIPSCAN", _strSystem_ORDERPLURALIPSCAN_PLURALIPSCAN);
+                    AdrIni.setString(_strIniFilePath, "ORDERPLURALIPSCAN", "PLURALIPSCAN", _strSystem_ORDERPLURALIPSCAN_PLURALIPSCAN);
 
-                    ZenrenexIni.setString(_strIniFilePath, "LOG", "GENERATION", _strLogGenaration);
+                    AdrIni.setString(_strIniFilePath, "LOG", "GENERATION", _strLogGenaration);
 
-                    ZenrenexIni.setString(_strIniFilePath, "MULTIDISPLAY", "DIFFERENTSIZE", _strDisplaySizeErrorMessageFlag);
+                    AdrIni.setString(_strIniFilePath, "MULTIDISPLAY", "DIFFERENTSIZE", _strDisplaySizeErrorMessageFlag);
 
                     return true;
                 }
@@ -182,8 +182,8 @@ namespace LanvoTor
             // **************************************************************************
             public static bool PatientInfoRegistration
             {
-                get { return ZenrenexIni.getBool(_strUser_PATIENTINFO_REGISTRATION); }
-                set { _strUser_PATIENTINFO_REGISTRATION = ZenrenexIni.getBoolStr(value); }
+                get { return AdrIni.getBool(_strUser_PATIENTINFO_REGISTRATION); }
+                set { _strUser_PATIENTINFO_REGISTRATION = AdrIni.getBoolStr(value); }
             }
 
             // **************************************************************************
@@ -194,8 +194,8 @@ namespace LanvoTor
             // **************************************************************************
             public static bool PatientInfoAutoID
             {
-                get { return ZenrenexIni.getBool(_strUser_PATIENTINFO_AUTOID); }
-                set { _strUser_PATIENTINFO_AUTOID = ZenrenexIni.getBoolStr(value); }
+                get { return AdrIni.getBool(_strUser_PATIENTINFO_AUTOID); }
+                set { _strUser_PATIENTINFO_AUTOID = AdrIni.getBoolStr(value); }
             }
 
             // **************************************************************************
@@ -206,8 +206,8 @@ namespace LanvoTor
             // **************************************************************************
             public static bool PatientInfoEdit
             {
-                get { return ZenrenexIni.getBool(_strUser_PATIENTINFO_EDIT); }
-                set { _strUser_PATIENTINFO_EDIT = ZenrenexIni.getBoolStr(value); }
+                get { return AdrIni.getBool(_strUser_PATIENTINFO_EDIT); }
+                set { _strUser_PATIENTINFO_EDIT = AdrIni.getBoolStr(value); }
             }
 
             // **************************************************************************
@@ -218,8 +218,8 @@ namespace LanvoTor
             // **************************************************************************
             public static bool PatientInfoWindowMemory
             {
-                get { return ZenrenexIni.getBool(_strUser_PATIENTINFO_WINDOWMEMORY); }
-                set { _strUser_PATIENTINFO_WINDOWMEMORY = ZenrenexIni.getBoolStr(value); }
+                get { return AdrIni.getBool(_strUser_PATIENTINFO_WINDOWMEMORY); }
+                set { _strUser_PATIENTINFO_WINDOWMEMORY = AdrIni.getBoolStr(value); }
             }
 
             // **************************************************************************
@@ -242,8 +242,8 @@ namespace LanvoTor
             // **************************************************************************
             public static bool PatientInfoPatientDisplayName
             {
-                get { return ZenrenexIni.getBool(_strUser_PATIENTINFO_PATIENTDISPLAYNAME); }
-                set { _strUser_PATIENTINFO_PATIENTDISPLAYNAME = ZenrenexIni.getBoolStr(value); }
+                get { return AdrIni.getBool(_strUser_PATIENTINFO_PATIENTDISPLAYNAME); }
+                set { _strUser_PATIENTINFO_PATIENTDISPLAYNAME = AdrIni.getBoolStr(value); }
             }
 
             // **************************************************************************
@@ -254,8 +254,8 @@ namespace LanvoTor
             // **************************************************************************
             public static bool PatientInfoPatientDisplayAge
             {
-                get { return ZenrenexIni.getBool(_strUser_PATIENTINFO_PATIENTDISPLAYAGE); }
-                set { _strUser_PATIENTINFO_PATIENTDISPLAYAGE = ZenrenexIni.getBoolStr(value); }
+                get { return AdrIni.getBool(_strUser_PATIENTINFO_PATIENTDISPLAYAGE); }
+                set { _strUser_PATIENTINFO_PATIENTDISPLAYAGE = AdrIni.getBoolStr(value); }
             }
 
             // **************************************************************************
@@ -266,8 +266,8 @@ namespace LanvoTor
             // **************************************************************************
             public static bool StartupOn
             {
-                get { return ZenrenexIni.getBool(_strUser_STARTUP_ON); }
-                set { _strUser_STARTUP_ON = ZenrenexIni.getBoolStr(value); }
+                get { return AdrIni.getBool(_strUser_STARTUP_ON); }
+                set { _strUser_STARTUP_ON = AdrIni.getBoolStr(value); }
             }
 
             // **************************************************************************
@@ -290,8 +290,8 @@ namespace LanvoTor
             // **************************************************************************
             public static bool SearchKeybord
             {
-                get { return ZenrenexIni.getBool(_strUser_SEARCH_KEYBOARD); }
-                set { _strUser_SEARCH_KEYBOARD = ZenrenexIni.getBoolStr(value); }
+                get { return AdrIni.getBool(_strUser_SEARCH_KEYBOARD); }
+                set { _strUser_SEARCH_KEYBOARD = AdrIni.getBoolStr(value); }
             }
 
             // **************************************************************************
@@ -470,8 +470,8 @@ namespace LanvoTor
             // **************************************************************************
             public static bool UtilityOutPutFileFormat
             {
-                get { return ZenrenexIni.getBool(_strUser_UTILITY_OUTPUTFILEFORMAT); }
-                set { _strUser_UTILITY_OUTPUTFILEFORMAT = ZenrenexIni.getBoolStr(value); }
+                get { return AdrIni.getBool(_strUser_UTILITY_OUTPUTFILEFORMAT); }
+                set { _strUser_UTILITY_OUTPUTFILEFORMAT = AdrIni.getBoolStr(value); }
             }
 
             #endregion
@@ -514,49 +514,49 @@ namespace LanvoTor
                 try
                 {
                     // 患者情報用を更新する
-                    _strUser_PATIENTINFO_REGISTRATION = ZenrenexIni.getString(_strIniFilePath, "PATIENTINFO", "REGISTRATION", "1"); ;
-                    _strUser_PATIENTINFO_AUTOID = ZenrenexIni.getString(_strIniFilePath, "PATIENTINFO", "AUTOID", "0"); ;
-                    _strUser_PATIENTINFO_EDIT = ZenrenexIni.getString(_strIniFilePath, "PATIENTINFO", "EDIT", "1"); ;
-                    _strUser_PATIENTINFO_WINDOWMEMORY = ZenrenexIni.getString(_strIniFilePath, "PATIENTINFO", "WINDOWMEMORY", "0"); ;
-                    _strUser_PATIENTINFO_PATIENTDISPLAY = ZenrenexIni.getString(_strIniFilePath, "PATIENTINFO", "PATIENTDISPLAY", "4"); ;
-                    _strUser_PATIENTINFO_PATIENTDISPLAYNAME = ZenrenexIni.getString(_strIniFilePath, "PATIENTINFO", "PATIENTDISPLAYNAME", "1"); ;
-                    _strUser_PATIENTINFO_PATIENTDISPLAYAGE = ZenrenexIni.getString(_strIniFilePath, "PATIENTINFO", "PATIENTDISPLAYAGE", "1"); ;
+                    _strUser_PATIENTINFO_REGISTRATION = AdrIni.getString(_strIniFilePath, "PATIENTINFO", "REGISTRATION", "1"); ;
+                    _strUser_PATIENTINFO_AUTOID = AdrIni.getString(_strIniFilePath, "PATIENTINFO", "AUTOID", "0"); ;
+                    _strUser_PATIENTINFO_EDIT = AdrIni.getString(_strIniFilePath, "PATIENTINFO", "EDIT", "1"); ;
+                    _strUser_PATIENTINFO_WINDOWMEMORY = AdrIni.getString(_strIniFilePath, "PATIENTINFO", "WINDOWMEMORY", "0"); ;
+                    _strUser_PATIENTINFO_PATIENTDISPLAY = AdrIni.getString(_strIniFilePath, "PATIENTINFO", "PATIENTDISPLAY", "4"); ;
+                    _strUser_PATIENTINFO_PATIENTDISPLAYNAME = AdrIni.getString(_strIniFilePath, "PATIENTINFO", "PATIENTDISPLAYNAME", "1"); ;
+                    _strUser_PATIENTINFO_PATIENTDISPLAYAGE = AdrIni.getString(_strIniFilePath, "PATIENTINFO", "PATIENTDISPLAYAGE", "1"); ;
 
                     // スタートアップ用を更新する
-                    _strUser_STARTUP_ON = ZenrenexIni.getString(_strIniFilePath, "STARTUP", "ON", "1"); ;
+                    _strUser_STARTUP_ON = AdrIni.getString(_strIniFilePath, "STARTUP", "ON", "1"); ;
 
                     // 画像一覧画面用を更新する
-                    _strUser_SELECTIMAGE_TIME = ZenrenexIni.getString(_strIniFilePath, "SELECTIMAGE", "TIME", "0"); ;
+                    _strUser_SELECTIMAGE_TIME = AdrIni.getString(_strIniFilePath, "SELECTIMAGE", "TIME", "0"); ;
 
                     // 詳細検索/簡易検索用を更新する
-                    _strUser_SEARCH_KEYBOARD = ZenrenexIni.getString(_strIniFilePath, "SEARCH", "KEYBOARD", "1"); ;
-                    _strUser_SEARCH_KEYBOARDTYPE = ZenrenexIni.getString(_strIniFilePath, "SEARCH", "KEYBOARDTYPE", "0"); ;
-                    _strUser_SEARCH_SIMPLE = ZenrenexIni.getString(_strIniFilePath, "SEARCH", "SIMPLE", "0"); ;
+                    _strUser_SEARCH_KEYBOARD = AdrIni.getString(_strIniFilePath, "SEARCH", "KEYBOARD", "1"); ;
+                    _strUser_SEARCH_KEYBOARDTYPE = AdrIni.getString(_strIniFilePath, "SEARCH", "KEYBOARDTYPE", "0"); ;
+                    _strUser_SEARCH_SIMPLE = AdrIni.getString(_strIniFilePath, "SEARCH", "SIMPLE", "0"); ;
 
                     // 動画表示用を更新する
-                    _strUser_MOVIE_MOVIESIZE = ZenrenexIni.getString(_strIniFilePath, "MOVIE", "MOVIESIZE", "0"); ;
+                    _strUser_MOVIE_MOVIESIZE = AdrIni.getString(_strIniFilePath, "MOVIE", "MOVIESIZE", "0"); ;
 
                     // 作業指示書用を更新する
-                    _strUser_HTML_FNAME1 = ZenrenexIni.getString(_strIniFilePath, "HTML", "FNAME1", ""); ;
-                    _strUser_HTML_FNAME2 = ZenrenexIni.getString(_strIniFilePath, "HTML", "FNAME2", ""); ;
+                    _strUser_HTML_FNAME1 = AdrIni.getString(_strIniFilePath, "HTML", "FNAME1", ""); ;
+                    _strUser_HTML_FNAME2 = AdrIni.getString(_strIniFilePath, "HTML", "FNAME2", ""); ;
 
                     // 外部アプリケーション用を更新する
-                    _strUser_GAIBU_GAIBUEXE = ZenrenexIni.getString(_strIniFilePath, "ETC", "GAIBU_EXE", ""); ;
+                    _strUser_GAIBU_GAIBUEXE = AdrIni.getString(_strIniFilePath, "ETC", "GAIBU_EXE", ""); ;
 
                     // プリントボタン用を更新する
-                    _strUser_PURIBUTTON_LEFT = ZenrenexIni.getString(_strIniFilePath, "PURIBUTTON", "LEFT", "15"); ;
-                    _strUser_PURIBUTTON_CENTER = ZenrenexIni.getString(_strIniFilePath, "PURIBUTTON", "CENTER", "25"); ;
-                    _strUser_PURIBUTTON_RIGHT = ZenrenexIni.getString(_strIniFilePath, "PURIBUTTON", "RIGHT", "50"); ;
+                    _strUser_PURIBUTTON_LEFT = AdrIni.getString(_strIniFilePath, "PURIBUTTON", "LEFT", "15"); ;
+                    _strUser_PURIBUTTON_CENTER = AdrIni.getString(_strIniFilePath, "PURIBUTTON", "CENTER", "25"); ;
+                    _strUser_PURIBUTTON_RIGHT = AdrIni.getString(_strIniFilePath, "PURIBUTTON", "RIGHT", "50"); ;
 
                     // タイトルバー用を更新する
-                    _strUser_TITLEBAR_ID = ZenrenexIni.getString(_strIniFilePath, "TITLEBAR", "ID", "1");
-                    _strUser_TITLEBAR_NAME = ZenrenexIni.getString(_strIniFilePath, "TITLEBAR", "NAME", "2"); ;
-                    _strUser_TITLEBAR_DATE = ZenrenexIni.getString(_strIniFilePath, "TITLEBAR", "DATE", "3"); ;
-                    _strUser_TITLEBAR_AGE = ZenrenexIni.getString(_strIniFilePath, "TITLEBAR", "AGE", "0"); ;
-                    _strUser_TITLEBAR_ZOOM = ZenrenexIni.getString(_strIniFilePath, "TITLEBAR", "ZOOM", "0"); ;
+                    _strUser_TITLEBAR_ID = AdrIni.getString(_strIniFilePath, "TITLEBAR", "ID", "1");
+                    _strUser_TITLEBAR_NAME = AdrIni.getString(_strIniFilePath, "TITLEBAR", "NAME", "2"); ;
+                    _strUser_TITLEBAR_DATE = AdrIni.getString(_strIniFilePath, "TITLEBAR", "DATE", "3"); ;
+                    _strUser_TITLEBAR_AGE = AdrIni.getString(_strIniFilePath, "TITLEBAR", "AGE", "0"); ;
+                    _strUser_TITLEBAR_ZOOM = AdrIni.getString(_strIniFilePath, "TITLEBAR", "ZOOM", "0"); ;
 
                     // その他用を更新する
-                    _strUser_UTILITY_OUTPUTFILEFORMAT = ZenrenexIni.getString(_strIniFilePath, "UTILITY", "OUTPUTFILEFORMAT", "0"); ;
+                    _strUser_UTILITY_OUTPUTFILEFORMAT = AdrIni.getString(_strIniFilePath, "UTILITY", "OUTPUTFILEFORMAT", "0"); ;
 
                     return true;
                 }
@@ -577,49 +577,49 @@ namespace LanvoTor
                 try
                 {
                     // 患者情報用を更新する
-                    ZenrenexIni.setString(User._strIniFilePath, "PATIENTINFO", "REGISTRATION", _strUser_PATIENTINFO_REGISTRATION);
-                    ZenrenexIni.setString(User._strIniFilePath, "PATIENTINFO", "AUTOID", _strUser_PATIENTINFO_AUTOID);
-                    ZenrenexIni.setString(User._strIniFilePath, "PATIENTINFO", "EDIT", _strUser_PATIENTINFO_EDIT);
-                    ZenrenexIni.setString(User._strIniFilePath, "PATIENTINFO", "WINDOWMEMORY", _strUser_PATIENTINFO_WINDOWMEMORY);
-                    ZenrenexIni.setString(User._strIniFilePath, "PATIENTINFO", "PATIENTDISPLAY", _strUser_PATIENTINFO_PATIENTDISPLAY);
-                    ZenrenexIni.setString(User._strIniFilePath, "PATIENTINFO", "PATIENTDISPLAYNAME", _strUser_PATIENTINFO_PATIENTDISPLAYNAME);
-                    ZenrenexIni.setString(User._strIniFilePath, "PATIENTINFO", "PATIENTDISPLAYAGE", _strUser_PATIENTINFO_PATIENTDISPLAYAGE);
+                    AdrIni.setString(User._strIniFilePath, "PATIENTINFO", "REGISTRATION", _strUser_PATIENTINFO_REGISTRATION);
+                    AdrIni.setString(User._strIniFilePath, "PATIENTINFO", "AUTOID", _strUser_PATIENTINFO_AUTOID);
+                    AdrIni.setString(User._strIniFilePath, "PATIENTINFO", "EDIT", _strUser_PATIENTINFO_EDIT);
+                    AdrIni.setString(User._strIniFilePath, "PATIENTINFO", "WINDOWMEMORY", _strUser_PATIENTINFO_WINDOWMEMORY);
+                    AdrIni.setString(User._strIniFilePath, "PATIENTINFO", "PATIENTDISPLAY", _strUser_PATIENTINFO_PATIENTDISPLAY);
+                    AdrIni.setString(User._strIniFilePath, "PATIENTINFO", "PATIENTDISPLAYNAME", _strUser_PATIENTINFO_PATIENTDISPLAYNAME);
+                    AdrIni.setString(User._strIniFilePath, "PATIENTINFO", "PATIENTDISPLAYAGE", _strUser_PATIENTINFO_PATIENTDISPLAYAGE);
 
                     // スタートアップ用を更新する
-                    ZenrenexIni.setString(User._strIniFilePath, "STARTUP", "ON", _strUser_STARTUP_ON);
+                    AdrIni.setString(User._strIniFilePath, "STARTUP", "ON", _strUser_STARTUP_ON);
 
                     // 画像一覧画面用を更新する
-                    ZenrenexIni.setString(User._strIniFilePath, "SELECTIMAGE", "TIME", _strUser_SELECTIMAGE_TIME);
+                    AdrIni.setString(User._strIniFilePath, "SELECTIMAGE", "TIME", _strUser_SELECTIMAGE_TIME);
 
                     // 詳細検索/簡易検索用を更新する
-                    ZenrenexIni.setString(User._strIniFilePath, "SEARCH", "KEYBOARD", _strUser_SEARCH_KEYBOARD);
-                    ZenrenexIni.setString(User._strIniFilePath, "SEARCH", "KEYBOARDTYPE", _strUser_SEARCH_KEYBOARDTYPE);
-                    ZenrenexIni.setString(User._strIniFilePath, "SEARCH", "SIMPLE", _strUser_SEARCH_SIMPLE);
+                    AdrIni.setString(User._strIniFilePath, "SEARCH", "KEYBOARD", _strUser_SEARCH_KEYBOARD);
+                    AdrIni.setString(User._strIniFilePath, "SEARCH", "KEYBOARDTYPE", _strUser_SEARCH_KEYBOARDTYPE);
+                    AdrIni.setString(User._strIniFilePath, "SEARCH", "SIMPLE", _strUser_SEARCH_SIMPLE);
 
                     // 動画表示用を更新する
-                    ZenrenexIni.setString(User._strIniFilePath, "MOVIE", "MOVIESIZE", _strUser_MOVIE_MOVIESIZE);
+                    AdrIni.setString(User._strIniFilePath, "MOVIE", "MOVIESIZE", _strUser_MOVIE_MOVIESIZE);
 
                     // 作業指示書用を更新する
-                    ZenrenexIni.setString(User._strIniFilePath, "HTML", "FNAME1", _strUser_HTML_FNAME1);
-                    ZenrenexIni.setString(User._strIniFilePath, "HTML", "FNAME2", _strUser_HTML_FNAME2);
+                    AdrIni.setString(User._strIniFilePath, "HTML", "FNAME1", _strUser_HTML_FNAME1);
+                    AdrIni.setString(User._strIniFilePath, "HTML", "FNAME2", _strUser_HTML_FNAME2);
 
                     // 外部アプリケーション用を更新する
-                    ZenrenexIni.setString(User._strIniFilePath, "ETC", "GAIBU_EXE", _strUser_GAIBU_GAIBUEXE);
+                    AdrIni.setString(User._strIniFilePath, "ETC", "GAIBU_EXE", _strUser_GAIBU_GAIBUEXE);
 
                     // プリントボタン用を更新する
-                    ZenrenexIni.setString(User._strIniFilePath, "PURIBUTTON", "LEFT", _strUser_PURIBUTTON_LEFT);
-                    ZenrenexIni.setString(User._strIniFilePath, "PURIBUTTON", "CENTER", _strUser_PURIBUTTON_CENTER);
-                    ZenrenexIni.setString(User._strIniFilePath, "PURIBUTTON", "RIGHT", _strUser_PURIBUTTON_RIGHT);
+                    AdrIni.setString(User._strIniFilePath, "PURIBUTTON", "LEFT", _strUser_PURIBUTTON_LEFT);
+                    AdrIni.setString(User._strIniFilePath, "PURIBUTTON", "CENTER", _strUser_PURIBUTTON_CENTER);
+                    AdrIni.setString(User._strIniFilePath, "PURIBUTTON", "RIGHT", _strUser_PURIBUTTON_RIGHT);
 
                     // タイトルバー用を更新する
-                    ZenrenexIni.setString(User._strIniFilePath, "TITLEBAR", "ID", _strUser_TITLEBAR_ID);
-                    ZenrenexIni.setString(User._strIniFilePath, "TITLEBAR", "NAME", _strUser_TITLEBAR_NAME);
-                    ZenrenexIni.setString(User._strIniFilePath, "TITLEBAR", "DATE", _strUser_TITLEBAR_DATE);
-                    ZenrenexIni.setString(User._strIniFilePath, "TITLEBAR", "AGE", _strUser_TITLEBAR_AGE);
-                    ZenrenexIni.setString(User._strIniFilePath, "TITLEBAR", "ZOOM", _strUser_TITLEBAR_ZOOM);
+                    AdrIni.setString(User._strIniFilePath, "TITLEBAR", "ID", _strUser_TITLEBAR_ID);
+                    AdrIni.setString(User._strIniFilePath, "TITLEBAR", "NAME", _strUser_TITLEBAR_NAME);
+                    AdrIni.setString(User._strIniFilePath, "TITLEBAR", "DATE", _strUser_TITLEBAR_DATE);
+                    AdrIni.setString(User._strIniFilePath, "TITLEBAR", "AGE", _strUser_TITLEBAR_AGE);
+                    AdrIni.setString(User._strIniFilePath, "TITLEBAR", "ZOOM", _strUser_TITLEBAR_ZOOM);
 
                     // その他用を更新する
-                    ZenrenexIni.setString(User._strIniFilePath, "UTILITY", "OUTPUTFILEFORMAT", _strUser_UTILITY_OUTPUTFILEFORMAT);
+                    AdrIni.setString(User._strIniFilePath, "UTILITY", "OUTPUTFILEFORMAT", _strUser_UTILITY_OUTPUTFILEFORMAT);
                     
                     return true;
                 }
@@ -692,8 +692,8 @@ namespace LanvoTor
             // **************************************************************************
             public static bool PanelButtonLPanelDisplay
             {
-                get { return ZenrenexIni.getBool(_strPanelIcon_PANELBUTTON_LPANELDISPLAY); }
-                set { _strPanelIcon_PANELBUTTON_LPANELDISPLAY = ZenrenexIni.getBoolStr(value); }
+                get { return AdrIni.getBool(_strPanelIcon_PANELBUTTON_LPANELDISPLAY); }
+                set { _strPanelIcon_PANELBUTTON_LPANELDISPLAY = AdrIni.getBoolStr(value); }
             }
 
             // **************************************************************************
@@ -735,8 +735,8 @@ namespace LanvoTor
             // **************************************************************************
             public static bool PanelButtonRPanelDisplay
             {
-                get { return ZenrenexIni.getBool(_strPanelIcon_PANELBUTTON_RPANELDISPLAY); }
-                set { _strPanelIcon_PANELBUTTON_RPANELDISPLAY = ZenrenexIni.getBoolStr(value); }
+                get { return AdrIni.getBool(_strPanelIcon_PANELBUTTON_RPANELDISPLAY); }
+                set { _strPanelIcon_PANELBUTTON_RPANELDISPLAY = AdrIni.getBoolStr(value); }
             }
 
             // **************************************************************************
@@ -819,17 +819,17 @@ namespace LanvoTor
                 try
                 {
                     // パネルボタン用を更新する
-                    _strPanelIcon_PANELBUTTON_LPANELDISPLAY = ZenrenexIni.getString(_strIniFilePath, "PANELBUTTON", "LPANELDISPLAY", "0");
+                    _strPanelIcon_PANELBUTTON_LPANELDISPLAY = AdrIni.getString(_strIniFilePath, "PANELBUTTON", "LPANELDISPLAY", "0");
 
                     for (int i = 0; i < _strPanelIcon_PANELBUTTON_LPOS.Length; i++)
                     {
-                        _strPanelIcon_PANELBUTTON_LPOS[i] = ZenrenexIni.getString(_strIniFilePath, "PANELBUTTON", "LPOS" + (i + 1).ToString("000"), "");
+                        _strPanelIcon_PANELBUTTON_LPOS[i] = AdrIni.getString(_strIniFilePath, "PANELBUTTON", "LPOS" + (i + 1).ToString("000"), "");
                     }
-                    _strPanelIcon_PANELBUTTON_RPANELDISPLAY = ZenrenexIni.getString(_strIniFilePath, "PANELBUTTON", "RPANELDISPLAY", "0");
+                    _strPanelIcon_PANELBUTTON_RPANELDISPLAY = AdrIni.getString(_strIniFilePath, "PANELBUTTON", "RPANELDISPLAY", "0");
 
                     for (int i = 0; i < _strPanelIcon_PANELBUTTON_RPOS.Length; i++)
                     {
-                        _strPanelIcon_PANELBUTTON_RPOS[i] = ZenrenexIni.getString(_strIniFilePath, "PANELBUTTON", "RPOS" + (i + 1).ToString("000"), "");
+                        _strPanelIcon_PANELBUTTON_RPOS[i] = AdrIni.getString(_strIniFilePath, "PANELBUTTON", "RPOS" + (i + 1).ToString("000"), "");
                     }
 
                     return true;
@@ -851,17 +851,17 @@ namespace LanvoTor
                 try
                 {
                     // パネルボタン用を更新する
-                    ZenrenexIni.setString(PanelIcon._strIniFilePath, "PANELBUTTON", "LPANELDISPLAY", _strPanelIcon_PANELBUTTON_LPANELDISPLAY);
+                    AdrIni.setString(PanelIcon._strIniFilePath, "PANELBUTTON", "LPANELDISPLAY", _strPanelIcon_PANELBUTTON_LPANELDISPLAY);
 
                     for (int i = 0; i < _strPanelIcon_PANELBUTTON_LPOS.Length; i++)
                     {
-                        ZenrenexIni.setString(PanelIcon._strIniFilePath, "PANELBUTTON", "LPOS" + (i + 1).ToString("000"), _strPanelIcon_PANELBUTTON_LPOS[i]);
+                        AdrIni.setString(PanelIcon._strIniFilePath, "PANELBUTTON", "LPOS" + (i + 1).ToString("000"), _strPanelIcon_PANELBUTTON_LPOS[i]);
                     }
-                    ZenrenexIni.setString(PanelIcon._strIniFilePath, "PANELBUTTON", "RPANELDISPLAY", _strPanelIcon_PANELBUTTON_RPANELDISPLAY);
+                    AdrIni.setString(PanelIcon._strIniFilePath, "PANELBUTTON", "RPANELDISPLAY", _strPanelIcon_PANELBUTTON_RPANELDISPLAY);
 
                     for (int i = 0; i < _strPanelIcon_PANELBUTTON_RPOS.Length; i++)
                     {
-                        ZenrenexIni.setString(PanelIcon._strIniFilePath, "PANELBUTTON", "RPOS" + (i + 1).ToString("000"), _strPanelIcon_PANELBUTTON_RPOS[i]);
+                        AdrIni.setString(PanelIcon._strIniFilePath, "PANELBUTTON", "RPOS" + (i + 1).ToString("000"), _strPanelIcon_PANELBUTTON_RPOS[i]);
                     }
 
                     return true;
@@ -942,11 +942,11 @@ namespace LanvoTor
                     return false;
                 }
 
-                _strPanelIcon_PANELBUTTON_LPANELDISPLAY = ZenrenexIni.getString(strPath, "PANELBUTTON", "LPANELDISPLAY", "0");
+                _strPanelIcon_PANELBUTTON_LPANELDISPLAY = AdrIni.getString(strPath, "PANELBUTTON", "LPANELDISPLAY", "0");
 
                 for (int i = 0; i < _strPanelIcon_PANELBUTTON_LPOS.Length; i++)
                 {
-                    _strPanelIcon_PANELBUTTON_LPOS[i] = ZenrenexIni.getString(strPath, "PANELBUTTON", "LPOS" + (i + 1).ToString("000"), "");
+                    _strPanelIcon_PANELBUTTON_LPOS[i] = AdrIni.getString(strPath, "PANELBUTTON", "LPOS" + (i + 1).ToString("000"), "");
                 }
 
                 // ※右側パネルがない場合は左側に表示する
@@ -957,12 +957,12 @@ namespace LanvoTor
                 }
                 else
                 {
-                    _strPanelIcon_PANELBUTTON_RPANELDISPLAY = ZenrenexIni.getString(strPath, "PANELBUTTON", "RPANELDISPLAY", "0");
+                    _strPanelIcon_PANELBUTTON_RPANELDISPLAY = AdrIni.getString(strPath, "PANELBUTTON", "RPANELDISPLAY", "0");
                 }
 
                 for (int i = 0; i < _strPanelIcon_PANELBUTTON_RPOS.Length; i++)
                 {
-                    _strPanelIcon_PANELBUTTON_RPOS[i] = ZenrenexIni.getString(strPath, "PANELBUTTON", "RPOS" + (i + 1).ToString("000"), "");
+                    _strPanelIcon_PANELBUTTON_RPOS[i] = AdrIni.getString(strPath, "PANELBUTTON", "RPOS" + (i + 1).ToString("000"), "");
                 }
 
                 return true;
@@ -989,7 +989,7 @@ namespace LanvoTor
                 }
 
                 // 左パネル表示のエラーチェック
-                filePath = ZenrenexIni.getString(strPath, "PANELBUTTON", "LPANELDISPLAY", "");
+                filePath = AdrIni.getString(strPath, "PANELBUTTON", "LPANELDISPLAY", "");
 
                 if (filePath != "0" && filePath != "1")
                 {
@@ -999,7 +999,7 @@ namespace LanvoTor
                 // 数値チェック
                 for (int n = 0; n < _strPanelIcon_PANELBUTTON_LPOS.Length; n++)
                 {
-                    filePath = ZenrenexIni.getString(strPath, "PANELBUTTON", "LPOS" + (n + 1).ToString("000"), "nothing");
+                    filePath = AdrIni.getString(strPath, "PANELBUTTON", "LPOS" + (n + 1).ToString("000"), "nothing");
 
                     if (filePath.Trim() != "")
                     {
@@ -1012,10 +1012,10 @@ namespace LanvoTor
                         // ステータス管理を行っているメニュー＆アイコンか
                         menu_On = false;
                         i = 0;
-                        while (i < ZenrenexDefine.strMenuAndIconStatus.GetLength(0))
+                        while (i < AdrDefine.strMenuAndIconStatus.GetLength(0))
                         {
 
-                            if (ZenrenexDefine.strMenuAndIconStatus[i, 1] == filePath.Trim())
+                            if (AdrDefine.strMenuAndIconStatus[i, 1] == filePath.Trim())
                             {
                                 menu_On = true;
                                 break;
@@ -1033,12 +1033,12 @@ namespace LanvoTor
                 }
 
                 // 右パネル表示のチェック
-                filePath = ZenrenexIni.getString(strPath, "PANELBUTTON", "RPANELDISPLAY", "");
+                filePath = AdrIni.getString(strPath, "PANELBUTTON", "RPANELDISPLAY", "");
 
                 if (filePath != "0" && filePath != "1")
                 {
                     // ※左パネル表示が0,1の場合は右パネル表示をインポート時に補う
-                    if (ZenrenexIni.getString(strPath, "PANELBUTTON", "LPANELDISPLAY", "") == "0" || ZenrenexIni.getString(strPath, "PANELBUTTON", "LPANELDISPLAY", "") == "1")
+                    if (AdrIni.getString(strPath, "PANELBUTTON", "LPANELDISPLAY", "") == "0" || AdrIni.getString(strPath, "PANELBUTTON", "LPANELDISPLAY", "") == "1")
                     {
                         _RPanelflg = true;
                         return true;
@@ -1048,7 +1048,7 @@ namespace LanvoTor
                 // 数値チェック
                 for (int n = 0; n < _strPanelIcon_PANELBUTTON_RPOS.Length; n++)
                 {
-                    filePath = ZenrenexIni.getString(strPath, "PANELBUTTON", "RPOS" + (n + 1).ToString("000"), "nothing");
+                    filePath = AdrIni.getString(strPath, "PANELBUTTON", "RPOS" + (n + 1).ToString("000"), "nothing");
 
                     if (filePath.Trim() != "")
                     {
@@ -1060,10 +1060,10 @@ namespace LanvoTor
                         // ステータス管理を行っているメニュー＆アイコンか
                         menu_On = false;
                         i = 0;
-                        while (i < ZenrenexDefine.strMenuAndIconStatus.GetLength(0))
+                        while (i < AdrDefine.strMenuAndIconStatus.GetLength(0))
                         {
 
-                            if (ZenrenexDefine.strMenuAndIconStatus[i, 1] == filePath.Trim())
+                            if (AdrDefine.strMenuAndIconStatus[i, 1] == filePath.Trim())
                             {
                                 menu_On = true;
                                 break;

@@ -26,7 +26,7 @@ namespace LanvoTor
 			static Menu()
 			{
 				// パス及び初期化
-				String strCommonDataPath = Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location);
+				String strCommonDataPath = Path.GetDirectoryName(global::System.Reflection.Assembly.GetEntryAssembly().Location);
 				_strIniFilePath	= Path.Combine(strCommonDataPath, INI_NAME);
 				
 				// ファイル存在チェック

@@ -7,7 +7,7 @@ namespace LanvoTor
     /// <summary>
     /// CR-7400 Configuration Ini File (Neo_Cr7400.ini)
     /// </summary>
-    public static partial class ZenrenexIni
+    public static partial class AdrIni
     {
         public static class Cr7400
         {

@@ -7,7 +7,7 @@ namespace LanvoTor
     /// <summary>
     /// Movieの設定ファイル(Neo_Movie.ini)
     /// </summary>
-    public static partial class ZenrenexIni
+    public static partial class AdrIni
     {
         public static class MovIni
         {

@@ -3,7 +3,7 @@ namespace LanvoTor
     /// <summary>
     /// Neo_Panorama2.ini
     /// </summary>
-    public static partial class ZenrenexIni
+    public static partial class AdrIni
     {
         public static partial class Panorama2
         {

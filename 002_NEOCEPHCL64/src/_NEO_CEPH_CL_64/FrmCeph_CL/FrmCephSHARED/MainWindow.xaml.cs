@@ -87,7 +87,7 @@ namespace LanvoTor
                 {
                     if (pri_iSenceStat == 2 && IsPanoSensor(pri_clsCCD.typDigicephInf.iDefMode))
                     {
-                        if (AdrMessageBox.ShowSmall(strGetString(20201), "", AdrMessageBox.EnBtnFlag.Btn_Ok | AdrMessageBox.EnBtnFlag.Btn_Cancel, AdrMessageBox.EnResult.Res_Cancel) == AdrMessageBox.EnResult.Res_Cancel)
+                        if (AdrMessageBox.ShowSmall(strGetString(20201), "", AdrMessageBox.EnBtnFlag.OKCancel, AdrMessageBox.EnResult.Res_Cancel) == AdrMessageBox.EnResult.Res_Cancel)
                         {
                             i_SenceCommInit();
                             return 0;
@@ -100,7 +100,7 @@ namespace LanvoTor
                     }
                     else if (pri_iSenceStat == 1 && IsCephSensor(pri_clsCCD.typDigicephInf.iDefMode))
                     {
-                        if (AdrMessageBox.ShowSmall(strGetString(20202), "", AdrMessageBox.EnBtnFlag.Btn_Ok | AdrMessageBox.EnBtnFlag.Btn_Cancel, AdrMessageBox.EnResult.Res_Cancel) == AdrMessageBox.EnResult.Res_Cancel)
+                        if (AdrMessageBox.ShowSmall(strGetString(20202), "", AdrMessageBox.EnBtnFlag.OKCancel, AdrMessageBox.EnResult.Res_Cancel) == AdrMessageBox.EnResult.Res_Cancel)
                         {
                             i_SenceCommInit();
                             return 0;
