@@ -117,7 +117,7 @@ namespace LanvoTor
 					else {
 						int iKeyCountMax = 0; //DBのKeyCountの最大値を保存
 						//--Key数採番----------------------------------------------
-						if (!AdrDb.CheckResult(AdrDb.GetNewIdByInt(AdrDb.EnSequence.SQ_CONTENT, out iKeyCountMax))) {
+						if (!AdrDb.CheckResult(AdrDb.GetNewIdByInt(AdrDb.EnSequence.EnImgId, out iKeyCountMax))) {
 							return SaveImageInfoFailed(strOrgFileName, strDstFileName);
 						}
 

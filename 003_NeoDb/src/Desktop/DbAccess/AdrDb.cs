@@ -492,6 +492,92 @@ namespace LanvoTor
             }
             return retVal;
         }
+
+        /// <summary>
+        /// PATIENTのファイル情報をサーバーから取得したデータを構造体にセット
+        /// </summary>
+        private static void SetPatientFileData(ref TPatientFile tData, OracleDataReader reader)
+        {
+            tData.nPttId = GetIntData(reader, 0);
+            tData.strFContentId = GetStringData(reader, 1);
+            tData.strFContentFile = GetStringData(reader, 2);
+            tData.dtInsDate = GetDateTimeData(reader, 3);
+            tData.dtUpdDate = GetDateTimeData(reader, 4);
+        }
+
+        /// <summary>
+        /// IMAGEのファイル情報をサーバーから取得したデータを構造体にセット
+        /// </summary>
+        private static void SetImageFileData(ref TImageFile tData, OracleDataReader reader)
+        {
+            tData.nPttId = GetIntData(reader, 0);
+            tData.strOContentId = GetStringData(reader, 1);
+            tData.strOContentFile = GetStringData(reader, 2);
+            tData.strTContentId = GetStringData(reader, 3);
+            tData.strTContentFile = GetStringData(reader, 4);
+            tData.strMContentId = GetStringData(reader, 5);
+            tData.strMContentFile = GetStringData(reader, 6);
+            tData.dtInsDate = GetDateTimeData(reader, 7);
+            tData.dtUpdDate = GetDateTimeData(reader, 8);
+            tData.nImgType = GetIntData(reader, 9);
+        }
+
+        /// <summary>
+        /// ALBUMのファイル情報をサーバーから取得したデータを構造体にセット
+        /// </summary>
+        private static void SetAlbumFileData(ref TAlbumFile tData, OracleDataReader reader)
+        {
+            tData.nPttId = GetIntData(reader, 0);
+            tData.strImgId = GetStringData(reader, 1);
+            tData.strImgFile = GetStringData(reader, 2);
+            tData.dtEntryDate = GetDateTimeData(reader, 3);
+        }
+
+        /// <summary>
+        /// ALBUMLAYOUTのファイル情報をサーバーから取得したデータを構造体にセット
+        /// </summary>
+        private static void SetAlbumlayoutFileData(ref TAlbumlayoutFile tData, OracleDataReader reader)
+        {
+            tData.strImgId = GetStringData(reader, 0);
+            tData.strImgFile = GetStringData(reader, 1);
+            tData.dtInsDate = GetDateTimeData(reader, 2);
+            tData.dtUpdDate = GetDateTimeData(reader, 3);
+        }
+
+        /// <summary>
+        /// PRINT_HISTORYのファイル情報をサーバーから取得したデータを構造体にセット
+        /// </summary>
+        private static void SetPrintHistoryFileData(ref TPrintHistoryFile tData, OracleDataReader reader)
+        {
+            tData.nPttId = GetIntData(reader, 0);
+            tData.strContentId = GetStringData(reader, 1);
+            tData.strContentFile = GetStringData(reader, 2);
+            tData.dtInsDate = GetDateTimeData(reader, 3);
+            tData.dtUpdDate = GetDateTimeData(reader, 4);
+        }
+
+        /// <summary>
+        /// PRINT_LAYOUTのファイル情報をサーバーから取得したデータを構造体にセット
+        /// </summary>
+        private static void SetPLayoutFileData(ref TPLayoutFile tData, OracleDataReader reader)
+        {
+            tData.nPLayoutId = GetIntData(reader, 0);
+            tData.strImgId = GetStringData(reader, 1);
+            tData.strImgFile = GetStringData(reader, 2);
+            tData.dtInsDate = GetDateTimeData(reader, 3);
+            tData.dtUpdDate = GetDateTimeData(reader, 4);
+        }
+
+        /// <summary>
+        /// P_LAYOUT_DETAILのファイル情報をサーバーから取得したデータを構造体にセット
+        /// </summary>
+        private static void SetPLayoutDetailFileData(ref TPLayoutDetailFile tData, OracleDataReader reader)
+        {
+            tData.strContentId = GetStringData(reader, 0);
+            tData.strContentFile = GetStringData(reader, 1);
+            tData.dtInsDate = GetDateTimeData(reader, 2);
+            tData.dtUpdDate = GetDateTimeData(reader, 3);
+        }
         #endregion
 
         #region データベースのログイン/ログアウト(connect、Disconnect)

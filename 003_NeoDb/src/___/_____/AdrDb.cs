@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Collections.Generic;
 using Oracle.DataAccess.Client;
-using Npds.Npcommon;
 
 namespace LanvoTor
 {

@@ -4,7 +4,6 @@ using System.Text.RegularExpressions;
 using System.Windows;
 using Microsoft.VisualBasic;
 
-using NeoLib;
 
 namespace LanvoTor
 {

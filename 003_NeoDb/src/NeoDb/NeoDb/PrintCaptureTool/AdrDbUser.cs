@@ -5,18 +5,9 @@ using System.Windows.Controls;
 using System.Text;
 using System.Runtime.InteropServices;
 
-using NeoLib;
 
 namespace LanvoTor
 {
-    public struct TUserDbDetail
-    {
-        /// <summary>ユーザー名</summary>
-        public String userName;
-        /// <summary>パスワード</summary>
-        public String password;
-    }
-
     public class AdrUserDb
     {
 
@@ -104,7 +95,7 @@ namespace LanvoTor
             try
             {
                 List<TLoginUser> lstTmp = new List<TLoginUser>();
-                if(!AdrDb.CheckResult(AdrDb.SelectLoginUser(lstTmp)))
+                if(!AdrDb.CheckResult(AdrDb.SelectLoginUser(lstTmp, 0, 0, AdrDb.SelectOption.None)))
                 {
                     return false;
                 }

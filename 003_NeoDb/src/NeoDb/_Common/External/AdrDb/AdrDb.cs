@@ -131,7 +131,11 @@ namespace LanvoTor
             /// <summary>不正ID,パスワード</summary>
             InvalidIdPassword,
             /// <summary>Exception発生</summary>
-            Error
+            Error,
+            /// <summary>成功（Successと同じ）</summary>
+            Ok = Success,
+            /// <summary>成功（Successと同じ）</summary>
+            enOK = Success
         }
 
         /// <summary>５等分割白黒カラーフラグ列挙定義</summary>
@@ -300,7 +304,41 @@ namespace LanvoTor
             /// <summary>デンタル、CAMERA混合
             /// <para>画像検索条件に使用</para>
             /// </summary>
-            EnDentalOrCamera = 99
+            EnDentalOrCamera = 99,
+
+            #region 別名（画像情報画面）
+            /// <summary>パノラマ</summary>
+            enPanorama = EnPanorama,
+            /// <summary>口内（デンタル）</summary>
+            enIntraoral = EnDental,
+            /// <summary>口外（カメラ）</summary>
+            enExternal = EnCamera,
+            /// <summary>セファロ</summary>
+            enCephalo = EnCephalo,
+            /// <summary>その他（自由）</summary>
+            enOther = EnFree,
+            /// <summary>CTスライス</summary>
+            enCTSlice = EnCt,
+            #endregion
+
+            #region 別名（DEN410）
+            /// <summary>パノラマ</summary>
+            PanoramaImg = EnPanorama,
+            /// <summary>デンタル</summary>
+            DentalImg = EnDental,
+            /// <summary>口内(カラー)</summary>
+            OralImg = EnCamera,
+            /// <summary>セファロ</summary>
+            CephaloImg = EnCephalo,
+            /// <summary>動画</summary>
+            MovieImg = EnMovie,
+            /// <summary>iPS</summary>
+            IpscannerImg = EnIpscan,
+            /// <summary>フリー画像</summary>
+            FreeImg = EnFree,
+            /// <summary>CT画像</summary>
+            NattyoCtImg = EnCt
+            #endregion
         }
 
         /// <summary>画像計算フラグ列挙定義</summary>
@@ -424,7 +462,13 @@ namespace LanvoTor
             /// <summary>プリントＩＤ用</summary>
             EnPrintId,
             /// <summary>ログＩＤ用</summary>
-            EnLogId
+            EnLogId,
+            /// <summary>画像ＩＤシーケンス（EnImgIdと同じ）</summary>
+            Img = EnImgId,
+            /// <summary>画像ＩＤシーケンス（EnImgIdと同じ）</summary>
+            ImgId = EnImgId,
+            /// <summary>コンテンツＩＤ用シーケンス（EnContentIdと同じ）</summary>
+            SQ_CONTND = EnContentId
         }
 
         /// <summary>状態定義</summary>
@@ -445,14 +489,22 @@ namespace LanvoTor
             /// <summary>オーダ取消</summary>
             EnCancelOrder,
             /// <summary>完了取消</summary>
-            EnCancelComplete
+            EnCancelComplete,
+            /// <summary>終了（完了と同じ）</summary>
+            Finish = EnComplete,
+            /// <summary>転送済み（オーダ取消と同じ、処理済み扱い）</summary>
+            Forward = EnCancelOrder,
+            /// <summary>エラー終了（完了取消と同じ、処理済み扱い）</summary>
+            Error = EnCancelComplete
         }
 
         /// <summary>リストＩＤ定義（Ｃモード）</summary>
         public enum EnListIdCMode
         {
             En01 = 1,
-            En02
+            En02,
+            /// <summary>セファロ撮影モードの既定（En01と同じ）</summary>
+            enModeCeph = En01
         }
 
         /// <summary>リストＩＤ定義（セファロ用ＰＣ）</summary>
@@ -463,7 +515,9 @@ namespace LanvoTor
             En3,
             En4,
             En5,
-            En6
+            En6,
+            /// <summary>FPDセファロ撮影ＰＣ（En1と同じ）</summary>
+            FPD = En1
         }
 
         /// <summary>リストＩＤ定義（ＣＴ用ＰＣ）</summary>
@@ -535,7 +589,9 @@ namespace LanvoTor
             En06,
             En07,
             En08,
-            En09
+            En09,
+            /// <summary>パノラマ撮影モードの既定（En01と同じ）</summary>
+            enModePan = En01
         }
 
         /// <summary>リストＩＤ定義（パノラマ用ＰＣ）</summary>
@@ -546,7 +602,9 @@ namespace LanvoTor
             En3,
             En4,
             En5,
-            En6
+            En6,
+            /// <summary>FPDパノラマ撮影ＰＣ（En1と同じ）</summary>
+            FPD = En1
         }
 
         /// <summary>患者情報一覧検索オプション定義</summary>
@@ -556,6 +614,10 @@ namespace LanvoTor
             All = 0,
             /// <summary>本日撮影</summary>
             Today,
+            /// <summary>全て（Allと同じ）</summary>
+            all = All,
+            /// <summary>本日撮影（Todayと同じ）</summary>
+            today = Today,
         }
 
         /// <summary>患者ふりがな検索対象文字定義</summary>
@@ -629,7 +691,15 @@ namespace LanvoTor
             /// <summary>Kanaソート（昇順）
             /// <para>かつTakingDate（降順）</para>
             /// </summary>
-            KanaAscTakingDateDesc
+            KanaAscTakingDateDesc,
+            /// <summary>指定なし（PTT_ID昇順、PttIdAscと同じ）</summary>
+            none = PttIdAsc,
+            /// <summary>頭文字ふりがな（Kanaと同じ）</summary>
+            headKana = Kana,
+            /// <summary>ID昇順（PttIdAscと同じ）</summary>
+            idAsc = PttIdAsc,
+            /// <summary>ID降順（PttIdDescと同じ）</summary>
+            idDesc = PttIdDesc
         }
 
         /// <summary>患者情報検索オプション定義</summary>
@@ -638,7 +708,24 @@ namespace LanvoTor
             /// <summary>他から参照されているのでロックする選択</summary>
             Lock = 0,
             /// <summary>ロックしない選択</summary>
-            None = 1
+            None = 1,
+
+            #region ロックする選択の別名（Lockと同じ）
+            ForUpdate = Lock,
+            ReadOnly = Lock,
+            WithLock = Lock,
+            WriteLock = Lock,
+            #endregion
+
+            #region ロックしない選択の別名（Noneと同じ）
+            all = None,
+            eNone = None,
+            ExcludeDeleted = None,
+            DEVICE_ALL = None,
+            enUseCache = None,
+            Complete = None,
+            Duplication = None,
+            #endregion
         }
 
         /// <summary>入力ソフト種別コード定義</summary>
@@ -679,7 +766,13 @@ namespace LanvoTor
             /// <summary>Digora
             /// <para>デンタルX線イメージマネージメントソフトウエア</para>
             /// </summary>
-            EnDigora
+            EnDigora,
+            /// <summary>DP1000AzR</summary>
+            enDp1000AzR,
+            /// <summary>手動（EnAdrと同じ）</summary>
+            enManual = EnAdr,
+            /// <summary>IPスキャナ（EnIpscanと同じ）</summary>
+            enIpScanner = EnIpscan
         }
 
         /// <summary>Ｆｕｌｌｙ専用コントロール定義</summary>
@@ -1061,6 +1154,65 @@ namespace LanvoTor
 
             #endregion
 
+            #endregion
+
+            #region 歯牙配列コントロールの名称
+            UPPER_RIGHT_1 = EnUpperRight1,
+            UPPER_RIGHT_2 = EnUpperRight2,
+            UPPER_RIGHT_3 = EnUpperRight3,
+            UPPER_RIGHT_4 = EnUpperRight4,
+            UPPER_RIGHT_5 = EnUpperRight5,
+            UPPER_RIGHT_6 = EnUpperRight6,
+            UPPER_RIGHT_7 = EnUpperRight7,
+            UPPER_RIGHT_8 = EnUpperRight8,
+            UPPER_RIGHT_A = EnUpperRightA,
+            UPPER_RIGHT_B = EnUpperRightB,
+            UPPER_RIGHT_C = EnUpperRightC,
+            UPPER_RIGHT_D = EnUpperRightD,
+            UPPER_RIGHT_E = EnUpperRightE,
+            UPPER_LEFT_1 = EnUpperLeft1,
+            UPPER_LEFT_2 = EnUpperLeft2,
+            UPPER_LEFT_3 = EnUpperLeft3,
+            UPPER_LEFT_4 = EnUpperLeft4,
+            UPPER_LEFT_5 = EnUpperLeft5,
+            UPPER_LEFT_6 = EnUpperLeft6,
+            UPPER_LEFT_7 = EnUpperLeft7,
+            UPPER_LEFT_8 = EnUpperLeft8,
+            UPPER_LEFT_A = EnUpperLeftA,
+            UPPER_LEFT_B = EnUpperLeftB,
+            UPPER_LEFT_C = EnUpperLeftC,
+            UPPER_LEFT_D = EnUpperLeftD,
+            UPPER_LEFT_E = EnUpperLeftE,
+            LOWER_RIGHT_1 = EnLowerRight1,
+            LOWER_RIGHT_2 = EnLowerRight2,
+            LOWER_RIGHT_3 = EnLowerRight3,
+            LOWER_RIGHT_4 = EnLowerRight4,
+            LOWER_RIGHT_5 = EnLowerRight5,
+            LOWER_RIGHT_6 = EnLowerRight6,
+            LOWER_RIGHT_7 = EnLowerRight7,
+            LOWER_RIGHT_8 = EnLowerRight8,
+            LOWER_RIGHT_A = EnLowerRightA,
+            LOWER_RIGHT_B = EnLowerRightB,
+            LOWER_RIGHT_C = EnLowerRightC,
+            LOWER_RIGHT_D = EnLowerRightD,
+            LOWER_RIGHT_E = EnLowerRightE,
+            LOWER_LEFT_1 = EnLowerLeft1,
+            LOWER_LEFT_2 = EnLowerLeft2,
+            LOWER_LEFT_3 = EnLowerLeft3,
+            LOWER_LEFT_4 = EnLowerLeft4,
+            LOWER_LEFT_5 = EnLowerLeft5,
+            LOWER_LEFT_6 = EnLowerLeft6,
+            LOWER_LEFT_7 = EnLowerLeft7,
+            LOWER_LEFT_8 = EnLowerLeft8,
+            LOWER_LEFT_A = EnLowerLeftA,
+            LOWER_LEFT_B = EnLowerLeftB,
+            LOWER_LEFT_C = EnLowerLeftC,
+            LOWER_LEFT_D = EnLowerLeftD,
+            LOWER_LEFT_E = EnLowerLeftE,
+            UPPER_TOOTH_BW_L = EnBWL,
+            UPPER_TOOTH_BW_R = EnBWR,
+            LOWER_TOOTH_OCCL = EnOCCL,
+            LOWER_TOOTH_ETC = EnETC,
             #endregion
         }
 
