@@ -100,12 +100,12 @@ namespace LanvoTor{
         private static void WorkerStaticDBConnect() {
             while (true) {
                 //１秒ごとにデータベース接続を試みる
-                ZenrenexDb.Result enResult = ZenrenexDb.Connect(AdrIni.System.DatabaseDb, 
+                AdrDb.Result enResult = AdrDb.Connect(AdrIni.System.DatabaseDb, 
                                                     AdrIni.System.DatabaseUser, AdrIni.System.DatabasePassword);
-                if (enResult == ZenrenexDb.Result.Ok) {//接続成功
+                if (enResult == AdrDb.Result.Ok) {//接続成功
                     _enConnectState = EnConnectState.Open;
                     return;
-                } else if (enResult == ZenrenexDb.Result.InvalidIdPassword) {//接続失敗
+                } else if (enResult == AdrDb.Result.InvalidIdPassword) {//接続失敗
                     _enConnectState = EnConnectState.InvalidIdPassword;
                     return;
                 } else {
@@ -137,7 +137,7 @@ namespace LanvoTor{
             DataBaseAccess _wndExecute = null;
 
             //データベース切断
-            ZenrenexDb.Disconnect();
+            AdrDb.Disconnect();
             _enConnectState = EnConnectState.Close;
 
             //データベース接続スレッドの生成
@@ -194,7 +194,7 @@ namespace LanvoTor{
                     }
                     System.Windows.Forms.Application.DoEvents();
                     if (_nConnectCnt > 0) {
-                        ZenrenexDb.IsLogOutput = false;
+                        AdrDb.IsLogOutput = false;
                     }
                     _nConnectCnt = 0;
                 }
@@ -202,7 +202,7 @@ namespace LanvoTor{
                 threadDB = null;
                 return true;
             } finally {
-                ZenrenexDb.IsLogOutput = true;
+                AdrDb.IsLogOutput = true;
             }
         }
 
@@ -210,7 +210,7 @@ namespace LanvoTor{
         /// データベースへの切断
         /// </summary>
         public static bool DataBaseDisConnecting() {
-            if (ZenrenexDb.Disconnect() == ZenrenexDb.Result.Ok) {
+            if (AdrDb.Disconnect() == AdrDb.Result.Ok) {
                 return true;
             }
             return false;
@@ -251,10 +251,10 @@ namespace LanvoTor{
         /// <summary>
         /// 画像種類プロパティ
         /// </summary>
-        public ZenrenexDb.EnImgType ImageType {
+        public AdrDb.EnImgType ImageType {
             set {
                 switch (value) {
-                    case ZenrenexDb.EnImgType.PanoramaImg://パノラマ
+                    case AdrDb.EnImgType.PanoramaImg://パノラマ
                         imgShadow.Opacity = 1;
                         imgPanorama.Opacity = 1;
                         imgDental.Opacity = 0;
@@ -265,7 +265,7 @@ namespace LanvoTor{
                         imgFree.Opacity = 0;
                         imgCt.Opacity = 0;
                         break;
-                    case ZenrenexDb.EnImgType.DentalImg://デンタル
+                    case AdrDb.EnImgType.DentalImg://デンタル
                         imgShadow.Opacity = 1;
                         imgPanorama.Opacity = 0;
                         imgDental.Opacity = 1;
@@ -276,7 +276,7 @@ namespace LanvoTor{
                         imgFree.Opacity = 0;
                         imgCt.Opacity = 0;
                         break;
-                    case ZenrenexDb.EnImgType.OralImg://口内(カラー)
+                    case AdrDb.EnImgType.OralImg://口内(カラー)
                         imgShadow.Opacity = 1;
                         imgPanorama.Opacity = 0;
                         imgDental.Opacity = 0;
@@ -287,7 +287,7 @@ namespace LanvoTor{
                         imgFree.Opacity = 0;
                         imgCt.Opacity = 0;
                         break;
-                    case ZenrenexDb.EnImgType.CephaloImg://セファロ
+                    case AdrDb.EnImgType.CephaloImg://セファロ
                         imgShadow.Opacity = 1;
                         imgPanorama.Opacity = 0;
                         imgDental.Opacity = 0;
@@ -298,7 +298,7 @@ namespace LanvoTor{
                         imgFree.Opacity = 0;
                         imgCt.Opacity = 0;
                         break;
-                    case ZenrenexDb.EnImgType.MovieImg://動画
+                    case AdrDb.EnImgType.MovieImg://動画
                         imgShadow.Opacity = 1;
                         imgPanorama.Opacity = 0;
                         imgDental.Opacity = 0;
@@ -309,7 +309,7 @@ namespace LanvoTor{
                         imgFree.Opacity = 0;
                         imgCt.Opacity = 0;
                         break;
-                    case ZenrenexDb.EnImgType.IpscannerImg://IPスキャナCT画像
+                    case AdrDb.EnImgType.IpscannerImg://IPスキャナCT画像
                         imgShadow.Opacity = 1;
                         imgPanorama.Opacity = 0;
                         imgDental.Opacity = 0;
@@ -320,7 +320,7 @@ namespace LanvoTor{
                         imgFree.Opacity = 0;
                         imgCt.Opacity = 0;
                         break;
-                    case ZenrenexDb.EnImgType.FreeImg://フリー画像
+                    case AdrDb.EnImgType.FreeImg://フリー画像
                         imgShadow.Opacity = 1;
                         imgPanorama.Opacity = 0;
                         imgDental.Opacity = 0;
@@ -331,7 +331,7 @@ namespace LanvoTor{
                         imgFree.Opacity = 1;
                         imgCt.Opacity = 0;
                         break;
-                    case ZenrenexDb.EnImgType.NattyoCtImg://natty CT
+                    case AdrDb.EnImgType.NattyoCtImg://natty CT
                         imgShadow.Opacity = 1;
                         imgPanorama.Opacity = 0;
                         imgDental.Opacity = 0;

@@ -86,7 +86,7 @@ namespace LanvoTor
 					List<TDevice> Device = new List<TDevice>();
 					Device.Add(new TDevice() { nDeviceId = ImageSet.nDeviceId });
 
-					if (!AdrDb.CheckResult(AdrDb.SelectDevice(Device))) {
+					if (!AdrDb.CheckResult(AdrDb.SelectDevice(Device, 0, 0, AdrDb.SelectOption.None))) {
 						return false;
 					}
 
@@ -660,7 +660,7 @@ namespace LanvoTor
 				TEnv Env = new TEnv();
 
 				//バックアップフォルダの パスを取得 開発サーバの場合、sPathBackup
-				if (!AdrDb.CheckResult(AdrDb.SelectEnv(ref Env))) {
+				if (!AdrDb.CheckResult(AdrDb.SelectEnv(ref Env, AdrDb.SelectOption.None))) {
 					return;
 				}
 

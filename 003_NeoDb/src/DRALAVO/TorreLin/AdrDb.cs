@@ -247,6 +247,14 @@ namespace LanvoTor {
             return SetRefList(_strListTypeTime, strListId, strSetStr);
         }
         /// <summary>
+        /// 一覧データ(撮影モード)の取得
+        /// </summary>
+        /// <param name="strListId">リストID</param>
+        /// <param name="strGetStr">一覧データ(撮影モード)情報</param>
+        public static Result GetRefListMode(string strListId, out string strGetStr) {
+            return GetRefList(_strListTypeMode, strListId, out strGetStr);
+        }
+        /// <summary>
         /// データをサーバーから取得したデータを構造体にセット
         /// </summary>
         /// <param name="tLogs">構造体</param>
