@@ -5,7 +5,6 @@ using System.Windows;
 using MessageBox = System.Windows.MessageBox;
 using DrariVan.ImageGear;
 using DrariVan.ImageGear.Library;
-using NeoLib;
 
 namespace LanvoTor
 {
@@ -748,6 +747,62 @@ namespace LanvoTor
             }
 
             ArtProInfo.ma.dwType = 3;
+            nRet = IGARTLib.ART_GUI_tool_set(_nHiGear, ref ArtProInfo.ma);
+            if (nRet > 0) return ProcImageGearException(nRet);
+
+            return Result.Success;
+        }
+
+        /// <summary> 矢印線 </summary>
+        public Result ArrowProc()
+        {
+            return ToolSetProc(506);
+        }
+
+        /// <summary> 分度器 </summary>
+        public Result ProtractorProc()
+        {
+            return ToolSetProc(511);
+        }
+
+        /// <summary> 文字入力 </summary>
+        public Result TypedTextProc()
+        {
+            return ToolSetProc(7);
+        }
+
+        /// <summary> テキスト </summary>
+        public Result TextStampProc()
+        {
+            return ToolSetProc(9);
+        }
+
+        /// <summary> 付箋 </summary>
+        public Result AttachANoteProc()
+        {
+            return ToolSetProc(10);
+        }
+
+        /// <summary> グループを作成し、指定の種類のツールを設定する </summary>
+        private Result ToolSetProc(uint dwType)
+        {
+            int nRet = 0;
+
+            //グループ作成
+            string txtPayLoad = GROUP_NAME_DEFAULT;
+            var strUniSource = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(txtPayLoad);
+            try
+            {
+                nRet = IGARTLib.ART_global_block_create(_nHiGear, Encoding.ASCII.GetBytes("OiGroup\0"), strUniSource, (uint)txtPayLoad.Length);
+                if (nRet > 0) return ProcImageGearException(nRet);
+            }
+            finally
+            {
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(strUniSource);
+                strUniSource = IntPtr.Zero;
+            }
+
+            ArtProInfo.ma.dwType = dwType;
             nRet = IGARTLib.ART_GUI_tool_set(_nHiGear, ref ArtProInfo.ma);
             if (nRet > 0) return ProcImageGearException(nRet);
 

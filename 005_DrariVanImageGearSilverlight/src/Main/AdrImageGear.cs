@@ -11,6 +11,23 @@ namespace LanvoTor
 {
     public partial class AdrImageGear : IGBase
     {
+		/// <summary>
+		/// ImageGearのライセンス情報（製品のライセンスで設定する。リポジトリには含めない）
+		/// </summary>
+		private const string IMAGEGEAR_SOLUTION_NAME = "";
+		private const string IMAGEGEAR_OEM_LICENSE_KEY = "";
+
+		/// <summary>
+		/// ImageGearのライセンスを設定する
+		/// </summary>
+		/// <returns>ImageGearのエラー数（0:正常）</returns>
+		public static int SetLicense()
+		{
+			int ret = IGLib.IG_lic_solution_name_set(IMAGEGEAR_SOLUTION_NAME);
+			ret += IGLib.IG_lic_OEM_license_key_set(IMAGEGEAR_OEM_LICENSE_KEY);
+			return ret;
+		}
+
 		public static AdrImageGear.Result ScanAcquire(IntPtr hWnd, string strTWAINName, string strFileName)
 		{
 			unsafe

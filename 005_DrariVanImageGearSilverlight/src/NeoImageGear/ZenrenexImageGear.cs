@@ -13,7 +13,7 @@ using System.Windows;
 
 namespace LanvoTor
 {
-    public partial class ZenrenexImageGear : IGBase
+    public partial class AdrImageGear : IGBase
     {
         #region public method
 
@@ -170,6 +170,11 @@ namespace LanvoTor
             }
 
             return Result.Success;
+        }
+
+        private Result SetAnalysisInfo(uint nHiGear_target)
+        {
+            return SetAnalysisInfo(nHiGear_target, true);
         }
 
         private Result SetAnalysisInfo2(uint nHiGear_target)
@@ -555,6 +560,164 @@ namespace LanvoTor
             }
             return result;
         }
+
+        /// <summary>
+        /// 画像ファイルを読み込み、画像情報と作業用ハンドルを初期化する
+        /// </summary>
+        /// <param name="strFileName">画像ファイル名</param>
+        /// <returns>ImageGearのエラー数（0:正常）</returns>
+        private int InitProc(string strFileName)
+        {
+            return InitProc(strFileName, 0, 0, false);
+        }
+
+        /// <summary>
+        /// 画像ファイルを読み込み、画像情報と作業用ハンドルを初期化する
+        /// </summary>
+        /// <param name="strFileName">画像ファイル名（XYZ、RAW、DICOM、その他ImageGearで読める形式）</param>
+        /// <param name="nRawWidth">RAW画像の幅（0:RAW画像ではない）</param>
+        /// <param name="nRawHeight">RAW画像の高さ（0:RAW画像ではない）</param>
+        /// <param name="bNotInvertedXYZ">true:XYZ画像の濃度を反転しない</param>
+        /// <returns>ImageGearのエラー数（0:正常）</returns>
+        private unsafe int InitProc(string strFileName, int nRawWidth, int nRawHeight, bool bNotInvertedXYZ)
+        {
+            int nResVal = 0;
+            uint nGear = 0;
+            bool bDicom = false;
+
+            _bXYZ = string.Equals(Path.GetExtension(strFileName), ".xyz", StringComparison.OrdinalIgnoreCase);
+            if (_bXYZ)
+            {
+                // XYZ形式：幅・高さ（各2バイト）に続いて16bitの画素
+                ushort usWidth, usHeight;
+                using (BinaryReader binaryReader = new BinaryReader(File.OpenRead(strFileName)))
+                {
+                    usWidth = ByteArrayToUShort(binaryReader.ReadBytes(2));
+                    usHeight = ByteArrayToUShort(binaryReader.ReadBytes(2));
+                }
+                FigureXYZMinMaxValue(strFileName, out nMinPixelValue, out nMaxPixelValue);
+
+                nResVal = IGLib.IG_load_raw_file(strFileName, 4, usWidth, usHeight, 16, (uint)enumFillOrder.IG_FILL_LSB, (uint)enumCompressions.IG_COMPRESSION_NONE, &nGear);
+            }
+            else if (nRawWidth > 0 && nRawHeight > 0)
+            {
+                nResVal = IGLib.IG_load_raw_file(strFileName, 0, (uint)nRawWidth, (uint)nRawHeight, 16, (uint)enumFillOrder.IG_FILL_LSB, (uint)enumCompressions.IG_COMPRESSION_NONE, &nGear);
+            }
+            else
+            {
+                enumFormats enFormat = enumFormats.IG_FORMAT_UNKNOWN;
+                uint nCompression = 0;
+                nResVal = IGLib.IG_info_get(strFileName, ref enFormat, ref nCompression, ref _atBit);
+                if (nResVal > 0)
+                {
+                    return nResVal;
+                }
+
+                bDicom = (enFormat == enumFormats.IG_FORMAT_DCM);
+                if (bDicom)
+                {
+                    nResVal = IGLib.MED_DCM_load_DICOM(strFileName, &nGear, (uint)enumIGMedTS.MED_DCM_TS_AUTODETECT, 1);
+                }
+                else
+                {
+                    nResVal = IGLib.IG_load_file(strFileName, &nGear);
+                }
+            }
+            if (nResVal > 0)
+            {
+                return nResVal;
+            }
+            _nHiGear_Org = nGear;
+
+            // XYZ画像は濃度を反転して表示する
+            if (_bXYZ && !bNotInvertedXYZ)
+            {
+                nResVal = IGLib.IG_IP_contrast_invert(_nHiGear_Org, null, 1);
+                if (nResVal > 0)
+                {
+                    return nResVal;
+                }
+            }
+
+            // 画像サイズ・bpp・解像度・モノクロかどうか
+            int nWidth, nHeight, nBpp;
+            nResVal = IGLib.IG_image_dimensions_get(_nHiGear_Org, &nWidth, &nHeight, &nBpp);
+            nResVal += IGLib.IG_image_resolution_get(_nHiGear_Org, ref lpXResNumerator, ref lpXResDenominator, ref lpYResNumerator, ref lpYResDenominator, ref lpUnits);
+            nResVal += IGLib.IG_image_is_gray(_nHiGear_Org, ref isGrayScale);
+            if (nResVal > 0)
+            {
+                return nResVal;
+            }
+            nImageWidth = nWidth;
+            nImageHeight = nHeight;
+            nImageBpp = nBpp;
+            _atBit.biSize = (uint)Marshal.SizeOf(typeof(AT_DIB));
+            _atBit.biWidth = nWidth;
+            _atBit.biHeight = nHeight;
+            _atBit.biPlanes = 1;
+            _atBit.biBitCount = (ushort)nBpp;
+
+            // ローレベル・ハイレベルの強調の初期値（XYZは画素の最小・最大、DICOMはヘッダの値）
+            if (_bXYZ)
+            {
+                Window_Width_Default = nMaxPixelValue - nMinPixelValue + 1;
+                Window_Center_Default = (nMaxPixelValue + nMinPixelValue) / 2;
+            }
+            else if (bDicom)
+            {
+                double dblSlope, dblIntercept;
+                int nWindowWidth, nWindowCenter;
+                bool bFound;
+
+                nResVal = IGLib.MED_DCM_DS_Rescale_get(_nHiGear_Org, &dblSlope, &dblIntercept, &bFound);
+                if (nResVal > 0)
+                {
+                    return nResVal;
+                }
+                if (bFound)
+                {
+                    Rescale_Slope = dblSlope;
+                    Rescale_Intercept = dblIntercept;
+                }
+
+                nResVal = IGLib.MED_DCM_DS_Window_Level_get(_nHiGear_Org, &nWindowWidth, &nWindowCenter, &bFound);
+                if (nResVal > 0)
+                {
+                    return nResVal;
+                }
+                if (bFound)
+                {
+                    Window_Width_Default = nWindowWidth;
+                    Window_Center_Default = nWindowCenter;
+                }
+            }
+            Window_Width = Window_Width_Default;
+            Window_Center = Window_Center_Default;
+
+            // 作業用ハンドル（編集用・拡大鏡用・エッジ強調用）
+            nResVal = IGLib.IG_image_duplicate(_nHiGear_Org, &nGear);
+            if (nResVal > 0)
+            {
+                return nResVal;
+            }
+            _nHiGear = nGear;
+
+            nResVal = IGLib.IG_image_duplicate(_nHiGear_Org, &nGear);
+            if (nResVal > 0)
+            {
+                return nResVal;
+            }
+            _nHiGear_Lens = nGear;
+
+            nResVal = IGLib.IG_image_duplicate(_nHiGear_Org, &nGear);
+            if (nResVal > 0)
+            {
+                return nResVal;
+            }
+            _nHiGear_Edge = nGear;
+
+            return 0;
+        }
         #endregion
 
         #region Pixel
@@ -616,7 +779,7 @@ namespace LanvoTor
         #region DICOM
         public Result saveDicom(string strDicomFilePath)
         {
-            NativeMethods.MED_DCM_save_DICOM(strDicomFilePath, _nHiGear,
+            DrariVan.ImageGear.NativeMethods.MED_DCM_save_DICOM(strDicomFilePath, _nHiGear,
                 enumIGMedTS.MED_DCM_TS_IMPLICIT_VR_LE, true, true, enumIGMedPlanarConfig.MED_DCM_PLANAR_PIXEL_BY_PIXEL,
                 true, 100, 0);
             return Result.Success;
@@ -627,58 +790,58 @@ namespace LanvoTor
         public Result RestoreOnDemandFusionedDicomHeader(string strUIDInfo, string strCurrentDateTime)
         {
             int nResVal = 0;
-            nResVal = NativeMethods.MED_DCM_DS_DE_insert(_nHiGear,
-                enumDcmTag.DCM_TAG_RescaleIntercept, enumIGMedVR.IG_MED_VR_DS, "0");
+            nResVal = DrariVan.ImageGear.NativeMethods.MED_DCM_DS_DE_insert(_nHiGear,
+                enumDcmTag.DCM_TAG_RescaleIntercept, enumIGMedVR.MED_DCM_VR_DS, "0");
             if (nResVal > 0)
             {
                 return ProcImageGearException(nResVal);
             }
 
-            nResVal = NativeMethods.MED_DCM_DS_DE_insert(_nHiGear,
-                enumDcmTag.DCM_TAG_RescaleSlope, enumIGMedVR.IG_MED_VR_DS, "1");
+            nResVal = DrariVan.ImageGear.NativeMethods.MED_DCM_DS_DE_insert(_nHiGear,
+                enumDcmTag.DCM_TAG_RescaleSlope, enumIGMedVR.MED_DCM_VR_DS, "1");
             if (nResVal > 0)
             {
                 return ProcImageGearException(nResVal);
             }
 
-            nResVal = NativeMethods.MED_DCM_DS_DE_insert(_nHiGear,
-                enumDcmTag.DCM_TAG_SmallestImagePixelValue, enumIGMedVR.IG_MED_VR_SS, new short[1] { -1024 });
+            nResVal = DrariVan.ImageGear.NativeMethods.MED_DCM_DS_DE_insert(_nHiGear,
+                enumDcmTag.DCM_TAG_SmallestImagePixelValue, enumIGMedVR.MED_DCM_VR_SS, new short[1] { -1024 });
             if (nResVal > 0)
             {
                 return ProcImageGearException(nResVal);
             }
 
-            nResVal = NativeMethods.MED_DCM_DS_DE_insert(_nHiGear,
-                enumDcmTag.DCM_TAG_LargestImagePixelValue, enumIGMedVR.IG_MED_VR_SS, new short[1] { 3071 });
+            nResVal = DrariVan.ImageGear.NativeMethods.MED_DCM_DS_DE_insert(_nHiGear,
+                enumDcmTag.DCM_TAG_LargestImagePixelValue, enumIGMedVR.MED_DCM_VR_SS, new short[1] { 3071 });
             if (nResVal > 0)
             {
                 return ProcImageGearException(nResVal);
             }
 
-            nResVal = NativeMethods.MED_DCM_DS_DE_insert(_nHiGear,
-               enumDcmTag.DCM_TAG_InstanceCreatorUID, enumIGMedVR.IG_MED_VR_UI, strUIDInfo);
+            nResVal = DrariVan.ImageGear.NativeMethods.MED_DCM_DS_DE_insert(_nHiGear,
+               enumDcmTag.DCM_TAG_InstanceCreatorUID, enumIGMedVR.MED_DCM_VR_UI, strUIDInfo);
             if (nResVal > 0)
             {
                 return ProcImageGearException(nResVal);
             }
 
             string strNewUID = strUIDInfo + "." + strCurrentDateTime;
-            nResVal = NativeMethods.MED_DCM_DS_DE_insert(_nHiGear,
-                enumDcmTag.DCM_TAG_SOPInstanceUID, enumIGMedVR.IG_MED_VR_UI, strNewUID);
+            nResVal = DrariVan.ImageGear.NativeMethods.MED_DCM_DS_DE_insert(_nHiGear,
+                enumDcmTag.DCM_TAG_SOPInstanceUID, enumIGMedVR.MED_DCM_VR_UI, strNewUID);
             if (nResVal > 0)
             {
                 return ProcImageGearException(nResVal);
             }
 
-            nResVal = NativeMethods.MED_DCM_DS_DE_insert(_nHiGear,
-                enumDcmTag.DCM_TAG_StudyInstanceUID, enumIGMedVR.IG_MED_VR_UI, strNewUID);
+            nResVal = DrariVan.ImageGear.NativeMethods.MED_DCM_DS_DE_insert(_nHiGear,
+                enumDcmTag.DCM_TAG_StudyInstanceUID, enumIGMedVR.MED_DCM_VR_UI, strNewUID);
             if (nResVal > 0)
             {
                 return ProcImageGearException(nResVal);
             }
 
-            nResVal = NativeMethods.MED_DCM_DS_DE_insert(_nHiGear,
-                enumDcmTag.DCM_TAG_SeriesInstanceUID, enumIGMedVR.IG_MED_VR_UI, strNewUID);
+            nResVal = DrariVan.ImageGear.NativeMethods.MED_DCM_DS_DE_insert(_nHiGear,
+                enumDcmTag.DCM_TAG_SeriesInstanceUID, enumIGMedVR.MED_DCM_VR_UI, strNewUID);
             if (nResVal > 0)
             {
                 return ProcImageGearException(nResVal);
@@ -697,7 +860,7 @@ namespace LanvoTor
             uint unGroup, unElement, nsDEIndex;
             bool bRemoved;
 
-            nResVal = NativeMethods.MED_DCM_DS_move_find(_nHiGear, enumIGMedLevelOption.MED_DCM_MOVE_LEVEL_FIXED, tag,
+            nResVal = DrariVan.ImageGear.NativeMethods.MED_DCM_DS_move_find(_nHiGear, enumIGMedLevelOption.MED_DCM_MOVE_LEVEL_FIXED, tag,
                 out enumVR, out unGroup, out unElement, out nsDEIndex, out bRemoved);
 
             if (nResVal != 0)
@@ -707,7 +870,7 @@ namespace LanvoTor
             bool bElement;
             if (bRemoved)
             {
-                nResVal = NativeMethods.MED_DCM_DS_curr_remove(_nHiGear, out bElement);
+                nResVal = DrariVan.ImageGear.NativeMethods.MED_DCM_DS_curr_remove(_nHiGear, out bElement);
 
                 if (nResVal != 0)
                 {

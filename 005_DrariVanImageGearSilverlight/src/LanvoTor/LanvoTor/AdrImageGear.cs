@@ -116,6 +116,90 @@ namespace LanvoTor
             return nDistance_returnValue;
         }
 
+        /// <summary>2点間の距離（ピクセル）を求める
+        /// <seealso cref="CalcDistance"/>
+        /// </summary>
+        private double CalcDistance(int x1, int y1, int x2, int y2)
+        {
+            double dx = x2 - x1;
+            double dy = y2 - y1;
+            return Math.Sqrt(dx * dx + dy * dy);
+        }
+
+        /// <summary>計測の終了処理（最後に作成した距離線の長さを求める）
+        /// <seealso cref="MesureEndProc"/>
+        /// </summary>
+        /// <param name="nDistance">[OUT]実際の距離</param>
+        /// <param name="nDistance_org">[OUT]距離線の長さ（ピクセル）</param>
+        private void MesureEndProc(ref double nDistance, ref double nDistance_org)
+        {
+            int nRet = 0;
+            uint nIndex = 0;
+            uint nLineIndex = uint.MaxValue;
+            DrariVan.ImageGear.ART_MARK_ATTRIBUTES markData = new DrariVan.ImageGear.ART_MARK_ATTRIBUTES();
+            IntPtr pData = IntPtr.Zero;
+
+            nDistance = 0;
+            nDistance_org = 0;
+
+            //最後に作成した距離線（直線・多角形線）を探す
+            nRet = IGARTLib.ART_mark_first(_nHiGear, ref nIndex, ref markData);
+            while (nRet == 0 && nIndex != uint.MaxValue)
+            {
+                if (markData.dwType == (uint)DrariVan.ImageGear.enumMARK_TYPE.IG_MARK_LINE ||
+                    markData.dwType == (uint)DrariVan.ImageGear.enumMARK_TYPE.IG_MARK_OiDiJyuLine)
+                {
+                    nLineIndex = nIndex;
+                }
+                nRet = IGARTLib.ART_mark_next(_nHiGear, ref nIndex, ref markData);
+            }
+            if (nRet > 0)
+            {
+                ProcImageGearException(nRet);
+                return;
+            }
+            if (nLineIndex == uint.MaxValue)
+            {
+                return;
+            }
+
+            //距離線の点を取得する（ART_POINTS：点の数に続いて点の並び）
+            byte[] strBlkName = Encoding.ASCII.GetBytes("OiAnoDat");
+            uint nBlockSize = 0;
+            nRet = IGARTLib.ART_mark_block_query(_nHiGear, nLineIndex, strBlkName, IntPtr.Zero, ref nBlockSize);
+            if (nRet > 0)
+            {
+                ProcImageGearException(nRet);
+                return;
+            }
+            try
+            {
+                pData = Marshal.AllocCoTaskMem((int)nBlockSize);
+                nRet = IGARTLib.ART_mark_block_query(_nHiGear, nLineIndex, strBlkName, pData, ref nBlockSize);
+                if (nRet > 0)
+                {
+                    ProcImageGearException(nRet);
+                    return;
+                }
+
+                int nPoints = Marshal.ReadInt32(pData, 4);
+                int nPointSize = Marshal.SizeOf(typeof(DrariVan.ImageGear.AT_POINT));
+                for (int i = 0; i < nPoints - 1; i++)
+                {
+                    var pt1 = (DrariVan.ImageGear.AT_POINT)Marshal.PtrToStructure(new IntPtr(pData.ToInt64() + 8 + nPointSize * i), typeof(DrariVan.ImageGear.AT_POINT));
+                    var pt2 = (DrariVan.ImageGear.AT_POINT)Marshal.PtrToStructure(new IntPtr(pData.ToInt64() + 8 + nPointSize * (i + 1)), typeof(DrariVan.ImageGear.AT_POINT));
+                    nDistance_org += CalcDistance(pt1.x, pt1.y, pt2.x, pt2.y);
+                }
+            }
+            finally
+            {
+                Marshal.FreeCoTaskMem(pData);
+                pData = IntPtr.Zero;
+            }
+
+            nDistance = GetDistanceValue(nDistance_org);
+        }
+
         /// <summary>キャリブレーション定規を取得する
         /// <seealso cref="GetCalibrationDistance"/>
         /// </summary>

@@ -1,4 +1,3 @@
-using NeoLib;
 using DrariVan.ImageGear;
 
 namespace DrariVan.ImageGear

@@ -5,8 +5,6 @@ using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
 using DrariVan.ImageGear;
 using DrariVan.ImageGear.Library;
-using NeoLib.APIFunction;
-using NeoLib.APIDefine;
 
 namespace LanvoTor
 {
@@ -832,7 +830,7 @@ namespace LanvoTor
     					int nUndoCountBox = 0;
 
 						// 直線距離以外は非表示処理を追加
-						if(enMesureMode == enumMesureMode.MESURE_CONTINE || enMesureMode == enumMesureMode.MESURE_SINGLE || enMesureMode == enumMesureMode.CALIBRATION || ArtProInfo.ma.dwType == (uint)MarkType.DTYP_LINE)
+						if(enMesureMode == enumMesureMode.MESURE_CONTINE || enMesureMode == enumMesureMode.MESURE_SINGLE || enMesureMode == enumMesureMode.CALIBRATION || ArtProInfo.ma.dwType == (uint)enumMARK_TYPE.IG_MARK_LINE)
 						{
 							IGARTLib.ART_edit_undo_count(_nHiGear,ref nUndoCountBox);
 							IGARTLib.ART_edit_undo_enable(_nHiGear,0);
@@ -868,7 +866,7 @@ namespace LanvoTor
 						}
 						else
 						{
-							if(ArtProInfo.ma.dwType == (uint)MarkType.DTYP_LINE)
+							if(ArtProInfo.ma.dwType == (uint)enumMARK_TYPE.IG_MARK_LINE)
 							{
 								bool btmpRepaint = false;
 								// ask if we need to make Mark visible
@@ -881,7 +879,7 @@ namespace LanvoTor
 						}
 
 						// 拡張モードを選択状態にする
-						if(ArtProInfo.ma.dwType != (uint)MarkType.DTYP_LINE)
+						if(ArtProInfo.ma.dwType != (uint)enumMARK_TYPE.IG_MARK_LINE)
 						{
 							int nCount = 0;
 							List<uint> mrkObj = new List<uint>();

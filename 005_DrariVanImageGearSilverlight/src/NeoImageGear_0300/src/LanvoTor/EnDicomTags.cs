@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Text.RegularExpressions;
 
 using LanvoTor;
+using EnDicomTags = DrariVan.ImageGear.enumDcmTag;
 
 namespace LanvoTor
 {

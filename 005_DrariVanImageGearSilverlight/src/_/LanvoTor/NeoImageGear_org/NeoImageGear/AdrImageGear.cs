@@ -8,7 +8,6 @@ using System.Runtime.InteropServices;
 using DrariVan.ImageGear;
 using DrariVan.ImageGear.Library;
 
-using NeoLib;
 
 #endregion
 
@@ -50,6 +49,14 @@ namespace LanvoTor
             ROTATION_LEFT = 0,
             ROTATION_RIGHT = 1
         };
+        /// <summary>
+        /// ARTの設定（Undo記録など）の有効／無効
+        /// </summary>
+        public enum Flags : int
+        {
+            Disable = 0,
+            Enable = 1
+        }
 
         #endregion
 
@@ -59,11 +66,22 @@ namespace LanvoTor
         {
             SAVE_BMP_UNCOMP = 2,
             SAVE_JPG = 21,
+            // 呼び出し側で使われている別名（値はImageGearのフォーマットID）
+            BMP = SAVE_BMP_UNCOMP,
+            FORMAT_WINDOWS_BMP = SAVE_BMP_UNCOMP,
+            AR_FORMAT_WINDOWS_DIB = SAVE_BMP_UNCOMP,
+            FORMAT_JPEG2 = SAVE_JPG,
+            AR_FORMAT_JFIF = SAVE_JPG,
+            TIFF = 40,
         }
         public enum Result : int
         {
             Success = 0,
             Error = 1,
+            // 呼び出し側で使われている別名
+            SUCCESS = Success,
+            enOK = Success,
+            enNG = Error,
         }
 
         #endregion
@@ -93,7 +111,7 @@ namespace LanvoTor
             {
                 if (IGLib.IG_image_is_valid(_nHiGear_Org))
                 {
-                    nRet = IGLib.IG_image_duplicate(_nHiGear_Org, ref hHiGearSave);
+                    nRet = IGLib.IG_image_duplicate(_nHiGear_Org, &hHiGearSave);
                     if (nRet > 0) return ProcImageGearException(nRet);
 
                     // カラー付き画像の場合はこの時点で
@@ -136,7 +154,7 @@ namespace LanvoTor
                     //回転
                     if (nAngle != 0)
                     {
-                        nRet = IGLib.IG_IP_rotate_any_angle_bkgrnd(hHiGearSave, nAngle, 1, ref rgbBG);
+                        nRet = IGLib.IG_IP_rotate_any_angle_bkgrnd(hHiGearSave, nAngle, 1, (byte*)&rgbBG);
                         if (nRet > 0) return ProcImageGearException(nRet);
                     }
 
@@ -148,19 +166,19 @@ namespace LanvoTor
                         rc.top = nY;
                         rc.right = nX + nWidth - 1;
                         rc.bottom = nY + nHeight - 1;
-                        nRet = IGLib.IG_IP_crop(hHiGearSave, ref rc);
+                        nRet = IGLib.IG_IP_crop(hHiGearSave, (uint*)&rc);
                         if (nRet > 0) return ProcImageGearException(nRet);
                     }
 
                     // ＤＩＣＯＭのバッファサイズを得る為、バッファがNullのSave処理を実行
-                    nRet = IGLib.IG_save_file_size_calc(hHiGearSave, SAVPREV_PCD, out size);
+                    nRet = IGLib.IG_save_file_size_calc(hHiGearSave, SAVPREV_PCD, &size);
                     if (nRet > 0) return ProcImageGearException(nRet);
 
 
                     int nWidth2, Height2, nBpp;
                     int headerLength;
                     nBpp = 0;
-                    nRet = IGLib.IG_image_dimensions_get(hHiGearSave, out nWidth2, out Height2, out nBpp);
+                    nRet = IGLib.IG_image_dimensions_get(hHiGearSave, &nWidth2, &Height2, &nBpp);
 
                     int databuffer = nWidth2 * Height2 * 2;
 
@@ -184,7 +202,7 @@ namespace LanvoTor
                                         1,
                                         0,
                                         SAVPREV_PCD,
-                                        out size2);
+                                        &size2);
                         if (nRet > 0) return ProcImageGearException(nRet);
 
                         Marshal.Copy(lpBuffer, buffer, 0, (int)size2);
@@ -251,7 +269,7 @@ namespace LanvoTor
             {
                 if (IGLib.IG_image_is_valid(_nHiGear))
                 {
-                    nRet = IGLib.IG_image_duplicate(_nHiGear, ref hHiGearSave);
+                    nRet = IGLib.IG_image_duplicate(_nHiGear, &hHiGearSave);
                     if (nRet > 0) return ProcImageGearException(nRet);
 
                     // カラー付き画像の場合はこの時点で
@@ -278,7 +296,7 @@ namespace LanvoTor
                     Amount = nAmountOld;
 
                     // ＤＩＣＯＭのバッファサイズを得る為、バッファがNullのSave処理を実行
-                    nRet = IGLib.IG_save_file_size_calc(hHiGearSave, SAVPREV_PCD, out size);
+                    nRet = IGLib.IG_save_file_size_calc(hHiGearSave, SAVPREV_PCD, &size);
                     if (nRet > 0) return ProcImageGearException(nRet);
                     int databuffer = nImageWidth * nImageHeight * 2;
 
@@ -299,7 +317,7 @@ namespace LanvoTor
                             1,
                             0,
                             SAVPREV_PCD,
-                            out size2);
+                            &size2);
                         if (nRet > 0) return ProcImageGearException(nRet);
 
                         Marshal.Copy(lpBuffer, buffer, 0, (int)size2);
@@ -453,7 +471,7 @@ namespace LanvoTor
             {
                 if (IGLib.IG_image_is_valid(_nHiGear_Org))
                 {
-                    nRet = IGLib.IG_image_duplicate(_nHiGear_Org, ref hHiGearOrg);
+                    nRet = IGLib.IG_image_duplicate(_nHiGear_Org, &hHiGearOrg);
                     if (nRet > 0) return ProcImageGearException(nRet);
 
                     //16bitピュアデータ画像はまず8bitに変換
@@ -472,15 +490,15 @@ namespace LanvoTor
                     if (SetAnalysisInfo(hHiGearOrg, false, false) == Result.Error) return Result.Error;
                     if ((dblAngle % 90) != 0)
                     {  // 45,135度専用 
-                        nRet = IGLib.IG_IP_rotate_any_angle_bkgrnd(hHiGearOrg, dblAngle, 1, ref rgbFillerBG);
+                        nRet = IGLib.IG_IP_rotate_any_angle_bkgrnd(hHiGearOrg, dblAngle, 1, (byte*)&rgbFillerBG);
                         if (nRet > 0) return ProcImageGearException(nRet);
                     }
                     if (rcTrim.left < rcTrim.right && rcTrim.top < rcTrim.bottom)
                     {
-                        nRet = IGLib.IG_IP_crop(hHiGearOrg, ref rcTrim);
+                        nRet = IGLib.IG_IP_crop(hHiGearOrg, (uint*)&rcTrim);
                         if (nRet > 0) return ProcImageGearException(nRet);
                     }
-                    nRet = IGLib.IG_IP_thumbnail_create(hHiGearOrg, ref hHiGearSave, nThumbWidth, nThumbHeight, 0);
+                    nRet = IGLib.IG_IP_thumbnail_create(hHiGearOrg, &hHiGearSave, nThumbWidth, nThumbHeight, 0);
                     if (nRet > 0) return ProcImageGearException(nRet);
 
                     nRet = IGLib.IG_save_file(hHiGearSave, strFileName, (uint)enumAdrSaveFormats.SAVE_BMP_UNCOMP);
@@ -547,7 +565,7 @@ namespace LanvoTor
             {
                 if (IGLib.IG_image_is_valid(_nHiGear_Org))
                 {
-                    nRet = IGLib.IG_image_duplicate(_nHiGear_Org, ref hHiGearSave);
+                    nRet = IGLib.IG_image_duplicate(_nHiGear_Org, &hHiGearSave);
                     if (nRet > 0) return ProcImageGearException(nRet);
 
                     double gammaOld = Gamma;
@@ -571,7 +589,7 @@ namespace LanvoTor
                         rgbBG.R = 0;
                         rgbBG.G = 0;
                         rgbBG.B = 0;
-                        nRet = IGLib.IG_IP_rotate_any_angle_bkgrnd(hHiGearSave, nAngle, 1, ref rgbBG);
+                        nRet = IGLib.IG_IP_rotate_any_angle_bkgrnd(hHiGearSave, nAngle, 1, (byte*)&rgbBG);
                         if (nRet > 0) return ProcImageGearException(nRet);
                     }
 
@@ -632,7 +650,7 @@ namespace LanvoTor
             {
                 if (IGLib.IG_image_is_valid(_nHiGear_Org))
                 {
-                    nRet = IGLib.IG_image_duplicate(_nHiGear_Org, ref hHiGearSave);
+                    nRet = IGLib.IG_image_duplicate(_nHiGear_Org, &hHiGearSave);
                     if (nRet > 0) return ProcImageGearException(nRet);
 
                     if (SetAnalysisInfo(hHiGearSave) == Result.Error) return Result.Error;
@@ -651,7 +669,7 @@ namespace LanvoTor
                         rc.top = y;
                         rc.right = x + width - 1;
                         rc.bottom = y + height - 1;
-                        nRet = IGLib.IG_IP_crop(hHiGearSave, ref rc);
+                        nRet = IGLib.IG_IP_crop(hHiGearSave, (uint*)&rc);
                         if (nRet > 0) return ProcImageGearException(nRet);
                     }
 
@@ -762,7 +780,7 @@ namespace LanvoTor
             {
                 if (IGLib.IG_image_is_valid(_nHiGear_Org))
                 {
-                    nRet = IGLib.IG_image_duplicate(_nHiGear_Org, ref hHiGearSave);
+                    nRet = IGLib.IG_image_duplicate(_nHiGear_Org, &hHiGearSave);
                     if (nRet > 0) return ProcImageGearException(nRet);
 
                     double gammaOld = Gamma;
@@ -781,7 +799,7 @@ namespace LanvoTor
                     }
 
                     //回転
-                    nRet = IGLib.IG_IP_rotate_any_angle_bkgrnd(hHiGearSave, nAngle, 1, ref rgbBG);
+                    nRet = IGLib.IG_IP_rotate_any_angle_bkgrnd(hHiGearSave, nAngle, 1, (byte*)&rgbBG);
                     if (nRet > 0) return ProcImageGearException(nRet);
 
                     // トリミング
@@ -791,7 +809,7 @@ namespace LanvoTor
                         rc.top = y;
                         rc.right = x + width - 1;
                         rc.bottom = y + height - 1;
-                        nRet = IGLib.IG_IP_crop(hHiGearSave, ref rc);
+                        nRet = IGLib.IG_IP_crop(hHiGearSave, (uint*)&rc);
                         if (nRet > 0) return ProcImageGearException(nRet);
                     }
 
