@@ -20,6 +20,8 @@ namespace NeoTests.NeoDb
         {
             // AddLogs の文言は WPF のリソースから引くので、Mono ではログを書かない（プログラムにある切替）
             AdrDb.IsLogOutput = false;
+            // テストの Neo_System.ini（.ci/run が作るデータベースを指す）
+            AdrIni.System.Read(Path.Combine(Path.GetDirectoryName(typeof(DbFixture).Assembly.Location), "Neo_System.ini"));
             Result = AdrDb.Connect(AdrIni.System.DatabaseDb, AdrIni.System.DatabaseUser, AdrIni.System.DatabasePassword);
         }
 
