@@ -86,7 +86,7 @@ namespace LanvoTor
 					List<TDevice> Device = new List<TDevice>();
 					Device.Add(new TDevice() { nDeviceId = ImageSet.nDeviceId });
 
-					if (!AdrDb.CheckResult(AdrDb.SelectDevice(Device))) {
+					if (!AdrDb.CheckResult(AdrDb.SelectDevice(Device, 0, 0, AdrDb.SelectOption.None))) {
 						return false;
 					}
 
@@ -117,7 +117,7 @@ namespace LanvoTor
 					else {
 						int iKeyCountMax = 0; //DBのKeyCountの最大値を保存
 						//--Key数採番----------------------------------------------
-						if (!AdrDb.CheckResult(AdrDb.GetNewIdByInt(AdrDb.EnSequence.SQ_CONTENT, out iKeyCountMax))) {
+						if (!AdrDb.CheckResult(AdrDb.GetNewIdByInt(AdrDb.EnSequence.EnImgId, out iKeyCountMax))) {
 							return SaveImageInfoFailed(strOrgFileName, strDstFileName);
 						}
 
@@ -660,7 +660,7 @@ namespace LanvoTor
 				TEnv Env = new TEnv();
 
 				//バックアップフォルダの パスを取得 開発サーバの場合、sPathBackup
-				if (!AdrDb.CheckResult(AdrDb.SelectEnv(ref Env))) {
+				if (!AdrDb.CheckResult(AdrDb.SelectEnv(ref Env, AdrDb.SelectOption.None))) {
 					return;
 				}
 
