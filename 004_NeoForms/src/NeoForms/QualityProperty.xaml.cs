@@ -3,7 +3,6 @@ using System.Windows.Input;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
-using NeoLib;
 
 namespace LanvoTor
 {

@@ -62,7 +62,7 @@ namespace LanvoTor
         private Int32 _nSelectPatientId = -1;
         private Int32 _nPage = 1;
         private AdrDefine.EnDialogResult _enDialogResult = AdrDefine.EnDialogResult.None;
-        private TSearch _tSearch = null;
+        private TSearch _tSearch = default(TSearch);
         private Int32 _nMaxPage = 0;
         private Int32 _nResultCount = 0;
         private ObservableCollection<PatientListData> _patientList = new ObservableCollection<PatientListData>();

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Input;
 using System.Threading;
-using NeoLib;
 using System.ComponentModel;
 
 namespace LanvoTor {

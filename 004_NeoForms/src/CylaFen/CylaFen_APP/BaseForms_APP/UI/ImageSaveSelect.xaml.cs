@@ -5,7 +5,6 @@ using System.Windows.Input;
 using System.Linq;
 using System.Windows.Controls.Primitives;
 using System.IO;
-using NeoImageGear.USLib;
 namespace LanvoTor
 {
     /// <summary>

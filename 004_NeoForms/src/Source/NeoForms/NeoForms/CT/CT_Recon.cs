@@ -256,7 +256,7 @@ namespace LanvoTor
             {
                 int nValue = 0;
                 StringBuilder sb = new StringBuilder(__FILTER_NUM_BUFFER_CAPACITY);
-                NativeMeathods.GetPrivateProfileString(__MEASURE_SECTION_NAME, kvp.Value, __DEFAULT_FILTERNUMBER, sb, __FILTER_NUM_BUFFER_CAPACITY, strFullpath);
+                NativeMethods.GetPrivateProfileString(__MEASURE_SECTION_NAME, kvp.Value, __DEFAULT_FILTERNUMBER, sb, __FILTER_NUM_BUFFER_CAPACITY, strFullpath);
                 if (Int32.TryParse(sb.ToString(), out nValue))
                 {
                     dictRet[kvp.Key] = nValue;
