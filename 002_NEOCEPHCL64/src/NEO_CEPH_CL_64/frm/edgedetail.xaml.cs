@@ -155,6 +155,8 @@ namespace LanvoTor
         public void ChangeType(object sender, RoutedEventArgs e)
         {
             EdgeSimple edge = EdgeSimple.CreateWindow();
+            // 画像（撮影画像と今の半径・強度）を渡す
+            edge.cImageGear = new AdrImageGear(this.SaveImg.pub_typInsertInf.strPicturePath) { Radius = this.SaveImg.Radius, Amount = this.SaveImg.Amount };
 
             edge.Top = Top;
             edge.Left = Left;
