@@ -12,49 +12,36 @@ namespace LanvoTor
         private const string PART_NONE = "－";
 
         /// <summary>
-        /// Dモードの部位：歯の位置（データベースの値：旧パノラマ-デンタルポジション定義）、歯牙位置、表示
-        /// </summary>
-        private static readonly object[,] _DmodeParts = new object[,]
-        {
-            { (int)AdrDb.EnDentalPos.EnRight1, DModeControl.EPosition.R1, "R1" },
-            { (int)AdrDb.EnDentalPos.EnRight2, DModeControl.EPosition.R2, "R2" },
-            { (int)AdrDb.EnDentalPos.EnRight3, DModeControl.EPosition.R3, "R3" },
-            { (int)AdrDb.EnDentalPos.EnRight4, DModeControl.EPosition.R4, "R4" },
-            { (int)AdrDb.EnDentalPos.EnRight5, DModeControl.EPosition.R5, "R5" },
-            { (int)AdrDb.EnDentalPos.EnRight6, DModeControl.EPosition.R6, "R6" },
-            { (int)AdrDb.EnDentalPos.EnRight7, DModeControl.EPosition.R7, "R7" },
-            { (int)AdrDb.EnDentalPos.EnRight8, DModeControl.EPosition.R8, "R8" },
-            { (int)AdrDb.EnDentalPos.EnLeft1, DModeControl.EPosition.L1, "L1" },
-            { (int)AdrDb.EnDentalPos.EnLeft2, DModeControl.EPosition.L2, "L2" },
-            { (int)AdrDb.EnDentalPos.EnLeft3, DModeControl.EPosition.L3, "L3" },
-            { (int)AdrDb.EnDentalPos.EnLeft4, DModeControl.EPosition.L4, "L4" },
-            { (int)AdrDb.EnDentalPos.EnLeft5, DModeControl.EPosition.L5, "L5" },
-            { (int)AdrDb.EnDentalPos.EnLeft6, DModeControl.EPosition.L6, "L6" },
-            { (int)AdrDb.EnDentalPos.EnLeft7, DModeControl.EPosition.L7, "L7" },
-            { (int)AdrDb.EnDentalPos.EnLeft8, DModeControl.EPosition.L8, "L8" },
-            { (int)AdrDb.EnDentalPos.EnTmjRight, DModeControl.EPosition.R_TMJ, "R-TMJ" },
-            { (int)AdrDb.EnDentalPos.EnSeichu, DModeControl.EPosition.Seichu, "正中" },
-            { (int)AdrDb.EnDentalPos.EnTmjLeft, DModeControl.EPosition.L_TMJ, "L-TMJ" },
-        };
-
-        /// <summary>
-        /// Dモードの歯の位置から、歯牙位置と部位の表示を得る
+        /// Dモードの歯の位置（データベースの値：旧パノラマ-デンタルポジション定義）から、歯牙位置と部位の表示を得る
         /// </summary>
         /// <param name="nDentalPos">歯の位置（-1：初期値）</param>
         /// <param name="ePosition">歯牙位置（該当なしは None）</param>
         /// <returns>部位の表示（該当なしは「－」）</returns>
         public static string DmodeSelect(int nDentalPos, out DModeControl.EPosition ePosition)
         {
-            for (int i = 0; i < _DmodeParts.GetLength(0); i++)
+            switch (nDentalPos)
             {
-                if ((int)_DmodeParts[i, 0] == nDentalPos)
-                {
-                    ePosition = (DModeControl.EPosition)_DmodeParts[i, 1];
-                    return (string)_DmodeParts[i, 2];
-                }
+                case (int)AdrDb.EnDentalPos.EnRight1: ePosition = DModeControl.EPosition.R1; return "R1";
+                case (int)AdrDb.EnDentalPos.EnRight2: ePosition = DModeControl.EPosition.R2; return "R2";
+                case (int)AdrDb.EnDentalPos.EnRight3: ePosition = DModeControl.EPosition.R3; return "R3";
+                case (int)AdrDb.EnDentalPos.EnRight4: ePosition = DModeControl.EPosition.R4; return "R4";
+                case (int)AdrDb.EnDentalPos.EnRight5: ePosition = DModeControl.EPosition.R5; return "R5";
+                case (int)AdrDb.EnDentalPos.EnRight6: ePosition = DModeControl.EPosition.R6; return "R6";
+                case (int)AdrDb.EnDentalPos.EnRight7: ePosition = DModeControl.EPosition.R7; return "R7";
+                case (int)AdrDb.EnDentalPos.EnRight8: ePosition = DModeControl.EPosition.R8; return "R8";
+                case (int)AdrDb.EnDentalPos.EnLeft1: ePosition = DModeControl.EPosition.L1; return "L1";
+                case (int)AdrDb.EnDentalPos.EnLeft2: ePosition = DModeControl.EPosition.L2; return "L2";
+                case (int)AdrDb.EnDentalPos.EnLeft3: ePosition = DModeControl.EPosition.L3; return "L3";
+                case (int)AdrDb.EnDentalPos.EnLeft4: ePosition = DModeControl.EPosition.L4; return "L4";
+                case (int)AdrDb.EnDentalPos.EnLeft5: ePosition = DModeControl.EPosition.L5; return "L5";
+                case (int)AdrDb.EnDentalPos.EnLeft6: ePosition = DModeControl.EPosition.L6; return "L6";
+                case (int)AdrDb.EnDentalPos.EnLeft7: ePosition = DModeControl.EPosition.L7; return "L7";
+                case (int)AdrDb.EnDentalPos.EnLeft8: ePosition = DModeControl.EPosition.L8; return "L8";
+                case (int)AdrDb.EnDentalPos.EnTmjRight: ePosition = DModeControl.EPosition.R_TMJ; return "R-TMJ";
+                case (int)AdrDb.EnDentalPos.EnSeichu: ePosition = DModeControl.EPosition.Seichu; return "正中";
+                case (int)AdrDb.EnDentalPos.EnTmjLeft: ePosition = DModeControl.EPosition.L_TMJ; return "L-TMJ";
+                default: ePosition = DModeControl.EPosition.None; return PART_NONE;
             }
-            ePosition = DModeControl.EPosition.None;
-            return PART_NONE;
         }
 
         /// <summary>
@@ -64,11 +51,12 @@ namespace LanvoTor
         /// <returns>歯の位置（該当なしは -1）</returns>
         public static int DmodeSelectUpdate(string strPartLabel)
         {
-            for (int i = 0; i < _DmodeParts.GetLength(0); i++)
+            DModeControl.EPosition ePosition;
+            for (int nDentalPos = (int)AdrDb.EnDentalPos.EnRight1; nDentalPos <= (int)AdrDb.EnDentalPos.EnTmjLeft; nDentalPos++)
             {
-                if ((string)_DmodeParts[i, 2] == strPartLabel)
+                if (DmodeSelect(nDentalPos, out ePosition) == strPartLabel && ePosition != DModeControl.EPosition.None)
                 {
-                    return (int)_DmodeParts[i, 0];
+                    return nDentalPos;
                 }
             }
             return -1;
@@ -88,7 +76,7 @@ namespace LanvoTor
 
             foreach (string strId in strIpScannerIds)
             {
-                if (!string.IsNullOrEmpty(strId) && strId.Trim() == strDeviceId) return true;
+                if (strId == strDeviceId) return true;
             }
             return false;
         }
