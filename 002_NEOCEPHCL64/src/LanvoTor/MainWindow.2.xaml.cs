@@ -17,16 +17,9 @@ using System.Runtime.CompilerServices;
 using System.Security.Permissions;
 using System.ComponentModel;
 
-using NeoPleoraSDK_DLL;
 
-using Premium;
 
-using NSKernel;
-using NeoMesaSoftAPI;
 
-using ImageGear.Toolkit.WPF;
-using ImageGear.Compression;
-using NeoImageGearCtrlLib;
 
 
 namespace LanvoTor
@@ -37,15 +30,6 @@ namespace LanvoTor
     public partial class MainWindow : Window
     {
         #region 変数
-
-        //撮影シークエンスの章表示用
-        private enum DispMode
-        {
-            //CCD画面
-            CCD = 0,
-            //FPD画面
-            FPD
-        }
 
         public string[] mode_str =
         {
@@ -157,6 +141,14 @@ namespace LanvoTor
                 return;
             }
 
+            //データベース接続（画像保存画面・オーダー登録・画像登録で使う）。BD通信チェックでは使わない
+            if (Environment.GetCommandLineArgs()[1] != "2" && !DataBaseAccess.DataBaseConnecting())
+            {
+                AdrMessageBox.ShowSmall(RES_STR_FAIL_DBOPEN, "", AdrMessageBox.EnBtnFlag.OK);
+                Close();
+                return;
+            }
+
             //レイアウト整形
             grdPanoButton.Margin = new Thickness(28, 28, 36, 56);   //120-64, 30-2, 36+0, 30+26)
             rdoBW_Normal.Visibility = System.Windows.Visibility.Hidden;
@@ -240,6 +232,9 @@ namespace LanvoTor
             }
 
             iCloseFlg = 1;
+
+            //データベース切断
+            DataBaseAccess.DataBaseDisConnecting();
 
             // シングルトンインスタンスの解除
             _WindowInstance = null;

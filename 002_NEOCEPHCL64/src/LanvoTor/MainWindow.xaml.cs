@@ -1,19 +1,9 @@
-using CephCalc;
-using CephCalc2;
-using CephCalc3;
-using CmosSample;
-using NeoForms;
-using NeoLib;
-using NeoLib.DicomUtilities;
 using LanvoTor.Properties;
-using NeoSync;
 using System;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows;
 using System.Windows.Threading;
-using DoctorParamSetter = NeoLib.DoctorParamSetter;
-using DoctorParameter = NeoLib.DoctorParameter;
 
 namespace LanvoTor {
     public partial class MainWindow : Window {

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace LanvoTor
 {
-	class cls_Filectr
+	public class cls_Filectr
 	{
         #region パス用クラスメンバー
 

@@ -9,9 +9,6 @@ using System.Reflection.Emit;
 
 using System.Windows.Threading;
 using LanvoTor;
-using NeoImageGear;
-using NeoLib;
-using NeoDb;
 
 
 namespace LanvoTor
@@ -910,9 +907,15 @@ namespace LanvoTor
                             SetDispMessage(RES_STR_MES_6);
                         }
 
-						ReConstruct() ;
+						bool bNext = ReConstruct() ;
 
 						pri_clsCCD.g_iRealPictTime = 0 ;
+						// 保存画面で再撮影が選ばれた時は続けて撮影する
+						if( bNext )
+						{
+							ReTaking();
+							return;
+						}
 						this.Close();
 
 					}

@@ -14,67 +14,6 @@ namespace LanvoTor
     public partial class MainWindow : Window
     {
         /// <summary>
-        /// CCDボタン数
-        /// </summary>
-        const int __CCD_BTN_CNT = 11;
-
-        /// <summary>
-        /// 撮影成功フラグ
-        /// myクリック時に失敗しても、リストに戻りたいのでこちらにフラグを設けた。
-        /// </summary>
-        bool _blnSuccess = false;
-
-        string RES_STR_MES_0;
-        string RES_STR_MES_0_2;
-        string RES_STR_MES_1;
-        string RES_STR_MES_1_2;
-        string RES_STR_MES_2;
-        string RES_STR_MES_2_2;
-        string RES_STR_MES_3;
-        string RES_STR_MES_4;
-        string RES_STR_MES_5;
-        string RES_STR_MES_6;
-        string RES_STR_MES_7;
-        string RES_STR_MES_8;
-        string RES_STR_MES_9;
-        string RES_STR_MES_10;
-        string RES_STR_MES_11;
-        string RES_STR_MES_12;
-        string RES_STR_MES_13;
-        string RES_STR_MES_14;
-        string RES_STR_MES_15;
-        string RES_STR_MES_16;
-        string RES_STR_MES_17;
-        string RES_STR_MES_18;
-        string RES_STR_MES_19;
-        string RES_STR_MES_20;
-        string RES_STR_MES_21;
-        string RES_STR_MES_22;
-        string RES_STR_MES_23;
-        string RES_STR_MES_24;
-        string RES_STR_MES_25;
-        string RES_STR_MES_26;
-        string RES_STR_MES_27;
-        string RES_STR_MES_28;
-        string RES_STR_MES_29;
-        /// <summary>
-        /// コマンド送信エラー　センサ+CPUエラーメッセージ
-        /// </summary>
-        string RES_STR_ERRCMD_1;
-        string RES_STR_ERRCMD_2;
-        string RES_STR_ERRCMD_3;
-        string RES_STR_ERRCMD_4;
-        string RES_STR_ERRCMD_5;
-        string RES_STR_ERRCMD_6;
-        string RES_STR_ERRCMD_7;
-        string RES_STR_ERRCMD_8;
-        string RES_STR_ERRCMD_9;
-        string RES_STR_ERRCMD_10;
-        string RES_STR_ERRCMD_11; 
-
-        string RES_STR_FAIL_DBOPEN;
-
-        /// <summary>
         /// ドクター名コンボボックス
         /// </summary>
         internal HeaderComboBox ucDoctorName;
@@ -274,14 +213,6 @@ namespace LanvoTor
         /// 時間
         /// </summary>
         internal BlueWindowLabel ucJikan;
-        /// <summary>
-        /// 装置情報クラス
-        /// </summary>
-        private CommonInfo ComInfo;
-        public clsCCD pri_clsCCD;
-        private System.Windows.Controls.RadioButton[] _rbnCCDModeArray;
-        private System.Windows.Controls.RadioButton[] _rbnFPDModeArray;
-        private int _nSelectPatientID;
         /// <summary>
         /// 撮影オーダー登録
         /// </summary>
@@ -670,7 +601,7 @@ namespace LanvoTor
         {
             if (ComInfo.iLanguage == 1)
             {
-                pnlOperationPanel.Content = "";
+                pnlOperationPanel.Header = "";
 
                 lblAge.Content = "Age:";
                 lblPatientAge.Margin = new Thickness(230, 3, 0, 0);
@@ -683,7 +614,7 @@ namespace LanvoTor
                 rbnSizeM.Content = "M";
                 rbnSizeS.Content = "S";
 
-                pnlPanorama.Content = "Panorama";
+                pnlPanorama.Header = "Panorama";
                 rbnChild.Content = this.strGetString(12411);
                 rbnAdault.Content = this.strGetString(12412);
                 rbnOlso.Content = this.strGetString(12413);
@@ -691,10 +622,10 @@ namespace LanvoTor
                 rbnSpeedFast.FontSize = 13;
                 rbnSpeedNomal.Content = this.strGetString(12415);
                 rbnSpeedNomal.FontSize = 13;
-                pnlTMJ.Content = this.strGetString(12408);
-                pnlUwaAgo.Content = this.strGetString(12409);
+                pnlTMJ.Header = this.strGetString(12408);
+                pnlUwaAgo.Header = this.strGetString(12409);
                 pnlUwaAgo.FontSize = 15;
-                pnlTomo.Content = this.strGetString(12438);
+                pnlTomo.Header = this.strGetString(12438);
                 rbnTomo1Pic.Content = this.strGetString(12439);
                 rbnTomo1Pic.FontSize = 15;
                 rbnTomo3Pic.Content = this.strGetString(12440);
@@ -703,7 +634,7 @@ namespace LanvoTor
                 rbnTomoLeft.FontSize = 15;
                 rbnTomoRight.Content = this.strGetString(12442);
                 rbnTomoRight.FontSize = 15;
-                pnlCeph.Content = this.strGetString(12410);
+                pnlCeph.Header = this.strGetString(12410);
                 lblCephNorm.Content = this.strGetString(12415);
                 lblCephTan.Content = this.strGetString(12416);
                 lblShukon.Content = "Carpus";

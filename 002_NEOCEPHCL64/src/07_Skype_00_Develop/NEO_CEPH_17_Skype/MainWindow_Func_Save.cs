@@ -1,7 +1,3 @@
-using Zalribex.AdrLib;
-using Zalribex.NeoDb;
-using Zalribex.NeoDigicepCommon;
-using Zalribex.NeoLib;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -474,6 +470,7 @@ namespace LanvoTor
 		}
 
 		/// <summary>画像再構成</summary>
+		/// <returns>保存画面で再撮影が選ばれた:true</returns>
 		private bool ReConstruct()
 		{
 			#region　＜画像再構成処理＞
@@ -501,6 +498,7 @@ namespace LanvoTor
 
 			int i = 0;
 			int j = 0;
+			bool bNext = false;
 
 			//本番の画像IDを保存
 			iSaveImageId = g_nImageId;
@@ -564,6 +562,7 @@ namespace LanvoTor
 
 					// 取得母集団に対して、再構成し、保存 2016/04/29
 					SPI.l_SaveMCDlg(1, ref SaveInfo, this);
+					bNext = SaveInfo.bNext;
 
 					// 保存が成功した場合、二行目を保存へする
 					if(SaveInfo.booSave==true){
@@ -615,7 +614,7 @@ namespace LanvoTor
 			}
 
 			Opacity = 1;
-			return true;
+			return bNext;
 		}
 
 

@@ -1,5 +1,3 @@
-using Neo.ApplicationFramework.Information;
-using LanvoTor.multiresource;
 using System;
 using System.Data;
 using System.IO.Ports;

@@ -7,10 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Forms;
 using System.Windows.Threading;
 using System.Xml.Serialization;
-using NeoDb;
-using NeoForms;
-using NeoLib;
-using NeoCephCalc;
 
 namespace LanvoTor
 {
@@ -80,6 +76,7 @@ namespace LanvoTor
         {
             CCD = 0,
             FPD = 1,
+            Disp_Main = CCD,
         };
 
         private enum EnCurrentMode : int
@@ -101,28 +98,44 @@ namespace LanvoTor
         public void InitializeComponent()
         {
             Window = this;
+            Width = 1140;
+            Height = 700;
+            WindowStyle = WindowStyle.None;
+            ResizeMode = ResizeMode.NoResize;
+            WindowStartupLocation = WindowStartupLocation.CenterScreen;
             Loaded += Window_Loaded;
             Closing += Window_Closing;
 
             Outer = new Grid();
+            Outer.Height = Height;
             Content = Outer;
+
+            // 使用禁止の時に重ねる半透明の覆い
+            System.Windows.Media.Brush brsDisabled = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(128, 128, 128, 128));
 
             // フラッシュ表示
             pthFlash = new Border();
+            voi_SetLayout(pthFlash, 1060, 10, 60, 20);
             Outer.Children.Add(pthFlash);
 
             System.Windows.Shapes.Path pthMove = new System.Windows.Shapes.Path();
+            pthMove.Data = new System.Windows.Media.RectangleGeometry(new Rect(0, 0, 1040, 40));
+            pthMove.Fill = System.Windows.Media.Brushes.SteelBlue;
+            voi_SetLayout(pthMove, 0, 0, double.NaN, double.NaN);
             pthMove.MouseLeftButtonDown += OnMouseLeftButtonDown;
             Outer.Children.Add(pthMove);
 
             // 担当者・撮影者
             ucDoctorName = new HeaderComboBox();
+            voi_SetLayout(ucDoctorName, 40, 50, 300, 30);
             Outer.Children.Add(ucDoctorName);
             lblPhotographer = new System.Windows.Controls.Label();
+            voi_SetLayout(lblPhotographer, 350, 50, 150, 30);
             Outer.Children.Add(lblPhotographer);
 
             // 患者情報
             PttInfoDisp = new Grid();
+            voi_SetLayout(PttInfoDisp, 520, 50, 580, 60);
             Outer.Children.Add(PttInfoDisp);
             imaFemaleIcon = new System.Windows.Controls.Image();
             PttInfoDisp.Children.Add(imaFemaleIcon);
@@ -146,40 +159,62 @@ namespace LanvoTor
             PttInfoDisp.Children.Add(lblPatienFurigana);
 
             System.Windows.Controls.Image imaMove = new System.Windows.Controls.Image();
+            voi_SetLayout(imaMove, 5, 5, 30, 30);
             imaMove.MouseLeftButtonDown += OnMouseLeftButtonDown;
             Outer.Children.Add(imaMove);
 
             // サイズ選択
             grdBackPanel = new Grid();
+            grdBackPanel.VerticalAlignment = VerticalAlignment.Top;
+            grdBackPanel.Height = 220;
+            grdBackPanel.Margin = new Thickness(980, 278, 40, 0);
             Outer.Children.Add(grdBackPanel);
             rbnSizeL = new System.Windows.Controls.RadioButton();
             rbnSizeL.Checked += rbnSize_Checked;
             rbnSizeL.Click += rbnSize_Click;
             rbnSizeL.MouseRightButtonDown += rbnSizeL_MouseRightButtonDown;
+            voi_SetLayout(rbnSizeL, 10, 20, 100, 40);
             grdBackPanel.Children.Add(rbnSizeL);
             rbnSizeM = new System.Windows.Controls.RadioButton();
             rbnSizeM.Checked += rbnSize_Checked;
             rbnSizeM.Click += rbnSize_Click;
             rbnSizeM.MouseRightButtonDown += rbnSizeM_MouseRightButtonDown;
+            voi_SetLayout(rbnSizeM, 10, 90, 100, 40);
             grdBackPanel.Children.Add(rbnSizeM);
             rbnSizeS = new System.Windows.Controls.RadioButton();
             rbnSizeS.Checked += rbnSize_Checked;
             rbnSizeS.Click += rbnSize_Click;
             rbnSizeS.MouseRightButtonDown += rbnSizeS_MouseRightButtonDown;
+            voi_SetLayout(rbnSizeS, 10, 160, 100, 40);
             grdBackPanel.Children.Add(rbnSizeS);
             rctDisabledSizeL = new System.Windows.Shapes.Rectangle();
+            voi_SetLayout(rctDisabledSizeL, 10, 20, 100, 40);
+            rctDisabledSizeL.Fill = brsDisabled;
             grdBackPanel.Children.Add(rctDisabledSizeL);
             rctDisabledSizeM = new System.Windows.Shapes.Rectangle();
+            voi_SetLayout(rctDisabledSizeM, 10, 90, 100, 40);
+            rctDisabledSizeM.Fill = brsDisabled;
             grdBackPanel.Children.Add(rctDisabledSizeM);
             rctDisabledSizeS = new System.Windows.Shapes.Rectangle();
+            voi_SetLayout(rctDisabledSizeS, 10, 160, 100, 40);
+            rctDisabledSizeS.Fill = brsDisabled;
             grdBackPanel.Children.Add(rctDisabledSizeS);
+
+            // 撮影方法（左から並べ、表示しないグループは詰める）
+            StackPanel pnlModeGroup = new StackPanel();
+            pnlModeGroup.Orientation = System.Windows.Controls.Orientation.Horizontal;
+            voi_SetLayout(pnlModeGroup, 40, 278, double.NaN, 220);
+            Outer.Children.Add(pnlModeGroup);
 
             // パノラマ
             grpPano = new Grid();
-            Outer.Children.Add(grpPano);
+            grpPano.Width = 220;
+            pnlModeGroup.Children.Add(grpPano);
             pnlPanorama = new System.Windows.Controls.GroupBox();
             grpPano.Children.Add(pnlPanorama);
             grdPanoButton = new Grid();
+            grdPanoButton.RowDefinitions.Add(new RowDefinition() { Height = new GridLength(70, GridUnitType.Star) });
+            grdPanoButton.RowDefinitions.Add(new RowDefinition() { Height = new GridLength(70, GridUnitType.Star) });
             pnlPanorama.Content = grdPanoButton;
             rbnChild = new System.Windows.Controls.RadioButton();
             rbnChild.Checked += rbnPictureMode_Checked;
@@ -188,10 +223,13 @@ namespace LanvoTor
             rbnAdault = new System.Windows.Controls.RadioButton();
             rbnAdault.Checked += rbnPictureMode_Checked;
             rbnAdault.Click += rbnMode_Click;
+            Grid.SetRow(rbnAdault, 1);
             grdPanoButton.Children.Add(rbnAdault);
             rbnOlso = new System.Windows.Controls.RadioButton();
             rbnOlso.Checked += rbnPictureMode_Checked;
             rbnOlso.Click += rbnMode_Click;
+            Grid.SetRow(rbnOlso, 2);
+            rbnOlso.Visibility = Visibility.Hidden;
             grdPanoButton.Children.Add(rbnOlso);
             rdoBW_Normal = new System.Windows.Controls.RadioButton();
             rdoBW_Normal.Checked += rbnBW_Checked;
@@ -206,20 +244,25 @@ namespace LanvoTor
             rbnSpeedFast = new System.Windows.Controls.RadioButton();
             rbnSpeedFast.Checked += rbnTime_Checked;
             rbnSpeedFast.Click += rbnTime_Click;
+            voi_SetSpeedLayout(rbnSpeedFast, System.Windows.HorizontalAlignment.Left);
             grdPanoButton.Children.Add(rbnSpeedFast);
             rbnSpeedNomal = new System.Windows.Controls.RadioButton();
             rbnSpeedNomal.Checked += rbnTime_Checked;
             rbnSpeedNomal.Click += rbnTime_Click;
+            voi_SetSpeedLayout(rbnSpeedNomal, System.Windows.HorizontalAlignment.Right);
             grdPanoButton.Children.Add(rbnSpeedNomal);
             rctDisabledPano = new System.Windows.Shapes.Rectangle();
+            rctDisabledPano.Fill = brsDisabled;
             grpPano.Children.Add(rctDisabledPano);
 
             // 顎関節
             grpAgo = new Grid();
-            Outer.Children.Add(grpAgo);
+            grpAgo.Width = 140;
+            pnlModeGroup.Children.Add(grpAgo);
             pnlTMJ = new System.Windows.Controls.GroupBox();
             grpAgo.Children.Add(pnlTMJ);
             grdAgoButton = new Grid();
+            grdAgoButton.RowDefinitions.Add(new RowDefinition() { Height = new GridLength(100, GridUnitType.Star) });
             pnlTMJ.Content = grdAgoButton;
             rbnYokoAgo = new System.Windows.Controls.RadioButton();
             rbnYokoAgo.Checked += rbnPictureMode_Checked;
@@ -228,13 +271,17 @@ namespace LanvoTor
             rbnShomenAgo = new System.Windows.Controls.RadioButton();
             rbnShomenAgo.Checked += rbnPictureMode_Checked;
             rbnShomenAgo.Click += rbnMode_Click;
+            Grid.SetRow(rbnShomenAgo, 1);
+            rbnShomenAgo.Visibility = Visibility.Hidden;
             grdAgoButton.Children.Add(rbnShomenAgo);
             rctDisabledAgo = new System.Windows.Shapes.Rectangle();
+            rctDisabledAgo.Fill = brsDisabled;
             grpAgo.Children.Add(rctDisabledAgo);
 
             // 上顎洞
             grpUwaAgo = new Grid();
-            Outer.Children.Add(grpUwaAgo);
+            grpUwaAgo.Width = 120;
+            pnlModeGroup.Children.Add(grpUwaAgo);
             pnlUwaAgo = new System.Windows.Controls.GroupBox();
             grpUwaAgo.Children.Add(pnlUwaAgo);
             rbnJogakudo = new System.Windows.Controls.RadioButton();
@@ -242,78 +289,116 @@ namespace LanvoTor
             rbnJogakudo.Click += rbnMode_Click;
             pnlUwaAgo.Content = rbnJogakudo;
             rctDisabledJogaku = new System.Windows.Shapes.Rectangle();
+            rctDisabledJogaku.Fill = brsDisabled;
             grpUwaAgo.Children.Add(rctDisabledJogaku);
 
             // 断層
             grpTomo = new Grid();
-            Outer.Children.Add(grpTomo);
+            grpTomo.Width = 220;
+            pnlModeGroup.Children.Add(grpTomo);
             pnlTomo = new System.Windows.Controls.GroupBox();
             grpTomo.Children.Add(pnlTomo);
             Grid grdTomoButton = new Grid();
+            grdTomoButton.RowDefinitions.Add(new RowDefinition());
+            grdTomoButton.RowDefinitions.Add(new RowDefinition());
+            grdTomoButton.RowDefinitions.Add(new RowDefinition());
+            grdTomoButton.ColumnDefinitions.Add(new ColumnDefinition());
+            grdTomoButton.ColumnDefinitions.Add(new ColumnDefinition());
             pnlTomo.Content = grdTomoButton;
             rbnTomo = new System.Windows.Controls.RadioButton();
             rbnTomo.Checked += rbnPictureMode_Checked;
             rbnTomo.Click += rbnMode_Click;
+            Grid.SetColumnSpan(rbnTomo, 2);
             grdTomoButton.Children.Add(rbnTomo);
             rbnTomo1Pic = new System.Windows.Controls.RadioButton();
             rbnTomo1Pic.Checked += rbnTomoCnt_Checked;
             rbnTomo1Pic.Click += rbnTomoOpt_Click;
+            Grid.SetRow(rbnTomo1Pic, 1);
+            Grid.SetColumn(rbnTomo1Pic, 0);
             grdTomoButton.Children.Add(rbnTomo1Pic);
             rbnTomo3Pic = new System.Windows.Controls.RadioButton();
             rbnTomo3Pic.Checked += rbnTomoCnt_Checked;
             rbnTomo3Pic.Click += rbnTomoOpt_Click;
+            Grid.SetRow(rbnTomo3Pic, 1);
+            Grid.SetColumn(rbnTomo3Pic, 1);
             grdTomoButton.Children.Add(rbnTomo3Pic);
             rbnTomoLeft = new System.Windows.Controls.RadioButton();
             rbnTomoLeft.Checked += rbnTomoLR_Checked;
             rbnTomoLeft.Click += rbnTomoOpt_Click;
+            Grid.SetRow(rbnTomoLeft, 2);
+            Grid.SetColumn(rbnTomoLeft, 0);
             grdTomoButton.Children.Add(rbnTomoLeft);
             rbnTomoRight = new System.Windows.Controls.RadioButton();
             rbnTomoRight.Checked += rbnTomoLR_Checked;
             rbnTomoRight.Click += rbnTomoOpt_Click;
+            Grid.SetRow(rbnTomoRight, 2);
+            Grid.SetColumn(rbnTomoRight, 1);
             grdTomoButton.Children.Add(rbnTomoRight);
             rctDisabledTomo = new System.Windows.Shapes.Rectangle();
+            rctDisabledTomo.Fill = brsDisabled;
             grpTomo.Children.Add(rctDisabledTomo);
 
             // セファロ
             grpCeph = new Grid();
-            Outer.Children.Add(grpCeph);
+            grpCeph.Width = 240;
+            pnlModeGroup.Children.Add(grpCeph);
             pnlCeph = new System.Windows.Controls.GroupBox();
             grpCeph.Children.Add(pnlCeph);
             grdCephButton = new Grid();
+            grdCephButton.RowDefinitions.Add(new RowDefinition() { Height = new GridLength(100, GridUnitType.Star) });
+            grdCephButton.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100, GridUnitType.Star) });
             pnlCeph.Content = grdCephButton;
             rbnCephYoko = new System.Windows.Controls.RadioButton();
             rbnCephYoko.Checked += rbnPictureMode_Checked;
             rbnCephYoko.Click += rbnMode_Click;
+            rbnCephYoko.VerticalAlignment = VerticalAlignment.Top;
             grdCephButton.Children.Add(rbnCephYoko);
             rbnCephYokoTan = new System.Windows.Controls.RadioButton();
             rbnCephYokoTan.Click += rbnMode_Click;
             rbnCephYokoTan.Checked += rbnPictureMode_Checked;
+            rbnCephYokoTan.VerticalAlignment = VerticalAlignment.Top;
+            rbnCephYokoTan.Visibility = Visibility.Hidden;
+            Grid.SetColumn(rbnCephYokoTan, 1);
             grdCephButton.Children.Add(rbnCephYokoTan);
             lblCephNorm = new System.Windows.Controls.Label();
+            lblCephNorm.Visibility = Visibility.Hidden;
+            Grid.SetRow(lblCephNorm, 1);
             grdCephButton.Children.Add(lblCephNorm);
             lblCephTan = new System.Windows.Controls.Label();
+            lblCephTan.Visibility = Visibility.Hidden;
+            Grid.SetRow(lblCephTan, 1);
+            Grid.SetColumn(lblCephTan, 1);
             grdCephButton.Children.Add(lblCephTan);
             rbnCephShomen = new System.Windows.Controls.RadioButton();
             rbnCephShomen.Checked += rbnPictureMode_Checked;
             rbnCephShomen.Click += rbnMode_Click;
+            rbnCephShomen.VerticalAlignment = VerticalAlignment.Center;
             grdCephButton.Children.Add(rbnCephShomen);
             lblShukon = new System.Windows.Controls.Label();
+            voi_SetLayout(lblShukon, 20, double.NaN, double.NaN, double.NaN);
+            lblShukon.VerticalAlignment = VerticalAlignment.Bottom;
             grdCephButton.Children.Add(lblShukon);
             rbnShukon = new System.Windows.Controls.RadioButton();
             rbnShukon.Checked += rbnPictureMode_Checked;
             rbnShukon.Click += rbnMode_Click;
+            rbnShukon.VerticalAlignment = VerticalAlignment.Bottom;
             grdCephButton.Children.Add(rbnShukon);
             rctDisabledCeph = new System.Windows.Shapes.Rectangle();
+            rctDisabledCeph.Fill = brsDisabled;
             grpCeph.Children.Add(rctDisabledCeph);
 
             // 撮影モード
             grdModeSatuei = new Grid();
+            voi_SetLayout(grdModeSatuei, 40, 510, 1060, 170);
             Outer.Children.Add(grdModeSatuei);
             lblMessage = new System.Windows.Controls.Label();
+            voi_SetLayout(lblMessage, 0, 0, 1060, 40);
+            lblMessage.FontSize = 18;
             grdModeSatuei.Children.Add(lblMessage);
 
             // オペレーションパネル
             grpOperationPanel = new Grid();
+            voi_SetLayout(grpOperationPanel, 0, 50, 1060, 110);
             grdModeSatuei.Children.Add(grpOperationPanel);
             pnlOperationPanel = new System.Windows.Controls.GroupBox();
             grpOperationPanel.Children.Add(pnlOperationPanel);
@@ -321,30 +406,47 @@ namespace LanvoTor
             pnlOperationPanel.Content = grdOperationButton;
             btnReset = new System.Windows.Controls.Button();
             btnReset.Click += btnReset_Click;
+            voi_SetLayout(btnReset, 20, 10, 150, 50);
             grdOperationButton.Children.Add(btnReset);
             btnReady = new System.Windows.Controls.Button();
             btnReady.Click += btnReady_Click;
+            voi_SetLayout(btnReady, 190, 10, 150, 50);
             grdOperationButton.Children.Add(btnReady);
             btnReadyOn = new System.Windows.Controls.Button();
             btnReadyOn.Click += btnReady_Click;
+            voi_SetLayout(btnReadyOn, 190, 10, 150, 50);
+            btnReadyOn.Visibility = Visibility.Hidden;
             grdOperationButton.Children.Add(btnReadyOn);
             lblCalibMode = new System.Windows.Controls.Label();
+            voi_SetLayout(lblCalibMode, 360, 10, 200, 50);
+            lblCalibMode.Content = "Calibration";
+            lblCalibMode.Visibility = Visibility.Hidden;
             grdOperationButton.Children.Add(lblCalibMode);
             btnClose = new System.Windows.Controls.Button();
             btnClose.Click += btnClose_Click;
+            voi_SetLayout(btnClose, 880, 10, 150, 50);
             grdOperationButton.Children.Add(btnClose);
             btnTestMode = new System.Windows.Controls.Button();
             btnTestMode.Click += btnTestMode_Click;
+            voi_SetLayout(btnTestMode, 580, 10, 150, 50);
+            btnTestMode.Content = "kV / mA";
+            btnTestMode.Visibility = Visibility.Hidden;
             grdOperationButton.Children.Add(btnTestMode);
 
             // オーダーモード
             grdModeOrder = new Grid();
+            voi_SetLayout(grdModeOrder, 40, 510, 1060, 110);
+            grdModeOrder.Visibility = Visibility.Hidden;
             Outer.Children.Add(grdModeOrder);
             btnOrder = new System.Windows.Controls.Button();
             btnOrder.Click += btnOrder_Click;
+            btnOrder.Content = "Order";
+            voi_SetLayout(btnOrder, 20, 30, 150, 50);
             grdModeOrder.Children.Add(btnOrder);
             btnClose2 = new System.Windows.Controls.Button();
             btnClose2.Click += btnClose_Click;
+            btnClose2.Content = "Close";
+            voi_SetLayout(btnClose2, 880, 30, 150, 50);
             grdModeOrder.Children.Add(btnClose2);
 
             // ダイヤル(電圧・電流)・時間
@@ -353,15 +455,41 @@ namespace LanvoTor
             ((UIElement)ucDenatsu).MouseLeftButtonUp += ucDenatsu_MouseLeftButtonUp;
             ((UIElement)ucDenatsu).LostMouseCapture += ucDialControl_Event;
             ((UIElement)ucDenatsu).MouseMove += ucDialControl_Event;
+            voi_SetLayout(ucDenatsu, 40, 50, double.NaN, double.NaN);
             Outer.Children.Add(ucDenatsu);
             ucDenryu = new DialControl2();
             ucDenryu.ValueChanged += ucDenryu_ValueChanged;
             ((UIElement)ucDenryu).MouseLeftButtonUp += ucDenryu_MouseLeftButtonUp;
             ((UIElement)ucDenryu).LostMouseCapture += ucDialControl_Event;
             ((UIElement)ucDenryu).MouseMove += ucDialControl_Event;
+            voi_SetLayout(ucDenryu, 300, 50, double.NaN, double.NaN);
             Outer.Children.Add(ucDenryu);
             ucJikan = new BlueWindowLabel();
+            voi_SetLayout(ucJikan, 560, 50, double.NaN, double.NaN);
             Outer.Children.Add(ucJikan);
+        }
+
+        /// <summary>
+        /// 画面要素を左上からの位置と大きさで置く（NaN は自動）
+        /// </summary>
+        private static void voi_SetLayout(FrameworkElement element, double dLeft, double dTop, double dWidth, double dHeight)
+        {
+            element.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
+            element.VerticalAlignment = VerticalAlignment.Top;
+            element.Margin = new Thickness(double.IsNaN(dLeft) ? 0 : dLeft, double.IsNaN(dTop) ? 0 : dTop, 0, 0);
+            element.Width = dWidth;
+            element.Height = dHeight;
+        }
+
+        /// <summary>
+        /// パノラマの速度ボタンをボタン欄の下の余白に置く
+        /// </summary>
+        private static void voi_SetSpeedLayout(FrameworkElement element, System.Windows.HorizontalAlignment enAlign)
+        {
+            Grid.SetRowSpan(element, 3);
+            element.HorizontalAlignment = enAlign;
+            element.VerticalAlignment = VerticalAlignment.Bottom;
+            element.Margin = new Thickness(0, 0, 0, -48);
         }
 
         /// <summary>

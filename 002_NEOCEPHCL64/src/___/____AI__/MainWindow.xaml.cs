@@ -4,8 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
-using NeoForms;
-using NeoImageGear;
 
 namespace LanvoTor
 {

@@ -1,8 +1,4 @@
 using Microsoft.Win32;
-using Neo.ApplicationFramework.Information;
-using Neo.ApplicationFramework.Interface;
-using LanvoTor.clsShtUp_64.ClsCalUXJ;
-using LanvoTor.multiresource;
 using System.Windows;
 using System.Windows.Controls;
 

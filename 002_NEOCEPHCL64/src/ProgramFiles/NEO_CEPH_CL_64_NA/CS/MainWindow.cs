@@ -1,10 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;
-using NeoDb;
-using NeoForms;
-using NeoImageGear;
-using NeoLib;
 
 namespace LanvoTor
 {

@@ -6,9 +6,7 @@ using System.Resources;
 using System.Threading;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
-using AdrCommons;
 using System.Windows.Interop;
-using NeoForms;
 
 namespace LanvoTor
 {

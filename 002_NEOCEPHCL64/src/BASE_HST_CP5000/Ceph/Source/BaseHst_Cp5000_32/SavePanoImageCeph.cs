@@ -1193,7 +1193,6 @@ namespace LanvoTor
             dirPath = this.pri_strTmpDir;
             AdrCommon.DeleteContentFile(this.pub_typInsertInf.strPicturePath);
             AdrCommon.DeleteContentFile(dirPath);
-            this.pub_typInsertInf.bNext = false;
             this.pub_typInsertInf.booSave = false;
             base.Close();
         }

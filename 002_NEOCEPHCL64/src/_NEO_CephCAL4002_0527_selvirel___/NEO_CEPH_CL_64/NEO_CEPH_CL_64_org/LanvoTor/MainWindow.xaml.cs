@@ -4,20 +4,7 @@ using System.Windows;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
-using NeoForms;
 
-using NeoInMouth;
-using NeoCeph;
-using NeoDentalPlus;
-using NeoDb;
-using NeoDb.Dva;
-using NeoDb.Text;
-using NeoDb.Text.NeoInMouth;
-using NeoDb.Text.NeoCeph;	
-using NeoDb.Text.NeoDentalPlus;
-using NeoDb.Compression;
-using NeoDb.Sequence;
-using NeoDb.SecondaryStorage;
 
 namespace LanvoTor
 {
