@@ -56,7 +56,7 @@ int EncryptString(const char *key, const char *str, unsigned char *buf, int slen
     return len + 4;
 }
 
-/* 復号化：復号したバイト数を返す（マイナスは失敗） */
+/* 復号化：終端の NUL を含めて書いたバイト数を返す（空の文字列でも 1。マイナスは失敗） */
 int DecryptString(const char *key, const unsigned char *str, unsigned char *buf, int slen)
 {
     int len;
@@ -64,5 +64,6 @@ int DecryptString(const char *key, const unsigned char *str, unsigned char *buf,
     len = str[0] | (str[1] << 8) | (str[2] << 16) | (str[3] << 24);
     if (len < 0 || len > slen - 4) return -1;
     crypt_bytes(key, str + 4, buf, len);
-    return len;
+    buf[len] = '\0';
+    return len + 1;
 }

@@ -1,12 +1,16 @@
 // 代役（stand-in）：Oracle Data Provider for .NET（Oracle.DataAccess.dll, ODP.NET）と Oracle サーバーの代わり。
 // NeoDb が呼ぶメンバーだけを持ち、処理は NuGet パッケージ MySqlConnector を通して MariaDB に渡す。
-// 接続ごとに sql_mode=ORACLE にし、:NAME 形式のパラメータを結び、エラー番号を Oracle の番号（1017, 54）に置き換える。
+// 接続ごとに sql_mode=ORACLE（バックスラッシュはエスケープにしない）にし、:NAME 形式のパラメータを結び、
+// エラー番号を Oracle の番号（1017, 54, 3113, 3114）に置き換える。
 // Data Source はこのマシン上の MariaDB のデータベース名。ホストは環境変数 ORACLE_STANDIN_HOST（既定 localhost）。
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
+using System.IO;
+using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using MySqlConnector;
 
 namespace Oracle.DataAccess.Client
@@ -67,6 +71,7 @@ namespace Oracle.DataAccess.Client
             csb.SslMode = MySqlSslMode.None;
             csb.AutoEnlist = false;
             csb.IgnoreCommandTransaction = true;
+            csb.NoBackslashEscapes = true;
             try
             {
                 if (_cnn == null)
@@ -89,7 +94,7 @@ namespace Oracle.DataAccess.Client
                         _setPrepared.Add(csb.Database);
                     }
                 }
-                using (var cmd = new MySqlCommand("SET SESSION sql_mode = 'ORACLE'", _cnn))
+                using (var cmd = new MySqlCommand("SET SESSION sql_mode = 'ORACLE,NO_BACKSLASH_ESCAPES'", _cnn))
                 {
                     cmd.ExecuteNonQuery();
                 }
@@ -180,6 +185,12 @@ namespace Oracle.DataAccess.Client
     /// </summary>
     public sealed class OracleCommand : IDisposable
     {
+        /// <summary>
+        /// MariaDB に無い MAX(列) keep (dense_rank first order by 列 desc)：並べた先頭の値を取る形に置き換える
+        /// </summary>
+        private static readonly Regex _regKeepFirst = new Regex(
+            @"(?:MAX|MIN)\((\w+)\)\s*keep\s*\(\s*dense_rank\s+first\s+order\s+by\s+(\w+(?:\s+(?:asc|desc))?)\s*\)", RegexOptions.IgnoreCase);
+
         public OracleCommand()
         {
             Parameters = new OracleParameterCollection();
@@ -280,7 +291,12 @@ namespace Oracle.DataAccess.Client
                 sb.Append(ch);
             }
 
-            var cmd = new MySqlCommand(sb.ToString(), Connection._cnn);
+            if (Connection._cnn == null || Connection._cnn.State != ConnectionState.Open)
+            {
+                throw new OracleException(3114, "ORA-03114: not connected to ORACLE");
+            }
+            string strMariaSql = _regKeepFirst.Replace(sb.ToString(), "CAST(SUBSTRING_INDEX(GROUP_CONCAT($1 ORDER BY $2), ',', 1) AS INT)");
+            var cmd = new MySqlCommand(strMariaSql, Connection._cnn);
             for (int i = 0; i < Parameters.Count; i++)
             {
                 OracleParameter param = Parameters[i];
@@ -410,10 +426,20 @@ namespace Oracle.DataAccess.Client
                 case 1205:  // NOWAIT のロック待ち → ORA-00054: リソース・ビジー
                     Number = 54;
                     break;
+                case 1927:  // 接続が切られた → ORA-03113: 通信チャネルでend-of-fileが検出されました
+                case (int)MySqlErrorCode.UnableToConnectToHost:
+                    Number = 3113;
+                    break;
                 default:
-                    Number = ex.Number;
+                    // 読み書きの途中で接続が切れた（MySqlConnector は番号 0 で I/O の例外を包む）も ORA-03113
+                    Number = ex.InnerException is IOException || ex.InnerException is SocketException ? 3113 : ex.Number;
                     break;
             }
+        }
+
+        internal OracleException(int nNumber, string strMessage) : base(strMessage)
+        {
+            Number = nNumber;
         }
 
         public int Number { get; private set; }

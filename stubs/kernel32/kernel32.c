@@ -4,9 +4,10 @@
  * Built with gcc by .ci/run and loaded by Mono on Linux through the dllmap in NeoLib.dll.config.
  * INI files are kept in the Windows ANSI code page of the program's machines (CP932, Shift-JIS); the strings
  * Mono hands over are UTF-8 and are converted both ways. As Windows does: sections and keys matched without
- * regard to case, the default when the file, section or key is missing, the value cut to the buffer size and
- * the count of characters returned, a write that creates the file, section or key and replaces a value in place,
- * a NULL value deleting the key and a NULL key deleting the section.
+ * regard to case, the default when the file, section or key is missing (for an int also when the value is
+ * empty), the value cut to the buffer size and the count of characters returned, a write that creates the
+ * file, section or key and replaces a value in place, a NULL value deleting the key and a NULL key deleting
+ * the section. The thread locale is taken from the machine's locale.
  */
 #include <ctype.h>
 #include <iconv.h>
@@ -139,7 +140,8 @@ unsigned int GetPrivateProfileInt(const char *app, const char *key, int def, con
     char *value = (app != NULL && key != NULL && file != NULL) ? find_value(file, app, key) : NULL;
     long n = def;
     if (value != NULL) {
-        n = strtol(value, NULL, 10);
+        /* "Key=" のように値が空なら既定値（Windows と同じ） */
+        if (*value != '\0') n = strtol(value, NULL, 10);
         free(value);
     }
     return (unsigned int)n;
@@ -190,7 +192,14 @@ int WritePrivateProfileString(const char *app, const char *key, const char *valu
     return 1;
 }
 
+/* このマシンのロケール（LC_ALL, LC_MESSAGES, LANG の順）が ja なら日本語、それ以外は英語（米国） */
 unsigned int GetThreadLocale(void)
 {
-    return 0x0411; /* 日本語 */
+    const char *names[] = { "LC_ALL", "LC_MESSAGES", "LANG" }, *locale;
+    int i;
+    for (i = 0; i < 3; i++) {
+        locale = getenv(names[i]);
+        if (locale != NULL && *locale != '\0') return strncmp(locale, "ja", 2) == 0 ? 0x0411 : 0x0409;
+    }
+    return 0x0409;
 }

@@ -21,7 +21,7 @@ namespace NeoTests.App
         public void SettingsAreReadWithDefaultsForMissingKeys()
         {
             File.WriteAllText(_strIni, "[DIGICEPH]\r\nCOMPort=3\r\nDefMode=6\r\nPanoMode=1\r\nModeTomo=1\r\nSaveOrgPic=1\r\n"
-                + "DeviceIdPano=12\r\nM9_VoltDef0=85\r\nM9_ElecDef0=12\r\nM9_SelectDef=-1\r\nM9_Volt=82\r\n");
+                + "DeviceIdPano=12\r\nM9_VoltDef0=85\r\nM9_ElecDef0=12\r\nM9_ElecDef1=\r\nM9_SelectDef=-1\r\nM9_Volt=82\r\n");
             var ccd = new clsCCD();
 
             Assert.True(ccd.ReadDigiCephIniString());
@@ -37,6 +37,7 @@ namespace NeoTests.App
 
             clsCCD.DefSetting ceph = ccd.typDigicephInf.typDefSetting[9];
             Assert.Equal(new[] { 85, 75, 70 }, ceph.iVoltDef);
+            // 値が空のキー（M9_ElecDef1=）も既定値
             Assert.Equal(new[] { 12, 10, 8 }, ceph.iElecDef);
             Assert.Equal(-1, ceph.iSelectDef);
             Assert.Equal(82, ceph.iVolt);

@@ -171,6 +171,12 @@ namespace NeoTests.NeoDb
             Assert.Equal("1", tAnalysis.strMirror);
             Assert.Equal("0", tAnalysis.strReverseFlg);
 
+            // 画像検索（キーワード名の列が3つあっても件数を数える）
+            var lstFound = new List<TSearchResult>();
+            Assert.Equal(AdrDb.Result.Success, AdrDb.SelectImageSearch(lstFound, 0, 0, new TSearch { blnPttId = true, nPttId = tPtt.nPttId }));
+            Assert.Equal(tImage.nImgId, Assert.Single(lstFound).nImgId);
+            Assert.Equal(1, AdrDb.GetSearchResultCount());
+
             // 撮影日での患者検索（TO_DATE の範囲は翌日の0時まで）
             var lstResult = new List<TSearchResult>();
             var tSearch = new TSearch { blnPttId = true, nPttId = tPtt.nPttId, blnTakingDate = true, dtFromTakingDate = dtTaking.Date, dtToTakingDate = dtTaking.Date };
@@ -225,6 +231,93 @@ namespace NeoTests.NeoDb
             Assert.Equal(AdrDb.Result.Success, AdrDb.GetOrderListCompleteCount(tPtt.nPttId, out nComplete));
             Assert.Equal(0, nNotComplete);
             Assert.Equal(1, nComplete);
+        }
+
+        [Fact]
+        public void PatientIdIsComparedAsOracleDoes()
+        {
+            // バックスラッシュはただの文字、大文字・小文字は区別する
+            TPatient tPtt = RegisterPatient("中村 四郎", "ﾅｶﾑﾗ ｼﾛｳ", null);
+            tPtt.strDispPttId = "sw\\" + tPtt.nPttId;
+            int nRows, nCount;
+            Assert.Equal(AdrDb.Result.Success, AdrDb.UpdatePatient(new List<TPatient> { tPtt }, out nRows));
+
+            var lstResult = new List<TSearchResult>();
+            Assert.Equal(AdrDb.Result.Success, AdrDb.SelectPatientSearch(lstResult, 0, 0, new TSearch { blnDispPttId = true, strDispPttId = tPtt.strDispPttId }));
+            Assert.Equal(tPtt.strDispPttId, Assert.Single(lstResult).strDispPttId);
+            Assert.Equal(AdrDb.Result.Success, AdrDb.GetDispIDCount(tPtt.strDispPttId.ToUpper(), out nCount));
+            Assert.Equal(0, nCount);
+        }
+
+        [Fact]
+        public void WaitOrderListShowsEachOrderOfThePatient()
+        {
+            // 同時刻のデンタル（IMG_TYPE=1）は1行にまとめ、状態は後のオーダのもの
+            TPatient tPtt = RegisterPatient("小林 五郎", "ｺﾊﾞﾔｼ ｺﾞﾛｳ", null);
+            int nRows;
+            var lstOrder = new List<TOrderList>
+            {
+                new TOrderList { nPttId = tPtt.nPttId, nImgType = (int)AdrDb.EnImgType.EnPanorama, nStatus = (int)AdrDb.EnStatus.EnWait },
+                new TOrderList { nPttId = tPtt.nPttId, nImgType = (int)AdrDb.EnImgType.EnDental, nStatus = (int)AdrDb.EnStatus.EnTaking },
+                new TOrderList { nPttId = tPtt.nPttId, nImgType = (int)AdrDb.EnImgType.EnDental, nStatus = (int)AdrDb.EnStatus.EnOrder },
+            };
+            Assert.Equal(AdrDb.Result.Success, AdrDb.InsertOrderList(lstOrder, out nRows));
+
+            var lstWait = new List<TOrderList>();
+            Assert.Equal(AdrDb.Result.Success, AdrDb.SelectOrderListForWaitOrderList(tPtt.nPttId, lstWait, 0, 0, AdrDb.SelectOption.None));
+            Assert.Equal(2, lstWait.Count);
+            Assert.Equal((int)AdrDb.EnStatus.EnOrder, Assert.Single(lstWait, o => o.nImgType == (int)AdrDb.EnImgType.EnDental).nStatus);
+        }
+
+        [Fact]
+        public void ImagesAreSelectedByCalcFlagWithTheDeleteFlagGiven()
+        {
+            TPatient tPtt = RegisterPatient("加藤 六郎", "ｶﾄｳ ﾛｸﾛｳ", null);
+            TImage tKept = RegisterImage(tPtt.nPttId, new DateTime(2024, 6, 1, 10, 0, 0), null);
+            TImage tDeleted = RegisterImage(tPtt.nPttId, new DateTime(2024, 6, 1, 11, 0, 0), null);
+            tDeleted.strDelFlg = "1";
+            int nRows;
+            Assert.Equal(AdrDb.Result.Success, AdrDb.UpdateImage(new List<TImage> { tDeleted }, out nRows));
+
+            var lstImage = new List<TImage> { new TImage { strDelFlg = "1" } };
+            Assert.Equal(AdrDb.Result.Success, AdrDb.SelectImageByCalcFlag(lstImage, 0, 0, AdrDb.EnImageSort.ImgIdAsc, AdrDb.SelectOption.None));
+            Assert.Contains(lstImage, i => i.nImgId == tDeleted.nImgId);
+            Assert.DoesNotContain(lstImage, i => i.nImgId == tKept.nImgId);
+        }
+
+        [Fact]
+        public void ConnectionKilledByTheServerIsReopened()
+        {
+            using (var cnnOther = new OracleConnection())
+            {
+                cnnOther.ConnectionString = "User Id=" + AdrIni.System.DatabaseUser + "; Password=" + AdrIni.System.DatabasePassword
+                    + "; Data Source=" + AdrIni.System.DatabaseDb;
+                cnnOther.Open();
+                var lstId = new List<object>();
+                using (var cmd = new OracleCommand("select ID from information_schema.PROCESSLIST where USER = :U and ID <> CONNECTION_ID()", cnnOther))
+                {
+                    cmd.Parameters.Add(":U", AdrIni.System.DatabaseUser);
+                    using (OracleDataReader reader = cmd.ExecuteReader())
+                    {
+                        while (reader.Read())
+                        {
+                            lstId.Add(reader.GetValue(0));
+                        }
+                    }
+                }
+                Assert.NotEmpty(lstId);
+                foreach (object objId in lstId)
+                {
+                    using (var cmd = new OracleCommand("kill connection " + objId, cnnOther))
+                    {
+                        cmd.ExecuteNonQuery();
+                    }
+                }
+            }
+
+            Assert.Equal(AdrDb.Result.Success, AdrDb.ConnectCheckAndReConnecing());
+            int nCount;
+            Assert.Equal(AdrDb.Result.Success, AdrDb.GetPatientCount(out nCount));
         }
 
         [Fact]

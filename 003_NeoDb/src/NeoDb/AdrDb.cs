@@ -277,9 +277,9 @@ namespace LanvoTor
                 strSQL += ", '' as t_FILE_NAME";
                 strSQL += ", '' as m_FILE_NAME";
 
-                strSQL += ", K1.NAME" ;
-                strSQL += ", K2.NAME" ;
-                strSQL += ", K3.NAME" ;
+                strSQL += ", K1.NAME as KEYWORD1_NAME" ;
+                strSQL += ", K2.NAME as KEYWORD2_NAME" ;
+                strSQL += ", K3.NAME as KEYWORD3_NAME" ;
 
                 strSQL += ", IMAGE.DENTAL_POS" ;
                 strSQL += ", IMAGE.IMG_SIZEY" ;

@@ -734,9 +734,6 @@ namespace LanvoTor
         {
             Result ret = Result.Success;
 
-            // 画像抽出リストの消去
-            lstGetData.Clear();
-
             try
             {
                 string strWhere;
@@ -801,7 +798,7 @@ namespace LanvoTor
                 {
                     strWhere = "";
 
-                    strWhere += ", IMG_CALC_FLAG = 0";
+                    strWhere += " IMG_CALC_FLAG = 0";
 
                     if ((lstGetData[nCountFields].strDelFlg != "0") && (lstGetData[nCountFields].strDelFlg != null))
                     {
