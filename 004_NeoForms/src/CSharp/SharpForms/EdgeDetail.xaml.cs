@@ -21,6 +21,7 @@ namespace LanvoTor
 		private int _Radius_def = 0;
 		private int _Amount_def = 0;
 		private bool _bLoaded = false;
+		private bool _bChangeType = false;
 
 		private EdgeDetail()
 		{
@@ -98,6 +99,10 @@ namespace LanvoTor
 		private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			WindowInstance = null;
+
+			//「Simple」以外で閉じた時は、隠れている EdgeSimple も閉じる（この画面が閉じ終わってから。EdgeSimple の WindowClosed が呼び出し元に届く）
+			if (!_bChangeType && _frmEdgeSimple != null)
+				Dispatcher.BeginInvoke(new Action(_frmEdgeSimple.Close));
 		}//Window_Closing()
 
 		public void pthMainPanelHeader_MouseLeftButtonDown(object sender, RoutedEventArgs e)
@@ -159,6 +164,7 @@ namespace LanvoTor
 				if (_cImageGear != null) _frmEdgeSimple.AmountValue = _cImageGear.Amount;
 				_frmEdgeSimple.Show();
 			}
+			_bChangeType = true;
 			this.Close();
 		}//ChangeType()
 
