@@ -623,9 +623,13 @@ namespace LanvoTor
                 rbnSpeedNomal.Content = this.strGetString(12415);
                 rbnSpeedNomal.FontSize = 13;
                 pnlTMJ.Header = this.strGetString(12408);
+                rbnYokoAgo.Content = this.strGetString(20212);
+                rbnShomenAgo.Content = this.strGetString(20208);
                 pnlUwaAgo.Header = this.strGetString(12409);
                 pnlUwaAgo.FontSize = 15;
+                rbnJogakudo.Content = this.strGetString(12409);
                 pnlTomo.Header = this.strGetString(12438);
+                rbnTomo.Content = this.strGetString(12438);
                 rbnTomo1Pic.Content = this.strGetString(12439);
                 rbnTomo1Pic.FontSize = 15;
                 rbnTomo3Pic.Content = this.strGetString(12440);
@@ -635,6 +639,9 @@ namespace LanvoTor
                 rbnTomoRight.Content = this.strGetString(12442);
                 rbnTomoRight.FontSize = 15;
                 pnlCeph.Header = this.strGetString(12410);
+                rbnCephYoko.Content = this.strGetString(20212);
+                rbnCephYokoTan.Content = this.strGetString(20212);
+                rbnCephShomen.Content = this.strGetString(20208);
                 lblCephNorm.Content = this.strGetString(12415);
                 lblCephTan.Content = this.strGetString(12416);
                 lblShukon.Content = "Carpus";
