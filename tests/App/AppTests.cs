@@ -66,8 +66,10 @@ namespace NeoTests.App
             // 設定画面（サイズ別の値）・撮影モードの保存・撮影条件の保存
             Assert.True(ccd.i_IniWriteDigiceph("M4_VoltDef2", "62"));
             Assert.True(ccd.i_IniWriteDigiceph("DefMode", "10"));
-            ccd.typDigicephInf.typDefSetting[4].iVolt = 88;
+            // ダイヤルを回すと手動（-1）になり、レディ（btnReady_Click）はダイヤルの値を lVolt/lElec に入れて保存する
             ccd.typDigicephInf.typDefSetting[4].iSelectDef = -1;
+            ccd.typDigicephInf.lVolt = 88;
+            ccd.typDigicephInf.lElec = 11;
             ccd.SaveXrayParameter(4);
 
             var reread = new clsCCD();
@@ -75,6 +77,7 @@ namespace NeoTests.App
             Assert.Equal(62, reread.typDigicephInf.typDefSetting[4].iVoltDef[2]);
             Assert.Equal(10, reread.typDigicephInf.iDefMode);
             Assert.Equal(88, reread.typDigicephInf.typDefSetting[4].iVolt);
+            Assert.Equal(11, reread.typDigicephInf.typDefSetting[4].iElec);
             Assert.Equal(-1, reread.typDigicephInf.typDefSetting[4].iSelectDef);
         }
 

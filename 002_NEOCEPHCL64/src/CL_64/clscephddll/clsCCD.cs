@@ -353,6 +353,12 @@ namespace LanvoTor
         public void SaveXrayParameter(int iMode)
         {
             DefSetting typSet = typDigicephInf.typDefSetting[iMode];
+            // 手動の時はダイヤルの値（SetParam・レディで lVolt/lElec に入る）を手動の値とする
+            if (typSet.iSelectDef == -1)
+            {
+                typSet.iVolt = (int)typDigicephInf.lVolt;
+                typSet.iElec = (int)typDigicephInf.lElec;
+            }
             i_IniWriteDigiceph("M" + iMode + "_Volt", typSet.iVolt.ToString());
             i_IniWriteDigiceph("M" + iMode + "_Elec", typSet.iElec.ToString());
             i_IniWriteDigiceph("M" + iMode + "_SelectDef", typSet.iSelectDef.ToString());
