@@ -255,6 +255,15 @@ namespace LanvoTor
                 pri_clsCCD.typDigicephInf.lVolt = typSet.iVoltDef[typSet.iSelectDef];
                 pri_clsCCD.typDigicephInf.lElec = typSet.iElecDef[typSet.iSelectDef];
             }
+            // 0 の時（テストモードの後など）はダイヤルの最小値にする（rbnChange と同じ）
+            if (pri_clsCCD.typDigicephInf.lVolt == 0)
+            {
+                pri_clsCCD.typDigicephInf.lVolt = ucDenatsu.minValue;
+            }
+            if (pri_clsCCD.typDigicephInf.lElec == 0)
+            {
+                pri_clsCCD.typDigicephInf.lElec = ucDenryu.minValue;
+            }
             voi_NumDisp(0);
             voi_NumDisp(1);
         }
