@@ -46,6 +46,10 @@ namespace NeoTests.App
             Assert.Equal(1, ccd.typDigicephInf.typDefSetting[0].iSelectDef);
             Assert.Equal(3600, ccd.g_iMaxFramePanA);
             Assert.Equal(870, ccd.g_iMaxFrameCEPH_LAs);
+            // 一度に取り込むフレーム数（顎関節は2枚分、断層3枚は3枚分）はどれもフレームバッファに収まる
+            Assert.All(new[] { ccd.g_iMaxFramePanC, ccd.g_iMaxFramePanA, ccd.g_iMaxFramePanO, ccd.g_iMaxFramePanCs, ccd.g_iMaxFramePanAs,
+                ccd.g_iMaxFramePanOs, ccd.g_iMaxFrameTMJ * 2, ccd.g_iMaxFrameMS, ccd.g_iMaxFrameCEPH_LA, ccd.g_iMaxFrameCEPH_LAs,
+                ccd.g_iMaxFrameCEPH_PA, ccd.g_iMaxFrameCEPH_OC, ccd.g_iMaxFrameTOMO * 3 }, n => Assert.InRange(n, 1, NeoPleoraSDK._cnMaxFrames));
         }
 
         [Fact]

@@ -217,20 +217,20 @@ namespace LanvoTor
             g_iWaitTime = ReadIniInt("WaitTime", 30000, strIni);
             g_iInitRetryTime_Boot = ReadIniInt("InitRetryTime", 30, strIni);
 
-            // 最大フレーム数（既定値は撮影時間分）
+            // 最大フレーム数（既定値は撮影時間分。顎関節は2枚分、断層3枚は3枚分を一度に取り込むので、それがフレームバッファ NeoPleoraSDK._cnMaxFrames に収まる数まで）
             g_iMaxFramePanC = ReadIniInt("MaxFramePanC", MODE_TIME[0] * DEF_FPS / 1000, strIni);
             g_iMaxFramePanA = ReadIniInt("MaxFramePanA", MODE_TIME[1] * DEF_FPS / 1000, strIni);
             g_iMaxFramePanO = ReadIniInt("MaxFramePanO", MODE_TIME[2] * DEF_FPS / 1000, strIni);
             g_iMaxFramePanCs = ReadIniInt("MaxFramePanCs", MODE_TIME[3] * DEF_FPS / 1000, strIni);
             g_iMaxFramePanAs = ReadIniInt("MaxFramePanAs", MODE_TIME[4] * DEF_FPS / 1000, strIni);
             g_iMaxFramePanOs = ReadIniInt("MaxFramePanOs", MODE_TIME[5] * DEF_FPS / 1000, strIni);
-            g_iMaxFrameTMJ = ReadIniInt("MaxFrameTMJ", MODE_TIME[6] * DEF_FPS / 1000, strIni);
+            g_iMaxFrameTMJ = ReadIniInt("MaxFrameTMJ", Math.Min(MODE_TIME[6] * DEF_FPS / 1000, NeoPleoraSDK._cnMaxFrames / 2), strIni);
             g_iMaxFrameMS = ReadIniInt("MaxFrameMS", MODE_TIME[8] * DEF_FPS / 1000, strIni);
             g_iMaxFrameCEPH_LA = ReadIniInt("MaxFrameCEPH_LA", MODE_TIME[9] * DEF_FPS / 1000, strIni);
             g_iMaxFrameCEPH_LAs = ReadIniInt("MaxFrameCEPH_LAs", MODE_TIME[10] * DEF_FPS / 1000, strIni);
             g_iMaxFrameCEPH_PA = ReadIniInt("MaxFrameCEPH_PA", MODE_TIME[11] * DEF_FPS / 1000, strIni);
             g_iMaxFrameCEPH_OC = ReadIniInt("MaxFrameCEPH_OC", MODE_TIME[12] * DEF_FPS / 1000, strIni);
-            g_iMaxFrameTOMO = ReadIniInt("MaxFrameTOMO", MODE_TIME[13] * DEF_FPS / 1000, strIni);
+            g_iMaxFrameTOMO = ReadIniInt("MaxFrameTOMO", Math.Min(MODE_TIME[13] * DEF_FPS / 1000, NeoPleoraSDK._cnMaxFrames / 3), strIni);
 
             // キャリブレーションデータのフォルダ
             string strMaxData = Path.Combine(strAppPath, "MAX_DATA");
