@@ -522,7 +522,14 @@ namespace LanvoTor
                                 }
                             }
 
-                            ReConstruct();
+                            // 通常の撮影終了と同じく、保存画面で再撮影が選ばれた時は続けて撮影し、それ以外は閉じる
+                            iretn = 0;
+                            if (ReConstruct())
+                            {
+                                ReTaking();
+                                return iretn;
+                            }
+                            Close();
 
 
                         }
