@@ -156,7 +156,15 @@ namespace LanvoTor
         {
             EdgeSimple edge = EdgeSimple.CreateWindow();
             // 画像（撮影画像と今の半径・強度）を渡す
-            edge.cImageGear = new AdrImageGear(this.SaveImg.pub_typInsertInf.strPicturePath) { Radius = this.SaveImg.Radius, Amount = this.SaveImg.Amount };
+            AdrImageGear gear = new AdrImageGear(this.SaveImg.pub_typInsertInf.strPicturePath) { Radius = this.SaveImg.Radius, Amount = this.SaveImg.Amount };
+            edge.cImageGear = gear;
+            // 簡易のスライダーで変えた半径・強度を保存画面に返して描き直す（詳細のスライダーと同じ）
+            edge.WindowReDrawing += (s, ev) =>
+            {
+                this.SaveImg.Radius = gear.Radius;
+                this.SaveImg.Amount = gear.Amount;
+                this.SaveImg.Twain_BitmapChange();
+            };
 
             edge.Top = Top;
             edge.Left = Left;
