@@ -47,6 +47,10 @@ namespace NeoTests.App
             Assert.Equal(1, ccd.typDigicephInf.typDefSetting[0].iSelectDef);
             Assert.Equal(3600, ccd.g_iMaxFramePanA);
             Assert.Equal(870, ccd.g_iMaxFrameCEPH_LAs);
+            // 一度に取り込むフレーム数（顎関節は2枚分、断層3枚は3枚分）はどれもフレームバッファに収まる
+            Assert.All(new[] { ccd.g_iMaxFramePanC, ccd.g_iMaxFramePanA, ccd.g_iMaxFramePanO, ccd.g_iMaxFramePanCs, ccd.g_iMaxFramePanAs,
+                ccd.g_iMaxFramePanOs, ccd.g_iMaxFrameTMJ * 2, ccd.g_iMaxFrameMS, ccd.g_iMaxFrameCEPH_LA, ccd.g_iMaxFrameCEPH_LAs,
+                ccd.g_iMaxFrameCEPH_PA, ccd.g_iMaxFrameCEPH_OC, ccd.g_iMaxFrameTOMO * 3 }, n => Assert.InRange(n, 1, NeoPleoraSDK._cnMaxFrames));
         }
 
         [Fact]
@@ -67,8 +71,10 @@ namespace NeoTests.App
             // 設定画面（サイズ別の値）・撮影モードの保存・撮影条件の保存
             Assert.True(ccd.i_IniWriteDigiceph("M4_VoltDef2", "62"));
             Assert.True(ccd.i_IniWriteDigiceph("DefMode", "10"));
-            ccd.typDigicephInf.typDefSetting[4].iVolt = 88;
+            // ダイヤルを回すと手動（-1）になり、レディ（btnReady_Click）はダイヤルの値を lVolt/lElec に入れて保存する
             ccd.typDigicephInf.typDefSetting[4].iSelectDef = -1;
+            ccd.typDigicephInf.lVolt = 88;
+            ccd.typDigicephInf.lElec = 11;
             ccd.SaveXrayParameter(4);
 
             var reread = new clsCCD();
@@ -76,6 +82,7 @@ namespace NeoTests.App
             Assert.Equal(62, reread.typDigicephInf.typDefSetting[4].iVoltDef[2]);
             Assert.Equal(10, reread.typDigicephInf.iDefMode);
             Assert.Equal(88, reread.typDigicephInf.typDefSetting[4].iVolt);
+            Assert.Equal(11, reread.typDigicephInf.typDefSetting[4].iElec);
             Assert.Equal(-1, reread.typDigicephInf.typDefSetting[4].iSelectDef);
         }
 
