@@ -4,7 +4,7 @@ namespace LanvoTor
     /// 画面文字列のリソースID（MainWindow.strGetString で日本語・英語の文字列に変換する）
     /// 番号は呼び出し元が数値で渡す ID に合わせる（各ブロックは連番）。
     /// 10417:撮影中断 10418:初期化エラー 10425:撮影状態確認エラー、10451～10480:エラーコード 1～30、
-    /// 10491:不明なエラー 10493～10499:DLLエラー -93～-99、11457:画像処理中 11458:装置との通信不可、
+    /// 10491:不明なエラー 10493～10499:DLLエラー -93～-99、11001:保存中、11403:撮影待ち時間切れ、11457:画像処理中 11458:装置との通信不可、
     /// 11801～11820:管電圧・管電流・照射時間・ガンマ・コントラスト・明るさ、12407～12416:撮影種別、
     /// 12432～12442:設定・断層、16005:撮影画像の破棄確認、20100～20123:センサ関連メッセージ（20115:手根骨）、
     /// 20200～20216:センサ接続・断層・キャリブレーション、E01 = clsCCD.RES_STR_ERRCMD_1（装置エラー e1～）、
@@ -30,10 +30,12 @@ namespace LanvoTor
             PanoramicMessage78, PanoramicMessage79, PanoramicMessage80, PanoramicMessage81, PanoramicMessage82,
         PanoramicMessage89 = 10489, PanoramicMessage90, PanoramicMessage91, PanoramicMessage92, PanoramicMessage93,
             PanoramicMessage94, PanoramicMessage95, PanoramicMessage96, PanoramicMessage97, PanoramicMessage98,
+        SavingImage = 11001,
         Panoramic_Capture_Message0 = 11389, Panoramic_Capture_Message1, Panoramic_Capture_Message2,
             Panoramic_Capture_Message3, Panoramic_Capture_Message4, Panoramic_Capture_Message5,
             Panoramic_Capture_Message6, Panoramic_Capture_Message7, Panoramic_Capture_Message8,
             Panoramic_Capture_Message9, Panoramic_Capture_Message10, Panoramic_Capture_Message11,
+        Panoramic_Capture_Message14 = 11403,
         Panoramic_Capture_Message20 = 11409, Panoramic_Capture_Message21, Panoramic_Capture_Message22,
             Panoramic_Capture_Message23, Panoramic_Capture_Message24, Panoramic_Capture_Message25,
             Panoramic_Capture_Message26, Panoramic_Capture_Message27, Panoramic_Capture_Message28,
@@ -113,6 +115,7 @@ namespace LanvoTor
         NeoCephError_513 = 30513, NeoCephError_514, NeoCephError_515, NeoCephError_516, NeoCephError_517,
             NeoCephError_518,
         NeoCephError_531 = 30531,
+        NeoCephError_1003 = 31003,
         DENODDIAG29 = 31029, DENODDIAG30, DENODDIAG31,
         WClass_WritePrivateProfileSection = 40001,
     }

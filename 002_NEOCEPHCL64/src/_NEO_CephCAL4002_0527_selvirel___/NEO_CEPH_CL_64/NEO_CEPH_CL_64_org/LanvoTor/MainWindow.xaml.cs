@@ -279,6 +279,9 @@ namespace LanvoTor
                     case (Int32)E_RESOURCEID.PanoramicMessage98:
                         strGetString = "フィルム送り速度データファイル読込エラー";
                         break;
+                    case (Int32)E_RESOURCEID.SavingImage:
+                        strGetString = "画像を保存中です";
+                        break;
                     case (Int32)E_RESOURCEID.Panoramic_Capture_Message0:
                         strGetString = "　この画像を保存しますか？";
                         break;
@@ -314,6 +317,9 @@ namespace LanvoTor
                         break;
                     case (Int32)E_RESOURCEID.Panoramic_Capture_Message11:
                         strGetString = "場所（ディレクトリ）：";
+                        break;
+                    case (Int32)E_RESOURCEID.Panoramic_Capture_Message14:
+                        strGetString = "撮影準備完了後、一定時間内に撮影されなかったため、撮影準備を解除しました";
                         break;
                     case (Int32)E_RESOURCEID.Panoramic_Capture_Message20:
                         strGetString = "画像を削除します";
@@ -1431,6 +1437,9 @@ namespace LanvoTor
                     case (Int32)E_RESOURCEID.NeoCephError_531:
                         strGetString = "カメラコンフィグファイルが見つかりません";
                         break;
+                    case (Int32)E_RESOURCEID.NeoCephError_1003:
+                        strGetString = "初期化に失敗しました。\n撮影プログラムを終了します。";
+                        break;
                     case (Int32)E_RESOURCEID.DENODDIAG29:
                         strGetString = "MAX_DATAフォルダが見つかりません";
                         break;
@@ -2001,6 +2010,9 @@ namespace LanvoTor
                     case (Int32)E_RESOURCEID.PanoramicMessage98:
                         strGetString = "Film Sending Speed Data File Reading Error";
                         break;
+                    case (Int32)E_RESOURCEID.SavingImage:
+                        strGetString = "Image is being saved now.";
+                        break;
                     case (Int32)E_RESOURCEID.Panoramic_Capture_Message0:
                         strGetString = "Do you save this image?";
                         break;
@@ -2036,6 +2048,9 @@ namespace LanvoTor
                         break;
                     case (Int32)E_RESOURCEID.Panoramic_Capture_Message11:
                         strGetString = "Place(Directory):";
+                        break;
+                    case (Int32)E_RESOURCEID.Panoramic_Capture_Message14:
+                        strGetString = "Exposure was not started within the set time after ready.\nReady was released.";
                         break;
                     case (Int32)E_RESOURCEID.Panoramic_Capture_Message20:
                         strGetString = "Image will be deleted.";
@@ -3150,6 +3165,9 @@ namespace LanvoTor
                     case (Int32)E_RESOURCEID.NeoCephError_518:
                         strGetString = "ERR_UPDATECAMERA";
                         break;
+                    case (Int32)E_RESOURCEID.NeoCephError_1003:
+                        strGetString = "Failure to initialize.\nExposure Program will be closed.";
+                        break;
                     case (Int32)E_NEOERR.NeoErrSuccess:
                         strGetString = "Success";
                         break;
@@ -3422,6 +3440,21 @@ namespace LanvoTor
                         break;
                     case (Int32)E_NEOERR.NeoFDBError_545:
                         strGetString = "Database Error.";
+                        break;
+                    case (Int32)E_NEOERR.NeoErrInstallDir:
+                        strGetString = "Installation folder of user setting was not found.";
+                        break;
+                    case (Int32)E_NEOERR.NeoErrSequenceOver:
+                        strGetString = "Database error occurred.\nSequence number exceeded the maximum ID.";
+                        break;
+                    case (Int32)E_NEOERR.NeoErrDatabase:
+                        strGetString = "Database error occurred.\nRestart the system.";
+                        break;
+                    case (Int32)E_NEOERR.NeoErrNoteLength:
+                        strGetString = "Input the note within 240 one-byte (120 two-byte) characters.";
+                        break;
+                    case (Int32)E_NEOERR.NeoErrOrderRegistered:
+                        strGetString = "Order was registered.";
                         break;
                     case (Int32)E_NEOERR.NeoErrMax:
                         strGetString = "Already started up.";
