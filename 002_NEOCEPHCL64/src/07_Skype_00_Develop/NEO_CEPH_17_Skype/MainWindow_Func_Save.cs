@@ -572,7 +572,7 @@ namespace LanvoTor
 
 						if (pri_typOdr[i].nImgId != 0) {
 							pri_typOdr.Add(pri_typOdr[0]);
-							i = i + 1;
+							i = pri_typOdr.Count - 1;
 
 							tOrderChg.nOrderNo = 0;
 							pri_typOdr[i] = tOrderChg;
@@ -589,7 +589,7 @@ namespace LanvoTor
 
 					if (pri_typOdr[i].nImgId != 0) {
 						pri_typOdr.Add(pri_typOdr[0]);
-						i = i + 1;
+						i = pri_typOdr.Count - 1;
 
 						tOrderChg.nOrderNo = 0;
 						pri_typOdr[i] = tOrderChg;
@@ -604,7 +604,7 @@ namespace LanvoTor
 				tOrderChg=pri_typOdr[0];
 				if (pri_typOdr[i].nImgId != 0) {
 					pri_typOdr.Add(pri_typOdr[0]);
-					i = i + 1;
+					i = pri_typOdr.Count - 1;
 
 					tOrderChg.nOrderNo = 0;
 					pri_typOdr[i] = tOrderChg;

@@ -765,7 +765,7 @@ namespace LanvoTor
                 if (pri_typOdr[pri_iOrderNum].nImgId != 0)
                 {
                     pri_typOdr.Add(pri_typOdr[0]);
-                    pri_iOrderNum = pri_iOrderNum + 1;
+                    pri_iOrderNum = pri_typOdr.Count - 1;
                     typTempOdr.nOrderNo = 0;
                     pri_typOdr[pri_iOrderNum] = typTempOdr;
                 }
