@@ -443,6 +443,7 @@ namespace LanvoTor
                                 {
                                     File.Delete(strOriginalPath);
                                 }
+                                File.WriteAllBytes(strOriginalPath, thumbnailStream.ToArray());
                                 AdrDbCommon.CopyToBackup(strOriginalPath);
                                 AdrCommon.GetDriveSize(drivePath, ref freeSpace, ref capacity);
                                 if (freeSpace < fileSize)
