@@ -582,12 +582,23 @@ namespace LanvoTor
                 return lRetCode;
             }
 
+            DateTime dtRecvLimit = DateTime.Now.AddSeconds(10);
             while (true)
             {
                 pri_clsCCDdll.vTimRs();
                 strRecvCmd = pri_clsCCDdll.strGetRecvCmd();
                 if (strRecvCmd != "")
                     break;
+                if (DateTime.Now > dtRecvLimit)
+                {
+                    Wait.CloseWaitForm();
+                    AdrMessageBox.ShowSmall(strGetString(20103) + "\n" + strGetString(20104), "", AdrMessageBox.EnBtnFlag.OK);
+                    this.Close();
+
+                    lRetCode = -1;
+                    return lRetCode;
+                }
+                System.Threading.Thread.Sleep(1);
             }
             if (strRecvCmd.Substring(0, 2) == "ds")
             {
