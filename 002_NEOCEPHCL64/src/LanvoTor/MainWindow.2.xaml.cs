@@ -903,28 +903,28 @@ namespace LanvoTor
                     rbnTomo1Pic.IsChecked = true;
                     rbnTomo3Pic.IsChecked = false;
                     rbnTomoLeft.IsChecked = true;
-                    rbnTomoRight.IsEnabled = false;
+                    rbnTomoRight.IsChecked = false;
                 }
                 else if (iModeIdx == 14)
                 {
                     rbnTomo1Pic.IsChecked = false;
                     rbnTomo3Pic.IsChecked = true;
                     rbnTomoLeft.IsChecked = true;
-                    rbnTomoRight.IsEnabled = false;
+                    rbnTomoRight.IsChecked = false;
                 }
                 else if (iModeIdx == 15)
                 {
                     rbnTomo1Pic.IsChecked = true;
                     rbnTomo3Pic.IsChecked = false;
                     rbnTomoLeft.IsChecked = false;
-                    rbnTomoRight.IsEnabled = true;
+                    rbnTomoRight.IsChecked = true;
                 }
                 else if (iModeIdx == 16)
                 {
                     rbnTomo1Pic.IsChecked = false;
                     rbnTomo3Pic.IsChecked = true;
                     rbnTomoLeft.IsChecked = false;
-                    rbnTomoRight.IsEnabled = true;
+                    rbnTomoRight.IsChecked = true;
                 }
             }
         }
