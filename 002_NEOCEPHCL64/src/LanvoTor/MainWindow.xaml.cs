@@ -283,6 +283,7 @@ namespace LanvoTor {
             String sKey = "CephPlace";
             iCephPlace = (int)(IniFileHandler.GetPrivateProfileInt(sSection, sKey, 1000, local_file));
             if (iCephPlace == 1000) {
+                iCephPlace = 2;
                 IniFileHandler.WritePrivateProfileString(sSection, sKey, "2", local_file);
             }
 
@@ -290,6 +291,7 @@ namespace LanvoTor {
             sKey = "AutoPower";
             iAutoPower = (int)(IniFileHandler.GetPrivateProfileInt(sSection, sKey, 1000, local_file));
             if (iAutoPower == 1000) {
+                iAutoPower = 1;
                 IniFileHandler.WritePrivateProfileString(sSection, sKey, "1", local_file);
             }
 
@@ -297,6 +299,7 @@ namespace LanvoTor {
             sKey = "DisplayMode";
             iDisplayMode = (int)(IniFileHandler.GetPrivateProfileInt(sSection, sKey, 1000, local_file));
             if (iDisplayMode == 1000) {
+                iDisplayMode = 1;
                 IniFileHandler.WritePrivateProfileString(sSection, sKey, "1", local_file);
             }
 
@@ -326,18 +329,21 @@ namespace LanvoTor {
                     }
 
                     IniFileHandler.WritePrivateProfileString(sSection, sKey, sVol, local_file);
+                    iElecPP[i] = Convert.ToInt32(sVol);
                 }
             }
             //指定のStxCurrComp を取得
             sKey = "CurOffSet";
             iCurOffSet = (int)(IniFileHandler.GetPrivateProfileInt(sSection, sKey, 1000, local_file));
             if (iCurOffSet == 1000) {
+                iCurOffSet = 0;
                 IniFileHandler.WritePrivateProfileString(sSection, sKey, "0", local_file);
             }
             //指定のStxCurrComp を取得
             sKey = "CurMultiVal";
             iCurMultiVal = (int)(IniFileHandler.GetPrivateProfileInt(sSection, sKey, 1000, local_file));
             if (iCurMultiVal == 1000) {
+                iCurMultiVal = 100;
                 IniFileHandler.WritePrivateProfileString(sSection, sKey, "100", local_file);
             }
 
@@ -345,6 +351,7 @@ namespace LanvoTor {
             sKey = "VolOffSet";
             iVoltOffSet = (int)(IniFileHandler.GetPrivateProfileInt(sSection, sKey, 1000, local_file));
             if (iVoltOffSet == 1000) {
+                iVoltOffSet = 0;
                 IniFileHandler.WritePrivateProfileString(sSection, sKey, "0", local_file);
             }
 
@@ -352,6 +359,7 @@ namespace LanvoTor {
             sKey = "Cooling";
             iCooling = (int)(IniFileHandler.GetPrivateProfileInt(sSection, sKey, 1000, local_file));
             if (iCooling == 1000) {
+                iCooling = 1;
                 IniFileHandler.WritePrivateProfileString(sSection, sKey, "1", local_file);
             }
 
@@ -359,42 +367,49 @@ namespace LanvoTor {
             sKey = "FaultRight_Yoffset";
             iFaultRight_Yoffset = (int)(IniFileHandler.GetPrivateProfileInt(sSection, sKey, 1000, local_file));
             if (iFaultRight_Yoffset == 1000) {
+                iFaultRight_Yoffset = 4;
                 IniFileHandler.WritePrivateProfileString(sSection, sKey, "4", local_file);
             }
 
             sKey = "FaultRight_Roffset";
             iFaultRight_Roffset = (int)(IniFileHandler.GetPrivateProfileInt(sSection, sKey, 1000, local_file));
             if (iFaultRight_Roffset == 1000) {
+                iFaultRight_Roffset = 9;
                 IniFileHandler.WritePrivateProfileString(sSection, sKey, "9", local_file);
             }
 
             sKey = "FaultLeft_Yoffset";
             iFaultLeft_Yoffset = (int)(IniFileHandler.GetPrivateProfileInt(sSection, sKey, 1000, local_file));
             if (iFaultLeft_Yoffset == 1000) {
+                iFaultLeft_Yoffset = 4;
                 IniFileHandler.WritePrivateProfileString(sSection, sKey, "4", local_file);
             }
 
             sKey = "FaultLeft_Roffset";
             iFaultLeft_Roffset = (int)(IniFileHandler.GetPrivateProfileInt(sSection, sKey, 1000, local_file));
             if (iFaultLeft_Roffset == 1000) {
+                iFaultLeft_Roffset = 9;
                 IniFileHandler.WritePrivateProfileString(sSection, sKey, "9", local_file);
             }
 
             sKey = "FaultLeft_ArmOriginAngle";
             iFaultLeft_ArmOriginAngle = (int)(IniFileHandler.GetPrivateProfileInt(sSection, sKey, 1000, local_file));
             if (iFaultLeft_ArmOriginAngle == 1000) {
+                iFaultLeft_ArmOriginAngle = 220;
                 IniFileHandler.WritePrivateProfileString(sSection, sKey, "220", local_file);
             }
 
             sKey = "FaultCollimator";
             iFaultCollimator = (int)(IniFileHandler.GetPrivateProfileInt(sSection, sKey, 1000, local_file));
             if (iFaultCollimator == 1000) {
+                iFaultCollimator = 2222;
                 IniFileHandler.WritePrivateProfileString(sSection, sKey, "2222", local_file);
             }
 
             sKey = "EnabledTomo";
             iEnabledTomo = (int)IniFileHandler.GetPrivateProfileInt(sSection, sKey, 9999, local_file);
             if (iEnabledTomo == 9999) {
+                iEnabledTomo = 0;
                 IniFileHandler.WritePrivateProfileString(sSection, sKey, "0", local_file);
             }
             return (0);
