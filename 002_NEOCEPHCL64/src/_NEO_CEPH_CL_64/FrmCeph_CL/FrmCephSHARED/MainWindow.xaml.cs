@@ -230,7 +230,7 @@ namespace LanvoTor
                     rbnMode_Click(rbnAdault, new RoutedEventArgs());
                 }
             }
-            else if (string.Compare(strRcvCmd, "r1") == 0 || string.Compare(strRcvCmd, "m1") == 0 || string.Compare(strRcvCmd, "h0") == 0 || string.Compare(strRcvCmd, "p1") == 0)
+            else if (string.Compare(strRcvCmd, "r1") == 0 || string.Compare(strRcvCmd, "m1") == 0 || string.Compare(strRcvCmd, "h0") == 0 || string.Compare(strRcvCmd, "h1") == 0 || string.Compare(strRcvCmd, "p1") == 0)
             {
                 //20160714 パル積待機中での撮影終了時は状態遷移しない >>
                 if ((pri_clsCCD.pub_lStat == 11 && pri_booExpEndFlag == false) || (pri_clsCCD.pub_lStat < 11 || pri_clsCCD.pub_lStat > 14))
