@@ -1983,6 +1983,21 @@ namespace LanvoTor
                     case (Int32)E_RESOURCEID.PanoramicMessage82:
                         strGetString = " ";
                         break;
+                    case (Int32)E_RESOURCEID.PanoramicMessage89:
+                        strGetString = "Communication Error. Communication with equipment is not established.";
+                        break;
+                    case (Int32)E_RESOURCEID.NeoCephError_531:
+                        strGetString = "Camera Config file is not found.";
+                        break;
+                    case (Int32)E_RESOURCEID.DENODDIAG29:
+                        strGetString = "MAX_DATA folder is not found.";
+                        break;
+                    case (Int32)E_RESOURCEID.DENODDIAG30:
+                        strGetString = "Number of MAX_DATA files is insufficient.";
+                        break;
+                    case (Int32)E_RESOURCEID.DENODDIAG31:
+                        strGetString = "Data could not be obtained from device table.";
+                        break;
                     case (Int32)E_RESOURCEID.PanoramicMessage90:
                         strGetString = "Communication Erro. Communication is not established.";
                         break;
@@ -3443,6 +3458,18 @@ namespace LanvoTor
                         break;
                     case (Int32)E_NEOERR.NeoErrInstallDir:
                         strGetString = "Installation folder of user setting was not found.";
+                        break;
+                    case (Int32)E_NEOERR.NeoErrDiskFull:
+                        strGetString = "Free space of the save drive is insufficient.";
+                        break;
+                    case (Int32)E_NEOERR.NeoErrOrderNotFound:
+                        strGetString = "Order information is not found.";
+                        break;
+                    case (Int32)E_NEOERR.NeoErrRegistered:
+                        strGetString = "Registration was completed.";
+                        break;
+                    case (Int32)E_NEOERR.NeoErrSaveDir:
+                        strGetString = "Save directory of image could not be obtained.";
                         break;
                     case (Int32)E_NEOERR.NeoErrSequenceOver:
                         strGetString = "Database error occurred.\nSequence number exceeded the maximum ID.";
