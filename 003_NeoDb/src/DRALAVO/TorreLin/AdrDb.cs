@@ -627,13 +627,14 @@ namespace LanvoTor {
         /// <param name="nResult">結果</param>
         /// <param name="strMsg">メッセージ</param>
         public static void AddLogs(DateTime dtOpDate, Int32 nPatientId, Int32 nProcId, Int32 nResult, String strMsg) {
-            _tLogs = new TLogs();
-            _tLogs.dtOpDate = dtOpDate;
-            _tLogs.strOpPc = AdrCommon.GetPcName();
-            _tLogs.nPttId = nPatientId;
-            _tLogs.strProcId = nProcId.ToString();
-            _tLogs.strResult = nResult.ToString();
-            _tLogs.strMessage = AdrCommon.GetLangMessage(strMsg);
+            TLogs tLogs = new TLogs();
+            tLogs.dtOpDate = dtOpDate;
+            tLogs.strOpPc = AdrCommon.GetPcName();
+            tLogs.nPttId = nPatientId;
+            tLogs.strProcId = nProcId.ToString();
+            tLogs.strResult = nResult.ToString();
+            tLogs.strMessage = AdrCommon.GetLangMessage(strMsg);
+            _queLogs.Enqueue(tLogs);
 
             System.Threading.Thread th = new System.Threading.Thread(new System.Threading.ThreadStart(DoWorkAddLogs));
             th.Start();
@@ -653,6 +654,10 @@ namespace LanvoTor {
         /// </summary>
         private static void DoWorkAddLogs() {
             try {
+                TLogs tLogs;
+                if(!_queLogs.TryDequeue(out tLogs)) {
+                    return;
+                }
                 OracleConnection cnnTh = new OracleConnection();
 
                 // 初回はDB接続
@@ -667,7 +672,7 @@ namespace LanvoTor {
                 int nUpdateRows;
                 List<TLogs> lstLogs = new List<TLogs>();
                 // ログ情報テーブル読み込み
-                lstLogs.Add(_tLogs);
+                lstLogs.Add(tLogs);
 
                 InsertLogs(lstLogs, out nUpdateRows, cnnTh);
 

@@ -48,7 +48,7 @@ namespace LanvoTor
         /// <summary>
         /// ログ情報
         /// </summary>
-        private static TLogs _tLogs;
+        private static readonly System.Collections.Concurrent.ConcurrentQueue<TLogs> _queLogs = new System.Collections.Concurrent.ConcurrentQueue<TLogs>();
 
         /// <summary>
         /// 撮影モードリストテーブルに登録されているデータを取得する
