@@ -147,6 +147,20 @@ namespace NeoTests.NeoDb
         }
 
         [Fact]
+        public void PatientPageIsFoundAndListedWithTheImageTypeSort()
+        {
+            TPatient tPtt = RegisterPatient("加藤 花子", "ｶﾄｳ ﾊﾅｺ", null);
+            RegisterImage(tPtt.nPttId, new DateTime(2024, 5, 6, 10, 0, 0), null);
+
+            // 患者一覧と同じく、患者のページと行を求めてそのページを読む
+            int nPageNo, nLineNo;
+            Assert.Equal(AdrDb.Result.Success, AdrDb.GetPatientIDTop(10, AdrDb.PatientOption.All, AdrDb.PatientSort.ImgType, tPtt.nPttId, out nPageNo, out nLineNo));
+            var lstPtt = new List<TPatient>();
+            Assert.Equal(AdrDb.Result.Success, AdrDb.SelectPatient(lstPtt, (nPageNo - 1) * 10, 10, AdrDb.PatientOption.All, AdrDb.PatientSort.ImgType));
+            Assert.Equal(tPtt.nPttId, lstPtt[nLineNo - 1].nPttId);
+        }
+
+        [Fact]
         public void ImageRegisteredAsTheCaptureDoesIsReadBack()
         {
             TPatient tPtt = RegisterPatient("佐藤 一郎", "ｻﾄｳ ｲﾁﾛｳ", null);

@@ -240,10 +240,11 @@ namespace LanvoTor
                 strSql += ", ROWCOUNT";
                 strSql += " from (";
                 strSql += "SELECT " + GetPatientColumn() + ", ROW_NUMBER() OVER (" + strPttOrder + ") as ROWCOUNT ";
-                strSql += " FROM (PATIENT left join CONTENT F on PATIENT.F_CONTENT_ID = F.CONTENT_ID) " + strPttWhere + ") PATIENT ";
+                strSql += " FROM (PATIENT left join CONTENT F on PATIENT.F_CONTENT_ID = F.CONTENT_ID";
+                strSql += " left join (select PTT_ID IMG_PTT_ID, min(IMG_TYPE) IMG_TYPE, max(TAKING_DATE) TAKING_DATE from IMAGE group by PTT_ID) IMAGE on PATIENT.PTT_ID = IMAGE.IMG_PTT_ID) " + strPttWhere + ") PATIENT ";
                 strSql += " where ";
                 strSql += " ROWCOUNT BETWEEN " + (nRecNo + 1).ToString() + " AND " + strRowCount;
-                strSql += strPttOrder;
+                strSql += " order by ROWCOUNT";
                 lstGetData.Clear();
 
                 using (OracleCommand command = new OracleCommand(strSql, _cnn))
@@ -613,8 +614,9 @@ namespace LanvoTor
             {
                 //SELECTカラムを取得する
                 string strSql = "select";
-                strSql += " PTT_ID";
+                strSql += " PATIENT.PTT_ID";
                 strSql += " from PATIENT";
+                strSql += " left join (select PTT_ID, min(IMG_TYPE) IMG_TYPE, max(TAKING_DATE) TAKING_DATE from IMAGE group by PTT_ID) IMAGE on PATIENT.PTT_ID = IMAGE.PTT_ID";
                 if (pttOpt == PatientOption.Today)
                     strSql += "  where to_char(ENTRY_DATE,'YYYYMMDD') = '" + DateTime.Today.ToString("yyyyMMdd") + "'";
                 strSql += GetPatientOrder(pttSort);
@@ -826,6 +828,7 @@ namespace LanvoTor
             strSql += "     from ";
             strSql += "         patient ";
             strSql += "         left join content on content.content_id = patient.f_content_id";
+            strSql += "         left join (select ptt_id, min(img_type) img_type, max(taking_date) taking_date from image group by ptt_id) image on patient.ptt_id = image.ptt_id";
             strSql += "     where patient.ptt_id in ( ";
             strSql += "         select distinct patient.ptt_id from patient";
             strSql += "         left join image on patient.ptt_id = image.ptt_id";
@@ -843,6 +846,7 @@ namespace LanvoTor
             strSql += "             patient.ptt_id";
             strSql += "         from";
             strSql += "             patient";
+            strSql += "             left join (select ptt_id, min(img_type) img_type, max(taking_date) taking_date from image group by ptt_id) image on patient.ptt_id = image.ptt_id";
             strSql += "         where patient.ptt_id in ( ";
             strSql += "             select distinct patient.ptt_id from patient";
             strSql += "             left join image on patient.ptt_id = image.ptt_id";
