@@ -277,6 +277,8 @@ namespace LanvoTor
 
 				string strExecuteSql = "delete from ALBUM_DETAIL";
 					   strExecuteSql += " where PTT_ID  = :PTT_ID";
+					   strExecuteSql += " AND ALBUM_ID  = :ALBUM_ID";
+					   strExecuteSql += " AND OBJECT_ID = :OBJECT_ID";
 
 				using(OracleCommand command = new OracleCommand(strExecuteSql, AdrDb._cnn))
 				{
@@ -285,6 +287,8 @@ namespace LanvoTor
 						command.BindByName = true;
 						command.Parameters.Clear();
 						command.Parameters.Add(":PTT_ID"       , tAlbumDetail.nPttId);
+						command.Parameters.Add(":ALBUM_ID"     , tAlbumDetail.nAlbumId);
+						command.Parameters.Add(":OBJECT_ID"    , tAlbumDetail.nObject);
 
 						nDeleteRows += command.ExecuteNonQuery();
 					}
@@ -635,8 +639,8 @@ namespace LanvoTor
 					{
 						strExecuteSql += " OR ";
 					}
-					strExecuteSql = strExecuteSql + " (ZIP_CODE1 = :ZIP_CODE1_" + nLst.ToString();
-					strExecuteSql = strExecuteSql + " AND ZIP_CODE2 = :ZIP_CODE2_" + nLst.ToString();
+					strExecuteSql = strExecuteSql + " ((ZIP_CODE1 = :ZIP_CODE1_" + nLst.ToString() + (lstGetData[nLst].strZipCode1 == null ? " OR 1 = 1)" : ")");
+					strExecuteSql = strExecuteSql + " AND (ZIP_CODE2 = :ZIP_CODE2_" + nLst.ToString() + (lstGetData[nLst].strZipCode2 == null ? " OR 1 = 1)" : ")");
 					strExecuteSql = strExecuteSql + " ) ";
 					lstParam.Add(new OracleParameter(":ZIP_CODE1_" + nLst.ToString(), (object)Convert.ToString(lstGetData[nLst].strZipCode1) ?? DBNull.Value));
 					lstParam.Add(new OracleParameter(":ZIP_CODE2_" + nLst.ToString(), (object)Convert.ToString(lstGetData[nLst].strZipCode2) ?? DBNull.Value));

@@ -335,6 +335,23 @@ namespace NeoTests.NeoDb
         }
 
         [Fact]
+        public void AlbumDetailDeletedFromAListLeavesThePatientsOtherAlbum()
+        {
+            TPatient tPtt = RegisterPatient("松本 礼子", "ﾏﾂﾓﾄ ﾚｲｺ", null);
+            int nRows;
+            var tFirst = new TAlbumDetail { nPttId = tPtt.nPttId, nAlbumId = 1, nObject = 1 };
+            var tSecond = new TAlbumDetail { nPttId = tPtt.nPttId, nAlbumId = 2, nObject = 1 };
+            Assert.Equal(AdrDb.Result.Success, AdrDb.InsertAlbumDetail(new List<TAlbumDetail> { tFirst, tSecond }, out nRows));
+
+            // 一覧で渡した詳細だけを消す
+            Assert.Equal(AdrDb.Result.Success, AdrDb.DeleteAlbumDetail(new List<TAlbumDetail> { tFirst }, out nRows));
+            Assert.Equal(1, nRows);
+            var lstDetail = new List<TAlbumDetail>();
+            Assert.Equal(AdrDb.Result.Success, AdrDb.SelectAlbumDetailByPatientId(tPtt.nPttId, lstDetail, 0, 0, AdrDb.SelectOption.None));
+            Assert.Equal(2, Assert.Single(lstDetail).nAlbumId);
+        }
+
+        [Fact]
         public void RefListValueIsSetAndRead()
         {
             int nRows;
