@@ -73,7 +73,8 @@ namespace LanvoTor
                     strWhere += " )";
                 }
 
-                if (System.Text.RegularExpressions.Regex.IsMatch(tSearch.strKeyword2, "^[0-9]{2}$") && tSearch.strKeyword2 != "00" &&
+                if (((System.Text.RegularExpressions.Regex.IsMatch(tSearch.strKeyword1, "^[0-9]{2}$") && tSearch.strKeyword1 != "00") ||
+                    (System.Text.RegularExpressions.Regex.IsMatch(tSearch.strKeyword2, "^[0-9]{2}$") && tSearch.strKeyword2 != "00")) &&
                     System.Text.RegularExpressions.Regex.IsMatch(tSearch.strKeyword3, "^[0-9]{2}$") && tSearch.strKeyword3 != "00")
                 {
                     strWhere += tSearch.blnKeywordAndOr2 ? " AND " : " OR ";
