@@ -464,5 +464,30 @@ namespace NeoTests.NeoDb
                 Directory.Delete(strDir, true);
             }
         }
+
+        [Fact]
+        public void ImageAnalysisExportedToCsvIsImportedBack()
+        {
+            TPatient tPtt = RegisterPatient("小林 桃子", "ｺﾊﾞﾔｼ ﾓﾓｺ", null);
+            TImage tImage = RegisterImage(tPtt.nPttId, new DateTime(2024, 5, 6, 11, 0, 0), null);
+            string strDir = Path.Combine(Path.GetTempPath(), "neodb_csv_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(strDir);
+            try
+            {
+                Assert.True(DbToCsv.OutputCsv_IMG_ANALYSIS(strDir));
+
+                // 全入替えで読み戻す
+                Assert.Equal(AdrDb.Result.Success, AdrDb.DeleteImgAnalysis());
+                Assert.True(CsvToDb.InputCsv_IMG_ANALYSIS(strDir));
+
+                var lstAnalysis = new List<TImgAnalysis> { new TImgAnalysis { nPttId = tPtt.nPttId, nImgId = tImage.nImgId } };
+                Assert.Equal(AdrDb.Result.Success, AdrDb.SelectImgAnalysis(lstAnalysis, 0, 0, AdrDb.SelectOption.None));
+                Assert.Equal(1.5m, Assert.Single(lstAnalysis).nGamma);
+            }
+            finally
+            {
+                Directory.Delete(strDir, true);
+            }
+        }
     }
 }

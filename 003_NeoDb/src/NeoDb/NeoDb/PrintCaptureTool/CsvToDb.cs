@@ -425,11 +425,16 @@ namespace LanvoTor
         {
             AdrDb.Result ret;
 
-            List<TImgAnalysis> lstRec = new List<TImgAnalysis>();
+            List<TImgAnalysis> lstRec;
 
             try
             {
                 AdrDb.BeginTrans();
+
+                if (!CsvToList_IMG_ANALYSIS(strCsvRoot, out lstRec))
+                {
+                    return false;
+                }
 
                 // レコードの更新
                 Int32 nRowCnt;
