@@ -783,8 +783,8 @@ namespace LanvoTor
                 strSql3 += "   and ORDER_TIME = T_MAIN.ORDER_TIME";
                 strSql3 += "   and PTT_ID     = T_MAIN.PTT_ID";
                 strSql3 += "   and IMG_TYPE   = T_MAIN.IMG_TYPE";
-                strSql3 += "   and ORDER_PC   = T_MAIN.ORDER_PC";
-                strSql3 += "   and TAKING_PC  = T_MAIN.TAKING_PC";
+                strSql3 += "   and UPPER(ORDER_PC)   = T_MAIN.ORDER_PC";
+                strSql3 += "   and UPPER(TAKING_PC)  = T_MAIN.TAKING_PC";
                 strSql3 += "   and DENTAL_POS = T_MAIN.DENTAL_POS";
                 strSql3 += "   and PHOTO_MODE = T_MAIN.PHOTO_MODE";
                 strSql3 += "  )";
