@@ -1266,7 +1266,7 @@ namespace LanvoTor
                 AdrCommon.ChangeCursor();
             }
 
-            return true;
+            return false;
         }
         #endregion
 
@@ -1502,7 +1502,7 @@ namespace LanvoTor
                 AdrCommon.ChangeCursor();
             }
 
-            return true;
+            return false;
         }
         #endregion
         #region 顔写真登録
@@ -1637,7 +1637,7 @@ namespace LanvoTor
                 AdrCommon.ChangeCursor();
             }
 
-            return true;
+            return false;
         }
         #endregion
 
@@ -1824,7 +1824,7 @@ namespace LanvoTor
                 AdrCommon.ChangeCursor();
             }
 
-            return true;
+            return false;
         }
         #endregion
 
@@ -1933,7 +1933,7 @@ namespace LanvoTor
                 AdrCommon.ChangeCursor();
             }
 
-            return true;
+            return false;
         }
         #endregion
 
