@@ -148,6 +148,10 @@ namespace LanvoTor
         this._nValue = Angle2Value(this._nAngle);
         this.txbValue.Text = this._nValue.ToString();
         this.SetUpDwnEnabled();
+        if (this._nOldValue != this._nValue) {
+          if (ValueChanged != null) ValueChanged(this, System.EventArgs.Empty);
+          this._nOldValue = this._nValue;
+        }
       } catch {
       }
     }
