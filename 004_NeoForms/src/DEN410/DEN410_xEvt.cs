@@ -139,6 +139,7 @@ namespace LanvoTor{
             //データベース切断
             AdrDb.Disconnect();
             _enConnectState = EnConnectState.Close;
+            _blnCancel = false;
 
             //データベース接続スレッドの生成
             System.Threading.Thread threadDB
@@ -587,8 +588,8 @@ namespace LanvoTor{
             }else{
                 double dblTemp;
                 if((double.TryParse(txbValue.Text, out dblTemp)) && 
-                            Convert.ToInt32(Convert.ToDouble(txbValue.Text)) <= _nMaxValue &&
-                            Convert.ToInt32(Convert.ToDouble(txbValue.Text)) >= _nMinValue){
+                            Math.Round(dblTemp) <= _nMaxValue &&
+                            Math.Round(dblTemp) >= _nMinValue){
                     _nValue = Convert.ToInt32(Convert.ToDouble(txbValue.Text));
                 }
             }

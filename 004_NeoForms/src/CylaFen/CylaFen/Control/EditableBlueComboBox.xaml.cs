@@ -121,7 +121,7 @@ namespace LanvoTor
             double tempdbl;
             if ((cboBlueCbo.Text.Length <= _nMaxLength) && (double.TryParse(cboBlueCbo.Text, out tempdbl)))
             {
-                if ((Convert.ToInt32(Convert.ToDouble(cboBlueCbo.Text)) <= _nMaxValue) && (Convert.ToInt32(Convert.ToDouble(cboBlueCbo.Text)) >= _nMinValue))
+                if ((Math.Round(tempdbl) <= _nMaxValue) && (Math.Round(tempdbl) >= _nMinValue))
                 {
                     _nValue = Convert.ToInt32(Convert.ToDouble(cboBlueCbo.Text));
                 }

@@ -125,8 +125,8 @@ namespace LanvoTor
             double doubleTmp;	//判定用
             if (cboBlueCbo.Text.Length <= _nMaxLength
                 && double.TryParse(cboBlueCbo.Text, out doubleTmp)
-                && Convert.ToInt32(Convert.ToDouble(cboBlueCbo.Text)) <= _nMaxValue
-                && Convert.ToInt32(Convert.ToDouble(cboBlueCbo.Text)) >= _nMinValue)
+                && Math.Round(doubleTmp) <= _nMaxValue
+                && Math.Round(doubleTmp) >= _nMinValue)
             {
                 _nValue = Convert.ToInt32(Convert.ToDouble(cboBlueCbo.Text));
             }
