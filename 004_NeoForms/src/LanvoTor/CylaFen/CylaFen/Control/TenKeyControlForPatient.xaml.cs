@@ -106,11 +106,17 @@ namespace LanvoTor
                     {
                         strKey = strKey.Substring(strKey.Length - 1);
                     }
+                    else
+                    {
+                        break;
+                    }
+
+                    _senderTxb.Text = _senderTxb.Text.Remove(cursor, this._senderTxb.SelectionLength);
                     
                     if (_senderTxb.Text.Length < _senderTxb.MaxLength)
                     {
                         _senderTxb.Text = _senderTxb.Text.Substring(0, cursor) + strKey + _senderTxb.Text.Substring(cursor);
-                        this._senderTxb.SelectionStart = cursor + 1;
+                        this._senderTxb.SelectionStart = cursor + strKey.Length;
                     }
 
                     break;
