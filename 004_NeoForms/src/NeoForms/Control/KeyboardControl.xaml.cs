@@ -298,7 +298,7 @@ namespace LanvoTor
             System.Windows.Controls.Button k = (Button)sender; 
 
             if (k.Content == null) return;
-            this.bs(sender, new KeyboardClickArgs(e, Convert.ToString(k.Content)));
+            this.bs?.Invoke(sender, new KeyboardClickArgs(e, Convert.ToString(k.Content)));
         }
 
         private void Ekey_Click(object sender, RoutedEventArgs e)
@@ -311,16 +311,16 @@ namespace LanvoTor
             {
                 if (this._blnSingleByte)
                 {
-                    this.bs(sender, new KeyboardClickArgs(e, " "));
+                    this.bs?.Invoke(sender, new KeyboardClickArgs(e, " "));
                 }
                 else
                 {
-                    this.bs(sender, new KeyboardClickArgs(e, "\u3000"));
+                    this.bs?.Invoke(sender, new KeyboardClickArgs(e, "\u3000"));
                 }
             }
             else
             {
-                this.bs(sender, new KeyboardClickArgs(e, Convert.ToString(k.Content)));
+                this.bs?.Invoke(sender, new KeyboardClickArgs(e, Convert.ToString(k.Content)));
             }
         }
         #endregion
