@@ -426,9 +426,13 @@ namespace LanvoTor
             {
                 case EnState.StateFalse:
                     Chk.IsChecked = false;
+                    Grd.Opacity = 0;
+                    Chk.Opacity = 100;
                     break;
                 case EnState.StateTrue:
                     Chk.IsChecked = true;
+                    Grd.Opacity = 0;
+                    Chk.Opacity = 100;
                     break;
                 case EnState.StateRunning:
                     Chk.Opacity = 0;
