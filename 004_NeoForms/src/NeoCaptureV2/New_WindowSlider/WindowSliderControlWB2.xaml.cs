@@ -303,14 +303,14 @@ namespace LanvoTor
             else
             {
                 double dDblValue = 0;
-                if (double.TryParse(this.txbValue.Text, out dDblValue))
+                if (double.TryParse(this.txbValue.Text, out dDblValue) && !double.IsNaN(dDblValue))
                 {
-                    if (Convert.ToInt32(Convert.ToDouble(this.txbValue.Text)) > _nMaxValue)
+                    if (dDblValue > _nMaxValue)
                     {
                         _nValue = _nMaxValue;
                         this.txbValue.Text = _nValue.ToString();
                     }
-                    else if (Convert.ToInt32(Convert.ToDouble(this.txbValue.Text)) < _nMinValue)
+                    else if (dDblValue < _nMinValue)
                     {
                         _nValue = _nMinValue;
                         this.txbValue.Text = _nValue.ToString();

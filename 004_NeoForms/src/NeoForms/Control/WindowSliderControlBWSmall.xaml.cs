@@ -221,21 +221,21 @@ namespace LanvoTor
             else
             {
                 double dwValue;
-                if (double.TryParse(txbValue.Text, out dwValue))
+                if (double.TryParse(txbValue.Text, out dwValue) && !double.IsNaN(dwValue))
                 {
-                    if (Convert.ToInt32(Convert.ToDouble(txbValue.Text)) > _nMaxValue)
+                    if (dwValue > _nMaxValue)
                     {
                         _nValue = _nMaxValue;
                         txbValue.Text = _nValue.ToString();
                     }
-                    else if (Convert.ToInt32(Convert.ToDouble(txbValue.Text)) < _nMinValue)
+                    else if (dwValue < _nMinValue)
                     {
                         _nValue = _nMinValue;
                         txbValue.Text = _nValue.ToString();
                     }
                     else
                     {
-                        _nValue = Convert.ToInt32(Convert.ToDouble(txbValue.Text));
+                        _nValue = Convert.ToInt32(dwValue);
                     }
                 }
             }

@@ -216,15 +216,15 @@ namespace LanvoTor
             else
             {
                 double dbTemp;
-                if (Double.TryParse(txbValue.Text, out dbTemp))
+                if (Double.TryParse(txbValue.Text, out dbTemp) && !Double.IsNaN(dbTemp))
                 {
-                    if (Convert.ToInt32(Convert.ToDouble(txbValue.Text)) > _nMaxValue)
+                    if (dbTemp > _nMaxValue)
                     {
                         _nValue = _nMaxValue;
 
                         txbValue.Text = _nValue.ToString();
                     }
-                    else if (Convert.ToInt32(Convert.ToDouble(txbValue.Text)) < _nMinValue)
+                    else if (dbTemp < _nMinValue)
                     {
                         _nValue = _nMinValue;
 

@@ -223,7 +223,7 @@ namespace LanvoTor
             {
                 _nValue = _nMinValue;
             }
-            else if (double.TryParse(txbValue.Text, out tmp) == true)
+            else if (double.TryParse(txbValue.Text, out tmp) == true && !double.IsNaN(tmp))
             {
                 if (tmp > int.MaxValue || Convert.ToInt32(Convert.ToDouble(txbValue.Text)) > _nMaxValue)
                 {

@@ -178,14 +178,14 @@ namespace LanvoTor
             else
             {
                 double temp;
-                if (double.TryParse(txbValue.Text, out temp))
+                if (double.TryParse(txbValue.Text, out temp) && !double.IsNaN(temp))
                 {
-                    if (Convert.ToInt32(Convert.ToDouble(txbValue.Text)) > _nMaxValue)
+                    if (temp > _nMaxValue)
                     {
                         _nValue = _nMaxValue;
                         txbValue.Text = _nValue.ToString();
                     }
-                    else if (Convert.ToInt32(Convert.ToDouble(txbValue.Text)) < _nMinValue)
+                    else if (temp < _nMinValue)
                     {
                         _nValue = _nMinValue;
                         txbValue.Text = _nValue.ToString();

@@ -264,14 +264,14 @@ namespace LanvoTor
 			{
 				double dbOut;
 
-				if (Double.TryParse(txbValue.Text, out dbOut) == true)
+				if (Double.TryParse(txbValue.Text, out dbOut) == true && !Double.IsNaN(dbOut))
 				{
-					if (Convert.ToInt32(Convert.ToDouble(txbValue.Text)) > _nMaxValue)
+					if (dbOut > _nMaxValue)
 					{
 						_nValue				= _nMaxValue;
 						txbValue.Text		= _nValue.ToString();
 					}
-					else if (Convert.ToInt32(Convert.ToDouble(txbValue.Text)) < _nMinValue)
+					else if (dbOut < _nMinValue)
 					{
 						_nValue				= _nMinValue;
 						txbValue.Text		= _nValue.ToString();

@@ -205,14 +205,14 @@ namespace LanvoTor
             else
             {
                 double dblInput;
-                if (double.TryParse(txbValue.Text, out dblInput))
+                if (double.TryParse(txbValue.Text, out dblInput) && !double.IsNaN(dblInput))
                 {
-                    if (Convert.ToInt32(Convert.ToDouble(txbValue.Text)) > _nMaxValue)  //上限以上の入力
+                    if (dblInput > _nMaxValue)  //上限以上の入力
                     {
                         _nValue = _nMaxValue;
                         txbValue.Text = _nValue.ToString();
                     }
-                    else if (Convert.ToInt32(Convert.ToDouble(txbValue.Text)) < _nMinValue)     //下限以下の入力
+                    else if (dblInput < _nMinValue)     //下限以下の入力
                     {
                         _nValue = _nMinValue;
                         txbValue.Text = _nValue.ToString();

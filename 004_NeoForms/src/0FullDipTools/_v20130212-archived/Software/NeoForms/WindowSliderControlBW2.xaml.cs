@@ -182,12 +182,12 @@ namespace LanvoTor
         this._nValue = this._nMinValue;
       }else{
         double dVal;
-        if (Double.TryParse(this.txbValue.Text, out dVal)) {
-          if (Convert.ToInt32(Convert.ToDouble(this.txbValue.Text)) >
+        if (Double.TryParse(this.txbValue.Text, out dVal) && !Double.IsNaN(dVal)) {
+          if (dVal >
              this._nMaxValue) {
             this._nValue = this._nMaxValue;
             this.txbValue.Text = this._nValue.ToString();
-          } else if (Convert.ToInt32(Convert.ToDouble(this.txbValue.Text)) <
+          } else if (dVal <
                     this._nMinValue) {
             this._nValue = this._nMinValue;
             this.txbValue.Text = this._nValue.ToString();
