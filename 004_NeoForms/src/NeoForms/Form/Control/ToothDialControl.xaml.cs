@@ -221,7 +221,7 @@ namespace LanvoTor
         {
             int value = 0;
 
-            value = (int)(0.5 + _nMinValue + ((double)_nMaxValue - _nMinValue) * (nAngle - DIAL_ANGLE_MIN) / (DIAL_ANGLE_MAX - DIAL_ANGLE_MIN));
+            value = (int)(0.5 + _nMinValue + ((double)_nMaxValue - _nMinValue + 1) * (nAngle - DIAL_ANGLE_MIN) / (DIAL_ANGLE_MAX - DIAL_ANGLE_MIN));
 
             if (value > _nMaxValue)
             {
@@ -246,7 +246,7 @@ namespace LanvoTor
 
             if (_nMaxValue != 0)
             {
-                angle = DIAL_ANGLE_MIN + ((DIAL_ANGLE_MAX - DIAL_ANGLE_MIN) * ((Value - (double)_nMinValue) / ((double)_nMaxValue - (double)_nMinValue)));
+                angle = DIAL_ANGLE_MIN + ((DIAL_ANGLE_MAX - DIAL_ANGLE_MIN) * ((Value - (double)_nMinValue) / ((double)_nMaxValue - (double)_nMinValue + 1)));
 
                 if (angle > DIAL_ANGLE_MAX)
                 {
