@@ -82,6 +82,7 @@ namespace LanvoTor
             if (WindowInstance == null)
             {
                 WindowInstance = new CTPart();
+                WindowInstance.Closed += (s, e) => WindowInstance = null;
                 return WindowInstance;
             }
             else
