@@ -180,6 +180,13 @@ namespace LanvoTor {
 					txbValue.Text = _nValue.ToString();
 
 					SetUpDwnEnabled();
+
+					if (_nOldValue != _nValue) {
+						if (ValueChanged != null) {
+							ValueChanged(this, EventArgs.Empty);
+						}
+						_nOldValue = _nValue;
+					}
 				}
 			} catch {
 			}
