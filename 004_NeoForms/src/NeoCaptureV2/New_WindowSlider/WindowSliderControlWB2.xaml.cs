@@ -321,6 +321,7 @@ namespace LanvoTor
                     }
                 }
             }
+            this.txbValue.Text = _nValue.ToString();
             this.txbValue.SelectionStart = this.txbValue.Text.Length;
             refresh();
         }

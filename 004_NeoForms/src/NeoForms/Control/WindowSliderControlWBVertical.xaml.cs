@@ -237,6 +237,7 @@ namespace LanvoTor
                 }
             }
 
+            txbValue.Text = _nValue.ToString();
             txbValue.SelectionStart = txbValue.Text.Length;
 
             refresh();

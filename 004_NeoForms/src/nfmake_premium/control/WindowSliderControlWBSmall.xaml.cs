@@ -241,6 +241,7 @@ namespace LanvoTor
                         _nValue = Convert.ToInt32(Convert.ToDouble(txbValue.Text));
                     }
             }
+            txbValue.Text = _nValue.ToString();
             txbValue.SelectionStart = Convert.ToString(txbValue.Text).Length; 
 
             refresh();

@@ -196,6 +196,7 @@ namespace LanvoTor
                     }
                 }
             }
+            txbValue.Text = _nValue.ToString();
             txbValue.SelectionStart = txbValue.Text.Length;
             refresh();
         }

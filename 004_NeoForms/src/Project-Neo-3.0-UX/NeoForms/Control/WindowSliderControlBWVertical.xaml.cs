@@ -223,6 +223,7 @@ namespace LanvoTor
                     }
                 }
             }
+            txbValue.Text = _nValue.ToString();
             txbValue.SelectionStart = txbValue.Text.Length;  //キャレット（入力カーソル）を入力位置の末尾に合わせる
             refresh();
         }

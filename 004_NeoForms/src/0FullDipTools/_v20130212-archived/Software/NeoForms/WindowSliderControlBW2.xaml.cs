@@ -197,6 +197,7 @@ namespace LanvoTor
         }
       }
 
+      this.txbValue.Text = this._nValue.ToString();
       this.txbValue.SelectionStart = this.txbValue.Text.Length;
       this.refresh();
     }
