@@ -69,7 +69,8 @@ namespace LanvoTor {
 			} else {
 				bar.Value = this._nValue;
 			}
-			txbPer.Text = Convert.ToString(Convert.ToInt32((double)this._nValue / (double)_nMaxValue * 100));
+			double range = (double)_nMaxValue - (double)_nMinValue;
+			txbPer.Text = Convert.ToString(range != 0 ? Convert.ToInt32(((double)this._nValue - (double)_nMinValue) / range * 100) : 0);
 
 		}
 	}

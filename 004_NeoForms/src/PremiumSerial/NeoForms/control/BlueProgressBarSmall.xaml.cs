@@ -58,7 +58,8 @@ namespace LanvoTor
                 this.bar.Value = (double)this._nValue;
 
 
-            this.txbPer.Text = Convert.ToString(Convert.ToInt32((double)this._nValue / (double)this._nMaxValue * 100));
+            double range = (double)this._nMaxValue - (double)this._nMinValue;
+            this.txbPer.Text = Convert.ToString(range != 0 ? Convert.ToInt32(((double)this._nValue - (double)this._nMinValue) / range * 100) : 0);
         }
     }
 }
