@@ -139,6 +139,12 @@ namespace LanvoTor
         {
             _frmWait = new Wait2();
             _frmWait.Message = AdrCommon.GetLangMessage((string)objMessage);
+            _frmWait.Loaded += (s, e) =>
+            {
+                // Signal main thread to continue
+                if (_startEvent != null)
+                    _startEvent.Set();
+            };
             _frmWait.ShowDialog();
         }
 
