@@ -208,6 +208,7 @@ namespace LanvoTor
                     // メイン画面のイベントを発生
                     DialValueChanged(sender, e);
                 }
+                DialValue = _nValue;
 
             }
         }
