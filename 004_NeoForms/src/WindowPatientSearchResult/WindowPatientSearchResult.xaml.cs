@@ -554,6 +554,10 @@ namespace LanvoTor
 
                 } while (blnRetry == true);
 
+                // スクロールバーを現在のページに合わせる
+                ScrPage.ValueChanged -= ScrPage_ValueChanged;
+                ScrPage.Value = _nPage;
+
                 // 検索結果件数を表示する
                 lblApproValue.Content = _nResultCount.ToString("000") + (String)this.FindResource("LangPatientSearchResultCount");
 
