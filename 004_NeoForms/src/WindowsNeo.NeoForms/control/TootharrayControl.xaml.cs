@@ -193,7 +193,7 @@ namespace LanvoTor
         {
             get
             {
-                return (ToothArrayControl.EnTooth)Array.IndexOf(this.ToothArray, this.LastChk);
+                return ToothEnum(Array.IndexOf(this.ToothArray, this.LastChk));
             }
         }
 
@@ -205,10 +205,11 @@ namespace LanvoTor
         /// <returns></returns>
         public bool GetToothMode(ToothArrayControl.EnTooth enTooth)
         {
-            if ((int)enTooth < (int)__MINI_TOOTH_NO || __TOOTH_COUNT < (int)enTooth) {
+            int index = ToothIndex(enTooth);
+            if (index < (int)__MINI_TOOTH_NO || __TOOTH_COUNT < index) {
                 return false;
             }
-            return ToothArray[(int)enTooth].IsChecked.Value;
+            return ToothArray[index].IsChecked.Value;
         }
 
         /// <summary>
@@ -219,10 +220,40 @@ namespace LanvoTor
         /// <returns></returns>
         public void SetToothMode(ToothArrayControl.EnTooth enTooth, bool blnMode)
         {
-            if ((int)enTooth < (int)__MINI_TOOTH_NO || __TOOTH_COUNT < (int)enTooth) {
+            int index = ToothIndex(enTooth);
+            if (index < (int)__MINI_TOOTH_NO || __TOOTH_COUNT < index) {
                 return;
             }
-            ToothArray[(int)enTooth].IsChecked = blnMode;
+            ToothArray[index].IsChecked = blnMode;
+        }
+
+        private static int ToothIndex(EnTooth enTooth)
+        {
+            switch (enTooth)
+            {
+                case EnTooth.chkUpperToothBWL: return 33;
+                case EnTooth.chkUpperToothBWR: return 34;
+                case EnTooth.chkLowerToothOCCL: return 35;
+                case EnTooth.chkLowerToothETC: return 36;
+            }
+            int n = (int)enTooth;
+            if (0 <= n && n <= 31) return n + 1;
+            if (32 <= n && n <= 51) return n + 5;
+            return -1;
+        }
+
+        private static EnTooth ToothEnum(int index)
+        {
+            if (1 <= index && index <= 32) return (EnTooth)(index - 1);
+            if (37 <= index && index <= 56) return (EnTooth)(index - 5);
+            switch (index)
+            {
+                case 33: return EnTooth.chkUpperToothBWL;
+                case 34: return EnTooth.chkUpperToothBWR;
+                case 35: return EnTooth.chkLowerToothOCCL;
+                case 36: return EnTooth.chkLowerToothETC;
+            }
+            return EnTooth.enNotSelected;
         }
 
         /// <summary>
@@ -238,7 +269,7 @@ namespace LanvoTor
                 List<ToothArrayControl.EnTooth> list = new List<ToothArrayControl.EnTooth>();
                 for (int i = (int)__MINI_TOOTH_NO; i <= __TOOTH_COUNT; i++) {
                     if (ToothArray[i].IsChecked == true) {
-                        list.Add((ToothArrayControl.EnTooth)i);
+                        list.Add(ToothEnum(i));
                     }
                 }
                 return list;
