@@ -64,7 +64,7 @@ namespace LanvoTor {
 			_blnShow = false;
 			Thread Thr = new Thread(new ParameterizedThreadStart(WaitMessage));
 			Thr.SetApartmentState(ApartmentState.STA);
-			Thr.Start(strMessage);
+			Thr.Start(new object[] { strMessage, _closeGen });
 		}
 
 		public static void ShowWaitForm(string strMessage, int time) {
@@ -72,7 +72,7 @@ namespace LanvoTor {
 			_blnShow = false;
 			Thread Thr = new Thread(new ParameterizedThreadStart(WaitMessage));
 			Thr.SetApartmentState(ApartmentState.STA);
-			Thr.Start(strMessage);
+			Thr.Start(new object[] { strMessage, _closeGen });
 		}
 
 		static int _sleeptime = 5000;
@@ -81,22 +81,26 @@ namespace LanvoTor {
 		/// 로딩 이미지 창 닫기
 		/// </summary>
 		public static void CloseWaitForm() {
+			_closeGen++;
 			_blnShow = true;
 		}
 		private static bool _blnShow = false;
+		private static volatile int _closeGen = 0;
 
 		/// <summary>
 		/// 로딩 이미지 다이얼로그 띄우는 함수
 		/// </summary>
 		/// <param name="objMessage"></param>
 		private static void WaitMessage(object objMessage) {
-			Wait Wait = Wait.CreateWindow();
-			Wait.Message = AdrCommon.GetLangMessage((string)objMessage);
+			Wait Wait = new Wait();
+			object[] args = (object[])objMessage;
+			int closeGen = (int)args[1];
+			Wait.Message = AdrCommon.GetLangMessage((string)args[0]);
 			Wait.Show();
 
 			int sleeptime = _sleeptime;
 
-			while (_blnShow == false) {
+			while (_blnShow == false && closeGen == _closeGen) {
 				if (AdrMessageBox.IsShow == false) {
 					if (sleeptime > _sleeptime) {
 						Wait.Visibility = Visibility.Visible;

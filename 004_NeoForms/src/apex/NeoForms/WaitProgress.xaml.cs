@@ -93,7 +93,7 @@ namespace LanvoTor {
 		/// </summary>
 		/// <param name="objMessage"></param>
 		private static void WaitMessage(object objMessage) {
-			WaitProgress Wait = WaitProgress.CreateWindow();
+			WaitProgress Wait = new WaitProgress();
 			Wait.Message = AdrCommon.GetLangMessage((string)objMessage);
 			Wait.Show();
 
