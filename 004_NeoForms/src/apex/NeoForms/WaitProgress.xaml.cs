@@ -60,21 +60,35 @@ namespace LanvoTor {
 		/// </summary>
 		/// <param name="strMessage"></param>
 		public static void ShowWaitForm(string strMessage) {
+			WaitPreviousClose();
 			_blnShow = false;
 			_strProgMsg = "";
 			Thread Thr = new Thread(new ParameterizedThreadStart(WaitMessage));
 			Thr.SetApartmentState(ApartmentState.STA);
+			_thrWait = Thr;
 			Thr.Start(strMessage);
 		}
 
 		public static void ShowWaitForm(string strMessage, int time) {
+			WaitPreviousClose();
 			_sleeptime = time;
 			_blnShow = false;
 			_strProgMsg = "";
 			Thread Thr = new Thread(new ParameterizedThreadStart(WaitMessage));
 			Thr.SetApartmentState(ApartmentState.STA);
+			_thrWait = Thr;
 			Thr.Start(strMessage);
 		}
+
+		//닫기 요청된 이전 로딩 창 스레드가 끝날 때까지 대기
+		private static void WaitPreviousClose() {
+			Thread prev = _thrWait;
+			if (_blnShow && prev != null && prev.IsAlive) {
+				prev.Join();
+			}
+		}
+
+		private static Thread _thrWait = null;
 
 		static int _sleeptime = 5000;
 
@@ -85,7 +99,7 @@ namespace LanvoTor {
 			_blnShow = true;
 		}
 		//작업 진행을 표시할 메시지 설정
-		private static bool _blnShow = false;
+		private static volatile bool _blnShow = false;
 		private static string _strProgMsg = "";
 
 		/// <summary>
