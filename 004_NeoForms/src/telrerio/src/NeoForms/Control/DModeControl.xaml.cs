@@ -316,6 +316,9 @@ namespace LanvoTor
 		{
 			get
 			{
+				//紐付けが未実施の場合はここで行う
+				if(_chkShiga[0]==null)
+				{this.UserControl_Loaded();}
 				EPosition enResult=EPosition.None;
 				for(int i=0;i<CNT_SHIGA;i++)
 				{
@@ -327,6 +330,9 @@ namespace LanvoTor
 
 			set
 			{
+				//紐付けが未実施の場合はここで行う
+				if(_chkShiga[0]==null)
+				{this.UserControl_Loaded();}
 				//無指定(None)の場合はアンチェックの一括処理
 				if(value==EPosition.None)
 				{
