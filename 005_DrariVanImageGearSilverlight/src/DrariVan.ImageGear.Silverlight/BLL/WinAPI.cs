@@ -82,7 +82,10 @@ namespace DrariVan.ImageGear
 
                 destinationInfoHead = (BITMAPINFOHEADER)System.Runtime.InteropServices.Marshal.PtrToStructure(ptr, typeof(BITMAPINFOHEADER));
             }
-            ptrDIBData = ptr;
+            int offsetOfDIBData = (int)destinationFileHead.bfOffBits;
+            int sizeOfDIBData = source.Length - offsetOfDIBData;
+            ptrDIBData = System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeOfDIBData);
+            System.Runtime.InteropServices.Marshal.Copy(source, offsetOfDIBData, ptrDIBData, sizeOfDIBData);
         }
         #endregion // ReadBitmap
     }
