@@ -34,7 +34,7 @@ namespace DrariVan.ImageGear.Library
         }
         public static int IG_TWAIN_source_get_first(IntPtr hWnd, ref System.String lpszDSName)
         {
-            System.Text.StringBuilder igstrbldrlpszDSName = new System.Text.StringBuilder();
+            System.Text.StringBuilder igstrbldrlpszDSName = new System.Text.StringBuilder(256);
             int retVal = 0;
             retVal = IG_TWAIN_source_get_first_A("TWAIN.IG_TWAIN_source_get_first", hWnd, igstrbldrlpszDSName);
             lpszDSName = igstrbldrlpszDSName.ToString();
@@ -42,7 +42,7 @@ namespace DrariVan.ImageGear.Library
         }
         public static int IG_TWAIN_source_get_next(IntPtr hWnd, ref System.String lpszDSName)
         {
-            System.Text.StringBuilder igstrbldrlpszDSName = new System.Text.StringBuilder();
+            System.Text.StringBuilder igstrbldrlpszDSName = new System.Text.StringBuilder(256);
             int retVal = 0;
             retVal = IG_TWAIN_source_get_next_A("TWAIN.IG_TWAIN_source_get_next", hWnd, igstrbldrlpszDSName);
             lpszDSName = igstrbldrlpszDSName.ToString();
@@ -50,7 +50,7 @@ namespace DrariVan.ImageGear.Library
         }
         public static int IG_TWAIN_source_get_default(IntPtr hWnd, ref System.String lpszDSName)
         {
-            System.Text.StringBuilder igstrbldrlpszDSName = new System.Text.StringBuilder();
+            System.Text.StringBuilder igstrbldrlpszDSName = new System.Text.StringBuilder(256);
             int retVal = 0;
             retVal = IG_TWAIN_source_get_default_A("TWAIN.IG_TWAIN_source_get_default", hWnd, igstrbldrlpszDSName);
             lpszDSName = igstrbldrlpszDSName.ToString();
