@@ -27,7 +27,6 @@ namespace LanvoTor
                 if (nRet > 0) return ProcImageGearException(nRet);
 
                 nRet = IGARTLib.ART_mark_selected_first(_nHiGear, ref unMarkID);
-                nRet += IGARTLib.ART_mark_selected_next(_nHiGear, ref unMarkID);
                 if (nRet > 0) return ProcImageGearException(nRet);
             }
 
