@@ -76,13 +76,13 @@ namespace DrariVan.ImageGear.Library
         public static extern unsafe int IG_load_tiles_stitch_mem(void* lpImage, UInt32 dwImageSize, UInt32 nPage, uint* lpStitch, uint* lphIGear);
 
         [DllImport("igcore15d.dll")]
-        public static extern int IG_scan_get_default_DS(IntPtr hMainWnd, [MarshalAs(UnmanagedType.LPStr)] string DSName);
+        public static extern int IG_scan_get_default_DS(IntPtr hMainWnd, [MarshalAs(UnmanagedType.LPStr)] StringBuilder DSName);
 
         [DllImport("igcore15d.dll")]
-        public static extern int IG_scan_get_first_DS(IntPtr hMainWnd, [MarshalAs(UnmanagedType.LPStr)] string DSName);
+        public static extern int IG_scan_get_first_DS(IntPtr hMainWnd, [MarshalAs(UnmanagedType.LPStr)] StringBuilder DSName);
 
         [DllImport("igcore15d.dll")]
-        public static extern int IG_scan_get_next_DS(IntPtr hMainWnd, [MarshalAs(UnmanagedType.LPStr)] string DSName);
+        public static extern int IG_scan_get_next_DS(IntPtr hMainWnd, [MarshalAs(UnmanagedType.LPStr)] StringBuilder DSName);
 
         [DllImport("igcore15d.dll")]
         public static unsafe extern int IG_scan_cap_get_next_value(System.IntPtr hMainWnd, void* lpData);
@@ -136,7 +136,7 @@ namespace DrariVan.ImageGear.Library
         public static extern int IG_IP_color_convert(uint hIGear, uint color_space);
 
         [DllImport("igcore15d.dll")]
-        public static extern int IG_util_version_get([MarshalAs(UnmanagedType.LPStr)] string String);
+        public static extern int IG_util_version_get([MarshalAs(UnmanagedType.LPStr)] StringBuilder String);
 
         [DllImport("igcore15d.dll")]
         public static extern unsafe int IG_product_copy(uint* lpProductCopy, uint* lpDaysTilWarning, uint* lpDaysTilTimeOut);
@@ -257,10 +257,10 @@ namespace DrariVan.ImageGear.Library
         public static extern unsafe int IG_dspl_zoom_to_rect(uint hIGear, uint dwGrpID, IntPtr hWnd, uint* lpZoomRect, double* lpdblHZoom, double* lpdblVZoom);
 
         [DllImport("igcore15d.dll")]
-        public static extern unsafe int IG_dspl_antialias_get(uint hIGear, uint dwGrpID, uint* lpnAliasFlags, uint lpnThreshold);
+        public static extern unsafe int IG_dspl_antialias_get(uint hIGear, uint dwGrpID, uint* lpnAliasFlags, uint* lpnThreshold);
 
         [DllImport("igcore15d.dll")]
-        public static extern int IG_dspl_antialias_get(uint hIGear, uint dwGrpID, uint nAliasFlags, uint nThreshold);
+        public static extern int IG_dspl_antialias_set(uint hIGear, uint dwGrpID, uint nAliasFlags, uint nThreshold);
 
         /// <summary>
         /// Gets the resolution numerators, denominators, and units from the IGear.
