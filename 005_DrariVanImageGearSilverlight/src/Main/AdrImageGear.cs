@@ -512,6 +512,8 @@ namespace LanvoTor
 					try
 					{
 						imgObj = System.Drawing.Image.FromStream(stream);
+						// 画像がストリームを使い続けるため、ここでは破棄しない
+						stream = null;
 					}
 					finally
 					{
