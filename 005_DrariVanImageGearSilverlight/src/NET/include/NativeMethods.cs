@@ -144,8 +144,9 @@ namespace DrariVan.ImageGear {
 
 		public static int MED_DCM_DS_DE_insert(uint hIGear, enumDcmTag tag, enumIGMedVR vr, string lpData) {
 			// Have to convert the string yourself, so that you can get the buffer size
-			var size_of_data = (uint) SJIS_ENCODING.GetByteCount(lpData);
-			return MED_DCM_DS_DE_insert_A(_DllFunctionPrefix + "MED_DCM_DS_DE_insert", hIGear, tag, vr, lpData, size_of_data);
+			var bytes = SJIS_ENCODING.GetBytes(lpData + "\0");
+			var size_of_data = (uint) (bytes.Length - 1);
+			return MED_DCM_DS_DE_insert_A(_DllFunctionPrefix + "MED_DCM_DS_DE_insert", hIGear, tag, vr, bytes, size_of_data);
 		}
 
 		public static int MED_DCM_DS_DE_insert(uint hIGear, enumDcmTag tag, enumIGMedVR vr, byte[] lpData, uint size_of_data) {
