@@ -475,7 +475,7 @@ namespace LanvoTor
         {
             int ii;
 
-            var s = new StringBuilder();
+            var s = new StringBuilder(30);
             int nOffset = 30;
             int pLine = 0, nErrVal = 0;
             var sb = new StringBuilder();
@@ -779,9 +779,13 @@ namespace LanvoTor
         #region DICOM
         public Result saveDicom(string strDicomFilePath)
         {
-            DrariVan.ImageGear.NativeMethods.MED_DCM_save_DICOM(strDicomFilePath, _nHiGear,
+            int nResVal = DrariVan.ImageGear.NativeMethods.MED_DCM_save_DICOM(strDicomFilePath, _nHiGear,
                 enumIGMedTS.MED_DCM_TS_IMPLICIT_VR_LE, true, true, enumIGMedPlanarConfig.MED_DCM_PLANAR_PIXEL_BY_PIXEL,
                 true, 100, 0);
+            if (nResVal > 0)
+            {
+                return ProcImageGearException(nResVal);
+            }
             return Result.Success;
         }
         /// <summary>

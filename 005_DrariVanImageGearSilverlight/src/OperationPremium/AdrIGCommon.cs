@@ -354,7 +354,10 @@ namespace LanvoTor
                 }
 
                 imagegear.RestoreOnDemandFusionedDicomHeader(strUIDInfo, strCurrentDateTime);
-                imagegear.saveDicom(strFile);
+                if (imagegear.saveDicom(strFile) == AdrImageGear.Result.Error)
+                {
+                    return false;
+                }
                 changePixelRepresentation(strFile);
 
             }
@@ -424,7 +427,10 @@ namespace LanvoTor
                     imageGear.image_is_signed_set(true);
                 }
 
-                imageGear.saveDicom(strSrcDicomPath);
+                if (imageGear.saveDicom(strSrcDicomPath) == AdrImageGear.Result.Error)
+                {
+                    return AdrImageGear.Result.Error;
+                }
             }
             finally
             {
