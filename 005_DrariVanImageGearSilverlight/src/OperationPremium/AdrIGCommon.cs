@@ -277,19 +277,25 @@ namespace LanvoTor
                 return false;
             }
 
+            AdrImageGear.Result rslt;
             if (nAngle == 0) {
-                ig.SaveFile_trimming(
+                rslt = ig.SaveFile_trimming(
                     strTempFileName,
                     (uint)Math.Max(correctedTL.X, 0),
                     (uint)Math.Max(correctedTL.Y, 0),
                     width, height);
             } else {
-                ig.SaveFile_Rotate_trimming(
+                rslt = ig.SaveFile_Rotate_trimming(
                     strTempFileName,
                     nAngle,
                     (uint)Math.Max(correctedTL.X, 0),
                     (uint)Math.Max(correctedTL.Y, 0),
                     width, height);
+            }
+
+            if (rslt == AdrImageGear.Result.Error) {
+                File.Delete(strTempFileName);
+                return false;
             }
 
             return true;
@@ -314,7 +320,10 @@ namespace LanvoTor
                 }
                 return false;
             }
-            ig.SaveFile_Rotate(strTempFileName, nAngle);
+            if (ig.SaveFile_Rotate(strTempFileName, nAngle) == AdrImageGear.Result.Error) {
+                File.Delete(strTempFileName);
+                return false;
+            }
             return true;
         }
 
