@@ -231,11 +231,12 @@ namespace LanvoTor
                     catch
                     {
                         #region catch～
+                        throw;
                         #endregion
                     }
                     finally
                     {
-                        fs.Close();
+                        if (fs != null) fs.Close();
                     }
 
                     nRet += IGLib.IG_save_JPEG_quality_set(100);
@@ -339,11 +340,12 @@ namespace LanvoTor
                     catch
                     {
                         #region catch～
+                        throw;
                         #endregion
                     }
                     finally
                     {
-                        fs.Close();
+                        if (fs != null) fs.Close();
                     }
 
                     nRet += IGLib.IG_save_JPEG_quality_set(100);
@@ -501,7 +503,7 @@ namespace LanvoTor
                     nRet = IGLib.IG_IP_thumbnail_create(hHiGearOrg, &hHiGearSave, nThumbWidth, nThumbHeight, 0);
                     if (nRet > 0) return ProcImageGearException(nRet);
 
-                    nRet = IGLib.IG_save_file(hHiGearSave, strFileName, (uint)enumAdrSaveFormats.SAVE_BMP_UNCOMP);
+                    nRet = IGLib.IG_save_file(hHiGearSave, strFileName, (uint)format);
                     if (nRet > 0) return ProcImageGearException(nRet);
                 }
                 return Result.Success;
