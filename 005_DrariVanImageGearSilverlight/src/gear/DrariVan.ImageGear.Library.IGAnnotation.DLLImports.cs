@@ -286,7 +286,7 @@ namespace DrariVan.ImageGear.Library
         [DllImport("igcore15d.dll", EntryPoint = "IG_comm_function_call", CharSet = CharSet.Ansi)]
         private static extern Int32 ART_edit_undo_clear_A([MarshalAs(UnmanagedType.LPStr)] String lpszExtension, UInt32 hIGear);
         public static  Int32 ART_edit_undo_clear(UInt32 hIGear) {
-            return ART_edit_undo_clear_A("ART.ART_edit_undo_enable", hIGear);
+            return ART_edit_undo_clear_A("ART.ART_edit_undo_clear", hIGear);
         }
         
         [DllImport("igcore15d.dll", EntryPoint = "IG_comm_function_call", CharSet = CharSet.Ansi)]
