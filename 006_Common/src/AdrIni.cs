@@ -224,7 +224,7 @@ namespace LanvoTor {
             }
             // ******************************************************************************
             // CTViewerで開く類似画像（同期切替値番号）を記憶
-            static string _strSave_CTVIEWER_SELECT;
+            static string _strSave_CTVIEWER_SELECT = "0";
             // "29;CTViewerで開く類似画像（同期切替値番号）を記憶"
             public static int CtviewerSelect {
                 get { return int.Parse(_strSave_CTVIEWER_SELECT); }
@@ -407,7 +407,7 @@ namespace LanvoTor {
             }
             // ******************************************************************************
             // プレビューの移動量
-            static string _strPrint_PREVIEW_MOVE_MM;
+            static string _strPrint_PREVIEW_MOVE_MM = "10";
             // "25;プレビューの移動量"
             public static double PreviewMoveMM {
                 get {return double.Parse(_strPrint_PREVIEW_MOVE_MM);}
@@ -738,7 +738,7 @@ namespace LanvoTor {
             #endregion
 
             // ******************************************************************************
-            static List<string> _lstSource;
+            static List<string> _lstSource = new List<string>();
             public static int GetSourceIndex(string strSource) {
                 return _lstSource.IndexOf(strSource);
             }
