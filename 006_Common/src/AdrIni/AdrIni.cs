@@ -409,7 +409,7 @@ namespace LanvoTor
             private static string _strIniFilePath;
             private static bool _IniExists;
 
-            private static string _strNeoPrem3D_3DSETTING_VRMAXRESOLUTION;
+            private static string _strNeoPrem3D_3DSETTING_VRMAXRESOLUTION = "1";
 
             public static bool Exists
             {
@@ -474,7 +474,7 @@ namespace LanvoTor
             private static string _strIniFilePath;
             private static bool _IniExists;
 
-            private static string _strImageDepoPath;
+            private static string _strImageDepoPath = "C:\\LanvoTor\\ImageDepo";
 
             public static bool Exists
             {
