@@ -652,7 +652,7 @@ namespace LanvoTor
             {
                 get {
                     string dir = global::System.IO.Path.GetDirectoryName(global::System.Windows.Application.ResourceAssembly.Location);
-                    return global::System.IO.Path.Combine(dir, _strParam_IRRADIATION_FILEPATH);
+                    return global::System.IO.Path.Combine(dir, _strParam_IRRADIATION_FILEPATH ?? "");
                 }
                 set { _strParam_IRRADIATION_FILEPATH = value;
                 }
