@@ -650,8 +650,8 @@ namespace LanvoTor
                 if (i_Stat != 0)
                 {
                     tmStart.Enabled = false;
-                    AdrMessageBox.ShowSmall(strGetString(11458) + "\nCmd : PS/c1", "", AdrMessageBox.EnBtnFlag.OK);
-                    AdrCommon.LogOutput(strGetString(11458) + "\nCmd : PS/c1", "Ceph_C_Err");
+                    AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.Panoramic_Capture_Message69) + "\nCmd : PS/c1", "", AdrMessageBox.EnBtnFlag.OK);
+                    AdrCommon.LogOutput(strGetString((int)E_RESOURCEID.Panoramic_Capture_Message69) + "\nCmd : PS/c1", "Ceph_C_Err");
                     Wait.CloseWaitForm();
                     this.Close();
                     return;
@@ -660,8 +660,8 @@ namespace LanvoTor
                 if (i_Stat != 0)
                 {
                     tmStart.Enabled = false;
-                    AdrMessageBox.ShowSmall(strGetString(11458) + "\nCmd : PE", "", AdrMessageBox.EnBtnFlag.OK);
-                    AdrCommon.LogOutput(strGetString(11458) + "\nCmd : PE", "Ceph_C_Err");
+                    AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.Panoramic_Capture_Message69) + "\nCmd : PE", "", AdrMessageBox.EnBtnFlag.OK);
+                    AdrCommon.LogOutput(strGetString((int)E_RESOURCEID.Panoramic_Capture_Message69) + "\nCmd : PE", "Ceph_C_Err");
                     this.Close();
                     return;
                 }
@@ -673,8 +673,8 @@ namespace LanvoTor
 
                 if (i_Stat != 0)
                 {
-                    AdrMessageBox.ShowSmall(strGetString(11458) + "\nCmd : PS/c1", "", AdrMessageBox.EnBtnFlag.OK);
-                    AdrCommon.LogOutput(strGetString(11458) + "\nCmd : PS/c1", "Ceph_C_Err");
+                    AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.Panoramic_Capture_Message69) + "\nCmd : PS/c1", "", AdrMessageBox.EnBtnFlag.OK);
+                    AdrCommon.LogOutput(strGetString((int)E_RESOURCEID.Panoramic_Capture_Message69) + "\nCmd : PS/c1", "Ceph_C_Err");
                     Wait.CloseWaitForm();
                     this.Close();
                     return;

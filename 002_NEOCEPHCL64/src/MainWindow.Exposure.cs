@@ -123,7 +123,7 @@ namespace LanvoTor
             if (iStat != 0)
             {
                 tmStart.Enabled = false;
-                AdrMessageBox.ShowSmall(strGetString(11458) + "\nCmd : " + pri_clsCCD.g_strPictCommand, "", AdrMessageBox.EnBtnFlag.OK);
+                AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.Panoramic_Capture_Message69) + "\nCmd : " + pri_clsCCD.g_strPictCommand, "", AdrMessageBox.EnBtnFlag.OK);
                 Close();
             }
         }
@@ -140,7 +140,7 @@ namespace LanvoTor
             if (iEr != 0)
             {
                 tmStart.Enabled = false;
-                AdrMessageBox.ShowSmall(strGetString(11458) + "\nCmd : " + strComm, "", AdrMessageBox.EnBtnFlag.Btn_Close);
+                AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.Panoramic_Capture_Message69) + "\nCmd : " + strComm, "", AdrMessageBox.EnBtnFlag.Btn_Close);
                 Close();
                 return;
             }
@@ -172,7 +172,7 @@ namespace LanvoTor
             if (iEr != 0)
             {
                 tmStart.Enabled = false;
-                AdrMessageBox.ShowSmall(strGetString(11458) + "\nCmd : PS/c1", "", AdrMessageBox.EnBtnFlag.Btn_Close);
+                AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.Panoramic_Capture_Message69) + "\nCmd : PS/c1", "", AdrMessageBox.EnBtnFlag.Btn_Close);
                 Close();
             }
             return iEr;
@@ -199,7 +199,7 @@ namespace LanvoTor
             if (iEr != 0)
             {
                 tmStart.Enabled = false;
-                AdrMessageBox.ShowSmall(strGetString(11458) + "\nCmd : " + strComm + "/PS/c1", "", AdrMessageBox.EnBtnFlag.Btn_Close);
+                AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.Panoramic_Capture_Message69) + "\nCmd : " + strComm + "/PS/c1", "", AdrMessageBox.EnBtnFlag.Btn_Close);
                 Close();
                 return;
             }

@@ -576,7 +576,7 @@ namespace LanvoTor
             if (lRetCode != 0)
             {
                 Wait.CloseWaitForm();
-                AdrMessageBox.ShowSmall(strGetString(20103) + "\n" + strGetString(20104), "", AdrMessageBox.EnBtnFlag.OK);
+                AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.IntraOralCCD_Message3) + "\n" + strGetString((int)E_RESOURCEID.IntraOralCCD_Message4), "", AdrMessageBox.EnBtnFlag.OK);
                 this.Close();
 
                 return lRetCode;
@@ -592,7 +592,7 @@ namespace LanvoTor
                 if (DateTime.Now > dtRecvLimit)
                 {
                     Wait.CloseWaitForm();
-                    AdrMessageBox.ShowSmall(strGetString(20103) + "\n" + strGetString(20104), "", AdrMessageBox.EnBtnFlag.OK);
+                    AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.IntraOralCCD_Message3) + "\n" + strGetString((int)E_RESOURCEID.IntraOralCCD_Message4), "", AdrMessageBox.EnBtnFlag.OK);
                     this.Close();
 
                     lRetCode = -1;
@@ -889,7 +889,7 @@ namespace LanvoTor
             pri_clsCCDdll.iSendCommandAck(this, strCommand, ref iRet);
             if (iRet != 0)
             {
-                AdrMessageBox.ShowSmall(strGetString(11458) + "\nCmd : " + strCommand, "", AdrMessageBox.EnBtnFlag.OK);
+                AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.Panoramic_Capture_Message69) + "\nCmd : " + strCommand, "", AdrMessageBox.EnBtnFlag.OK);
                 this.Close();
                 return;
             }
@@ -927,7 +927,7 @@ namespace LanvoTor
                 }
                 if (iRet != 0)
                 {
-                    AdrMessageBox.ShowSmall(strGetString(11458) + "\nCmd : PS/" + strCommand, "", AdrMessageBox.EnBtnFlag.OK);
+                    AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.Panoramic_Capture_Message69) + "\nCmd : PS/" + strCommand, "", AdrMessageBox.EnBtnFlag.OK);
                     this.Close();
                     return;
                 }

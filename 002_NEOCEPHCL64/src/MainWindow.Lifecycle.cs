@@ -136,7 +136,7 @@ namespace LanvoTor
             bool boo = pri_clsCCD.ReadDigiCephIniString();
             if (boo == false)
             {
-                AdrMessageBox.Show(strGetString(70010), "", AdrMessageBox.EnBtnFlag.OK);
+                AdrMessageBox.Show(strGetString((int)E_NEOERR.NeoErrSetup), "", AdrMessageBox.EnBtnFlag.OK);
                 Close();
                 return;
             }
@@ -255,7 +255,7 @@ namespace LanvoTor
             //余分に撮影し
             if ((!IsTomo(pri_clsCCD.pri_iSelectMode) && (pri_clsCCD.g_iRealPictTime > 0)) || (IsTomo(pri_clsCCD.pri_iSelectMode) && (pri_clsCCD.g_iRealPictTime >= 8)))
             {
-                if (AdrMessageBox.ShowSmall(strGetString(10417), "", AdrMessageBox.EnBtnFlag.YesNo) == AdrMessageBox.EnResult.YES)
+                if (AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.PanoramicMessage12), "", AdrMessageBox.EnBtnFlag.YesNo) == AdrMessageBox.EnResult.YES)
                 {
                     vSetStat(12);
 
@@ -286,7 +286,7 @@ namespace LanvoTor
                 }
                 else
                 {
-                    if (AdrMessageBox.ShowSmall(strGetString(16005), "", AdrMessageBox.EnBtnFlag.YesNo) != AdrMessageBox.EnResult.YES)
+                    if (AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.PrintMessage4), "", AdrMessageBox.EnBtnFlag.YesNo) != AdrMessageBox.EnResult.YES)
                     {
                         return;
                     }
@@ -370,7 +370,7 @@ namespace LanvoTor
             {
                 //起動失敗
                 m_BooLoad = false;
-                AdrMessageBox.ShowSmall(strGetString(31003), "", AdrMessageBox.EnBtnFlag.OK);
+                AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.NeoCephError_1003), "", AdrMessageBox.EnBtnFlag.OK);
                 Close();
                 return;
             }
@@ -580,14 +580,14 @@ namespace LanvoTor
             //１枚目
             if (File.Exists(DataFilePath + @"\0001.raw") == false)
             {
-                AdrMessageBox.ShowSmall(strGetString(20210) + "\n" + DataFilePath + @"\0001.raw", "", AdrMessageBox.EnBtnFlag.OK);
+                AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.CPC07) + "\n" + DataFilePath + @"\0001.raw", "", AdrMessageBox.EnBtnFlag.OK);
                 bResult = false;
             }
 
             //２枚目
             if (File.Exists(DataFilePath + @"\0002.raw") == false)
             {
-                AdrMessageBox.ShowSmall(strGetString(20210) + "\n" + DataFilePath + @"\0002.raw", "", AdrMessageBox.EnBtnFlag.OK);
+                AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.CPC07) + "\n" + DataFilePath + @"\0002.raw", "", AdrMessageBox.EnBtnFlag.OK);
                 bResult = false;
             }
 
@@ -1002,8 +1002,8 @@ namespace LanvoTor
                                 if (iStat1 != 0)
                                 {
                                     tmStart.Enabled = false;
-                                    AdrMessageBox.ShowSmall(strGetString(11458) + "\nCmd : TM0", "", AdrMessageBox.EnBtnFlag.OK);
-                                    AdrCommon.LogOutput(strGetString(11458) + "\nCmd : TM0", "Ceph_C_Err");
+                                    AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.Panoramic_Capture_Message69) + "\nCmd : TM0", "", AdrMessageBox.EnBtnFlag.OK);
+                                    AdrCommon.LogOutput(strGetString((int)E_RESOURCEID.Panoramic_Capture_Message69) + "\nCmd : TM0", "Ceph_C_Err");
                                     Wait.CloseWaitForm();
                                     Close();
                                     return;
@@ -1048,8 +1048,8 @@ namespace LanvoTor
                             if (iStat2 != 0)
                             {
                                 tmStart.Enabled = false;
-                                AdrMessageBox.ShowSmall(strGetString(11458) + "\nCmd : PS/c1", "", AdrMessageBox.EnBtnFlag.OK);
-                                AdrCommon.LogOutput(strGetString(11458) + "\nCmd : PS/c1", "Ceph_C_Err");
+                                AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.Panoramic_Capture_Message69) + "\nCmd : PS/c1", "", AdrMessageBox.EnBtnFlag.OK);
+                                AdrCommon.LogOutput(strGetString((int)E_RESOURCEID.Panoramic_Capture_Message69) + "\nCmd : PS/c1", "Ceph_C_Err");
                                 Wait.CloseWaitForm();
                                 Close();
                                 return;
@@ -1102,7 +1102,7 @@ namespace LanvoTor
                     {
                         pri_clsCCDdll.pub_booLanErr = true;
                         tmStart.Enabled = false;
-                        vErrCodeMsgBox2(iStat, strGetString(10418));
+                        vErrCodeMsgBox2(iStat, strGetString((int)E_RESOURCEID.PanoramicMessage13));
                         frmBlueProgressBar.Hide();
                         Close();
                         return;

@@ -321,7 +321,7 @@ namespace LanvoTor
                 }
 
                 AdrDb.Commit();
-                AdrMessageBox.ShowSmallAutoClose(strGetString(70008), "",
+                AdrMessageBox.ShowSmallAutoClose(strGetString((int)E_NEOERR.NeoErrOrderRegistered), "",
                     AdrMessageBox.EnBtnFlag.OK, 1);
                 _blnSuccess = true;
             }
@@ -615,35 +615,35 @@ namespace LanvoTor
                 rbnSizeS.Content = "S";
 
                 pnlPanorama.Header = "Panorama";
-                rbnChild.Content = this.strGetString(12411);
-                rbnAdault.Content = this.strGetString(12412);
-                rbnOlso.Content = this.strGetString(12413);
+                rbnChild.Content = this.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure10);
+                rbnAdault.Content = this.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure11);
+                rbnOlso.Content = this.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure12);
                 rbnSpeedFast.Content = "Fast";
                 rbnSpeedFast.FontSize = 13;
-                rbnSpeedNomal.Content = this.strGetString(12415);
+                rbnSpeedNomal.Content = this.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure14);
                 rbnSpeedNomal.FontSize = 13;
-                pnlTMJ.Header = this.strGetString(12408);
-                rbnYokoAgo.Content = this.strGetString(20212);
-                rbnShomenAgo.Content = this.strGetString(20208);
-                pnlUwaAgo.Header = this.strGetString(12409);
+                pnlTMJ.Header = this.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure7);
+                rbnYokoAgo.Content = this.strGetString((int)E_RESOURCEID.CPC09);
+                rbnShomenAgo.Content = this.strGetString((int)E_RESOURCEID.CPC05);
+                pnlUwaAgo.Header = this.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure8);
                 pnlUwaAgo.FontSize = 15;
-                rbnJogakudo.Content = this.strGetString(12409);
-                pnlTomo.Header = this.strGetString(12438);
-                rbnTomo.Content = this.strGetString(12438);
-                rbnTomo1Pic.Content = this.strGetString(12439);
+                rbnJogakudo.Content = this.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure8);
+                pnlTomo.Header = this.strGetString((int)E_RESOURCEID.SettingMessage10);
+                rbnTomo.Content = this.strGetString((int)E_RESOURCEID.SettingMessage10);
+                rbnTomo1Pic.Content = this.strGetString((int)E_RESOURCEID.SettingMessage11);
                 rbnTomo1Pic.FontSize = 15;
-                rbnTomo3Pic.Content = this.strGetString(12440);
+                rbnTomo3Pic.Content = this.strGetString((int)E_RESOURCEID.SettingMessage12);
                 rbnTomo3Pic.FontSize = 15;
-                rbnTomoLeft.Content = this.strGetString(12441);
+                rbnTomoLeft.Content = this.strGetString((int)E_RESOURCEID.SettingMessage13);
                 rbnTomoLeft.FontSize = 15;
-                rbnTomoRight.Content = this.strGetString(12442);
+                rbnTomoRight.Content = this.strGetString((int)E_RESOURCEID.SettingMessage14);
                 rbnTomoRight.FontSize = 15;
-                pnlCeph.Header = this.strGetString(12410);
-                rbnCephYoko.Content = this.strGetString(20212);
-                rbnCephYokoTan.Content = this.strGetString(20212);
-                rbnCephShomen.Content = this.strGetString(20208);
-                lblCephNorm.Content = this.strGetString(12415);
-                lblCephTan.Content = this.strGetString(12416);
+                pnlCeph.Header = this.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure9);
+                rbnCephYoko.Content = this.strGetString((int)E_RESOURCEID.CPC09);
+                rbnCephYokoTan.Content = this.strGetString((int)E_RESOURCEID.CPC09);
+                rbnCephShomen.Content = this.strGetString((int)E_RESOURCEID.CPC05);
+                lblCephNorm.Content = this.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure14);
+                lblCephTan.Content = this.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure15);
                 lblShukon.Content = "Carpus";
 
                 btnReset.Content = "Reset";
@@ -709,7 +709,7 @@ namespace LanvoTor
         {
             SetRunningMode(RunningMode.Normal);
 
-            string strMessage = this.strGetString(20100) + " (" + lErr + ")" + "\r\n" + this.strGetString(20101);
+            string strMessage = this.strGetString((int)E_RESOURCEID.IntraOralCCD_Message0) + " (" + lErr + ")" + "\r\n" + this.strGetString((int)E_RESOURCEID.IntraOralCCD_Message1);
 
             //エラーログ出力
             AdrCommon.LogOutput(strMessage, "Ceph_C_Err.ini");
@@ -722,7 +722,7 @@ namespace LanvoTor
         /// <param name="lErr"></param>
         public void vErrCodeMsgBox2(long lErr)
         {
-            string strMessage = strGetString(10491) + " (" + lErr + ")";
+            string strMessage = strGetString((int)E_RESOURCEID.PanoramicMessage91) + " (" + lErr + ")";
 
             if (lErr != 0)
             {

@@ -69,7 +69,7 @@ namespace LanvoTor
             // SENCE COMMUNICATION ERROR
             else if (string.Compare(strRcvCmd, "s0") == 0)//SENCE COMMUNICATION ERROR
             {
-                AdrMessageBox.ShowSmall(strGetString(11458) + "\nCmd : s0", "", AdrMessageBox.EnBtnFlag.Btn_Close);
+                AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.Panoramic_Capture_Message69) + "\nCmd : s0", "", AdrMessageBox.EnBtnFlag.Btn_Close);
                 iretn = 0;
                 Close();
                 return 0;
@@ -85,7 +85,7 @@ namespace LanvoTor
                 {
                     if (pri_iSenceStat == 2 && IsPanoSensor(pri_clsCCD.typDigicephInf.iDefMode))
                     {
-                        if (AdrMessageBox.ShowSmall(strGetString(20201), "", AdrMessageBox.EnBtnFlag.OKCancel, AdrMessageBox.EnResult.Res_Cancel) == AdrMessageBox.EnResult.Res_Cancel)
+                        if (AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.MiddlePan1), "", AdrMessageBox.EnBtnFlag.OKCancel, AdrMessageBox.EnResult.Res_Cancel) == AdrMessageBox.EnResult.Res_Cancel)
                         {
                             i_SenceCommInit();
                             return 0;
@@ -98,7 +98,7 @@ namespace LanvoTor
                     }
                     else if (pri_iSenceStat == 1 && IsCephSensor(pri_clsCCD.typDigicephInf.iDefMode))
                     {
-                        if (AdrMessageBox.ShowSmall(strGetString(20202), "", AdrMessageBox.EnBtnFlag.OKCancel, AdrMessageBox.EnResult.Res_Cancel) == AdrMessageBox.EnResult.Res_Cancel)
+                        if (AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.MiddlePan2), "", AdrMessageBox.EnBtnFlag.OKCancel, AdrMessageBox.EnResult.Res_Cancel) == AdrMessageBox.EnResult.Res_Cancel)
                         {
                             i_SenceCommInit();
                             return 0;
@@ -123,7 +123,7 @@ namespace LanvoTor
                         pri_clsCCDdll.iSendCommandAck(this, "TM0", ref iEr);
                         if (iEr != 0)
                         {
-                            AdrMessageBox.ShowSmall(strGetString(11458) + "\nCmd : TM0", "", AdrMessageBox.EnBtnFlag.Btn_Close);
+                            AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.Panoramic_Capture_Message69) + "\nCmd : TM0", "", AdrMessageBox.EnBtnFlag.Btn_Close);
                             iretn = 0;
                             Close();
                             return 0;
@@ -158,8 +158,8 @@ namespace LanvoTor
                 if (iEr != 0)//"SENCE不良 終了"
                 {
                     tmStart.Enabled = false;
-                    AdrMessageBox.ShowSmall(strGetString(11458) + "\nCmd : PS/c1", "", AdrMessageBox.EnBtnFlag.Btn_Close);
-                    AdrCommon.LogOutput(strGetString(11458) + "\nCmd : PS/c1", "Ceph_C_Err");
+                    AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.Panoramic_Capture_Message69) + "\nCmd : PS/c1", "", AdrMessageBox.EnBtnFlag.Btn_Close);
+                    AdrCommon.LogOutput(strGetString((int)E_RESOURCEID.Panoramic_Capture_Message69) + "\nCmd : PS/c1", "Ceph_C_Err");
                     Wait.CloseWaitForm();
                     Close();
                     return 0;
@@ -336,7 +336,7 @@ namespace LanvoTor
 
                         if (iEr != 0)
                         {
-                            AdrMessageBox.ShowSmall(strGetString(11458) + "\nCmd : " + strW, "", AdrMessageBox.EnBtnFlag.Btn_Close);
+                            AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.Panoramic_Capture_Message69) + "\nCmd : " + strW, "", AdrMessageBox.EnBtnFlag.Btn_Close);
                             Close();
                             return 0;
                         }
@@ -371,7 +371,7 @@ namespace LanvoTor
                 if (iEr != 0)//SENCE不良 終了
                 {
                     tmStart.Enabled = false;
-                    AdrMessageBox.ShowSmall(strGetString(11458) + "\nCmd : PS", "", AdrMessageBox.EnBtnFlag.Btn_Close);
+                    AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.Panoramic_Capture_Message69) + "\nCmd : PS", "", AdrMessageBox.EnBtnFlag.Btn_Close);
                     Close();
                     return 0;
                 }
@@ -395,7 +395,7 @@ namespace LanvoTor
                 if (iEr != 0)//SENCE不良 終了
                 {
                     tmStart.Enabled = false;
-                    AdrMessageBox.ShowSmall(strGetString(11458) + "\nCmd : PS/c1", "", AdrMessageBox.EnBtnFlag.Btn_Close);
+                    AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.Panoramic_Capture_Message69) + "\nCmd : PS/c1", "", AdrMessageBox.EnBtnFlag.Btn_Close);
                     Close();
                     return 0;
                 }
@@ -469,7 +469,7 @@ namespace LanvoTor
 
                 if (iEr != 0)
                 {
-                    AdrMessageBox.ShowSmall(strGetString(11458) + "\nCmd : " + strComm, "", AdrMessageBox.EnBtnFlag.Btn_Close);
+                    AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.Panoramic_Capture_Message69) + "\nCmd : " + strComm, "", AdrMessageBox.EnBtnFlag.Btn_Close);
                     iretn = 0;
                     Close();
                     return iretn;
@@ -486,7 +486,7 @@ namespace LanvoTor
 
                         tmStart.Enabled = false;
                         //濃度不足
-                        if (AdrMessageBox.ShowSmall(strGetString(10417), "", AdrMessageBox.EnBtnFlag.Btn_Ok) == AdrMessageBox.EnResult.Res_Ok)
+                        if (AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.PanoramicMessage12), "", AdrMessageBox.EnBtnFlag.Btn_Ok) == AdrMessageBox.EnResult.Res_Ok)
                         {
                             vSetStat(12);
 
@@ -549,7 +549,7 @@ namespace LanvoTor
                 }
                 if (iEr != 0)//SENCE不良 終了
                 {
-                    AdrMessageBox.ShowSmall(strGetString(11458) + "\nCmd : PS/c1", "", AdrMessageBox.EnBtnFlag.Btn_Close);
+                    AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.Panoramic_Capture_Message69) + "\nCmd : PS/c1", "", AdrMessageBox.EnBtnFlag.Btn_Close);
                     iretn = 0;
                     Close();
                     return iretn;
@@ -691,7 +691,7 @@ namespace LanvoTor
 
                 if (iEr != 0)
                 {
-                    AdrMessageBox.ShowSmall(strGetString(11458) + "\nCmd : " + strComm, "", AdrMessageBox.EnBtnFlag.Btn_Close);
+                    AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.Panoramic_Capture_Message69) + "\nCmd : " + strComm, "", AdrMessageBox.EnBtnFlag.Btn_Close);
                     Close();
                     return;
                 }

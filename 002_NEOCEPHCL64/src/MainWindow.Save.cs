@@ -121,7 +121,7 @@ namespace LanvoTor
 						// 2019.12.2 桁上がりチェック
 						//-------------------------------------------------------------------
 						if (iKeyCountMax > 999999999) {
-							AdrMessageBox.ShowSmall(strGetString(70003), "", AdrMessageBox.EnBtnFlag.OK);
+							AdrMessageBox.ShowSmall(strGetString((int)E_NEOERR.NeoErrSequenceOver), "", AdrMessageBox.EnBtnFlag.OK);
 							return SaveImageInfoFailed(strOrgFileName, strDstFileName);
 						}
 						g_nImageId = iKeyCountMax;
@@ -147,7 +147,7 @@ namespace LanvoTor
 						}
 						//-------------------------------------------------------
 						if (sOriginalContentId.Length > 15) {
-							AdrMessageBox.ShowSmall(strGetString(70003), "", AdrMessageBox.EnBtnFlag.OK);
+							AdrMessageBox.ShowSmall(strGetString((int)E_NEOERR.NeoErrSequenceOver), "", AdrMessageBox.EnBtnFlag.OK);
 							return SaveImageInfoFailed(strOrgFileName, strDstFileName);
 						}
 						int iImageSizeX = 0;
@@ -168,7 +168,7 @@ namespace LanvoTor
 							return SaveImageInfoFailed(strOrgFileName, strDstFileName);
 						}
 						if (iKeyCountMax != 2) {
-							AdrMessageBox.ShowSmall(strGetString(70004), "", AdrMessageBox.EnBtnFlag.OK);
+							AdrMessageBox.ShowSmall(strGetString((int)E_NEOERR.NeoErrDatabase), "", AdrMessageBox.EnBtnFlag.OK);
 							return SaveImageInfoFailed(strOrgFileName, strDstFileName);
 						}
 						#region DBに入れる値を設定
@@ -222,7 +222,7 @@ namespace LanvoTor
 							return SaveImageInfoFailed(strOrgFileName, strDstFileName);
 						}
 						if (iResult != 1) {
-							AdrMessageBox.ShowSmall(strGetString(70004), "", AdrMessageBox.EnBtnFlag.OK);
+							AdrMessageBox.ShowSmall(strGetString((int)E_NEOERR.NeoErrDatabase), "", AdrMessageBox.EnBtnFlag.OK);
 							return SaveImageInfoFailed(strOrgFileName, strDstFileName);
 						}
 
@@ -255,7 +255,7 @@ namespace LanvoTor
 							return SaveImageInfoFailed(strOrgFileName, strDstFileName);
 						}
 						if (iResult != 1) {
-							AdrMessageBox.ShowSmall(strGetString(70004), "", AdrMessageBox.EnBtnFlag.OK);
+							AdrMessageBox.ShowSmall(strGetString((int)E_NEOERR.NeoErrDatabase), "", AdrMessageBox.EnBtnFlag.OK);
 							return SaveImageInfoFailed(strOrgFileName, strDstFileName);
 						}
 
@@ -479,7 +479,7 @@ namespace LanvoTor
 			try {
 				this.Cursor = Cursors.Wait;
 
-				SetDispMessage(strGetString(11457));
+				SetDispMessage(strGetString((int)E_RESOURCEID.Panoramic_Capture_Message68));
 
 				ReConstructWindow read = new ReConstructWindow(NeoPleoraSDK._ppImageData, NeoPleoraSDK._nCopiedImages, NeoPleoraSDK._nByteSizePerImage / 2, pri_clsCCD.iMode, pri_clsCCD.g_iCnt);
 

@@ -731,7 +731,7 @@ namespace LanvoTor
                     if (retTmp != 0)
                     {
                         tmStart.Enabled = false;
-                            AdrMessageBox.ShowSmall(strGetString(11458) + "\nCmd : " + str, "", AdrMessageBox.EnBtnFlag.OK);
+                            AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.Panoramic_Capture_Message69) + "\nCmd : " + str, "", AdrMessageBox.EnBtnFlag.OK);
                         Wait.CloseWaitForm();
                         this.Close();
                         return;
@@ -819,8 +819,8 @@ namespace LanvoTor
 					if( retTmp != 0 )
 					{
 						tmStart.Enabled = false;
-							AdrMessageBox.ShowSmall(strGetString(11458) + "\nCmd : PS/c1", "", AdrMessageBox.EnBtnFlag.OK);
-						AdrCommon.LogOutput( strGetString( 11458 ) + "\nCmd : PS/c1", "Ceph_C_Err" );
+							AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.Panoramic_Capture_Message69) + "\nCmd : PS/c1", "", AdrMessageBox.EnBtnFlag.OK);
+						AdrCommon.LogOutput( strGetString( (int)E_RESOURCEID.Panoramic_Capture_Message69 ) + "\nCmd : PS/c1", "Ceph_C_Err" );
 						Wait.CloseWaitForm();
                         this.Close();
 						return;
@@ -851,7 +851,7 @@ namespace LanvoTor
 						frmBlueProgressBar.Hide() ;
 						boo_initProg = false ;
 						tmStart.Enabled = false;
-						vErrCodeMsgBox2( retTmp, strGetString( 10418 ) );
+						vErrCodeMsgBox2( retTmp, strGetString( (int)E_RESOURCEID.PanoramicMessage13 ) );
 						this.Close();
 
 					}
@@ -959,15 +959,15 @@ namespace LanvoTor
 							if( retTmp != 0 )
 							{
 								tmStart.Enabled = false;
-									AdrMessageBox.ShowSmall(strGetString(11458) + "\nCmd : x0", "", AdrMessageBox.EnBtnFlag.OK);
-								AdrCommon.LogOutput( strGetString( 11458 ) + "\nCmd : x0", "Ceph_C_Err" );
+									AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.Panoramic_Capture_Message69) + "\nCmd : x0", "", AdrMessageBox.EnBtnFlag.OK);
+								AdrCommon.LogOutput( strGetString( (int)E_RESOURCEID.Panoramic_Capture_Message69 ) + "\nCmd : x0", "Ceph_C_Err" );
 								Wait.CloseWaitForm();
                                 this.Close();
 								return;
 							}
 
 							// メッセージボックスを表示
-							AdrMessageBox.ShowSmall(strGetString( 11403 ), "", AdrMessageBox.EnBtnFlag.OK);
+							AdrMessageBox.ShowSmall(strGetString( (int)E_RESOURCEID.Panoramic_Capture_Message14 ), "", AdrMessageBox.EnBtnFlag.OK);
 
 							pri_clsCCD.g_iRealPictTime = 0 ;
 
@@ -1036,7 +1036,7 @@ namespace LanvoTor
 					}
 					if( retTmp != 0 )
 					{
-							AdrMessageBox.ShowSmall(strGetString(11458) + "\nCmd : PS/c1", "", AdrMessageBox.EnBtnFlag.OK);
+							AdrMessageBox.ShowSmall(strGetString((int)E_RESOURCEID.Panoramic_Capture_Message69) + "\nCmd : PS/c1", "", AdrMessageBox.EnBtnFlag.OK);
 						retVal = 0;
 						this.Close();
 					}
@@ -1189,7 +1189,7 @@ namespace LanvoTor
 
 			if( retVal != 0 )
 			{
-				vErrCodeMsgBox( retVal, strGetString( 10425 ) );
+				vErrCodeMsgBox( retVal, strGetString( (int)E_RESOURCEID.PanoramicMessage20 ) );
 			}
 
 			return( retVal ); 
