@@ -162,7 +162,7 @@ namespace LanvoTor
                 string str = AdrCommon.GetAppPath() + @"\NEO_USER.exe";
                 if (!File.Exists(str))
                 {
-                    AdrMessageBox.ShowSmall(this.objMain.strGetString(70001L), "", AdrMessageBox.EnBtnFlag.Yes);
+                    AdrMessageBox.ShowSmall(this.objMain.strGetString((int)E_NEOERR.NeoErrInstallDir), "", AdrMessageBox.EnBtnFlag.Yes);
                 }
                 else
                 {
@@ -292,7 +292,7 @@ namespace LanvoTor
         {
             if (this.GetStrByteCnt(this.txbRemark.Text.Trim()) > 240)
             {
-                AdrMessageBox.ShowSmall(this.objMain.strGetString(70006L), "", AdrMessageBox.EnBtnFlag.Yes);
+                AdrMessageBox.ShowSmall(this.objMain.strGetString((int)E_NEOERR.NeoErrNoteLength), "", AdrMessageBox.EnBtnFlag.Yes);
                 this.txbRemark.Focus();
                 return false;
             }
@@ -1226,11 +1226,11 @@ namespace LanvoTor
                 this.btnRePhoto.Content = "Re.Exposure";
                 this.btnRePhoto.FontSize = 12.0;
                 this.btnReset.Content = "Reset";
-                this.lblContrast.Content = this.objMain.strGetString(11819L);
+                this.lblContrast.Content = this.objMain.strGetString((int)E_RESOURCEID.Intra_Oral_Exposure_Message48);
                 this.lblEdge.FontSize = 12.0;
-                this.lblEdge.Content = this.objMain.strGetString(10103L);
-                this.lblGamma.Content = this.objMain.strGetString(11818L);
-                this.lblLight.Content = this.objMain.strGetString(11820L);
+                this.lblEdge.Content = this.objMain.strGetString((int)E_RESOURCEID.Sharpen);
+                this.lblGamma.Content = this.objMain.strGetString((int)E_RESOURCEID.Intra_Oral_Exposure_Message47);
+                this.lblLight.Content = this.objMain.strGetString((int)E_RESOURCEID.Intra_Oral_Exposure_Message49);
                 this.lblPhotograper.Content = "Taken by";
                 this.lblImageSave.Content = "Image Save";
                 this.lblImageSaveBack.Content = "Image Save";
@@ -1283,7 +1283,7 @@ namespace LanvoTor
             bool flag = this.ReadCMOSSaveParam();
             if (!flag)
             {
-                AdrMessageBox.ShowSmall(this.objMain.strGetString(70010L) + "\nCeph_Save.ini", "", AdrMessageBox.EnBtnFlag.Yes);
+                AdrMessageBox.ShowSmall(this.objMain.strGetString((int)E_NEOERR.NeoErrSetup) + "\nCeph_Save.ini", "", AdrMessageBox.EnBtnFlag.Yes);
             }
             this.btnClose.Focus();
             this.l_frmInit();
@@ -1291,19 +1291,19 @@ namespace LanvoTor
             this.RawToCut(this.pri_strBaseName);
             this.l_SetPicture();
             this.lblAngle.Content = "";
-            string str = this.objMain.strGetString(11801L) + " " + Convert.ToString(this.pub_typInsertInf.typImage.intVoltage) + "kV    " + this.objMain.strGetString(11803L) + " " + Convert.ToString(this.pub_typInsertInf.typImage.intCurrent) + "mA";
+            string str = this.objMain.strGetString((int)E_RESOURCEID.Intra_Oral_Exposure_Message30) + " " + Convert.ToString(this.pub_typInsertInf.typImage.intVoltage) + "kV    " + this.objMain.strGetString((int)E_RESOURCEID.Intra_Oral_Exposure_Message32) + " " + Convert.ToString(this.pub_typInsertInf.typImage.intCurrent) + "mA";
             this.lblVolAmp.Content = str;
             if (this.pub_typInsertInf.typImage.intImgType == 0L)
             {
-                str = this.objMain.strGetString(12407L);
+                str = this.objMain.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure6);
             }
             else if (this.pub_typInsertInf.typImage.intImgType == 3L)
             {
-                str = this.objMain.strGetString(12410L);
+                str = this.objMain.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure9);
             }
             else
             {
-                str = this.objMain.strGetString(12407L);
+                str = this.objMain.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure6);
             }
             this.txbRemark.Text = "";
             this.imgDispImage.Stretch = Stretch.Uniform;
@@ -1379,120 +1379,120 @@ namespace LanvoTor
             }
             if (pPMode == "P1_A")
             {
-                str2 = this.objMain.strGetString(12407L);
-                str3 = this.objMain.strGetString(12412L);
+                str2 = this.objMain.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure6);
+                str3 = this.objMain.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure11);
                 this.pub_typInsertInf.typImage.lngApplyTime = 0x1b58L;
                 this.pub_typInsertInf.typImage.intImgType = 0L;
             }
             else if (pPMode == "P1_C")
             {
-                str2 = this.objMain.strGetString(12407L);
-                str3 = this.objMain.strGetString(12411L);
+                str2 = this.objMain.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure6);
+                str3 = this.objMain.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure10);
                 this.pub_typInsertInf.typImage.lngApplyTime = 0x1b58L;
                 this.pub_typInsertInf.typImage.intImgType = 0L;
             }
             else if (pPMode == "P1_V")
             {
-                str2 = this.objMain.strGetString(12407L);
-                str3 = this.objMain.strGetString(12413L);
+                str2 = this.objMain.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure6);
+                str3 = this.objMain.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure12);
                 this.pub_typInsertInf.typImage.lngApplyTime = 0x1b58L;
                 this.pub_typInsertInf.typImage.intImgType = 0L;
             }
             else if (pPMode == "P2_A")
             {
-                str2 = this.objMain.strGetString(12407L);
-                str3 = this.objMain.strGetString(12412L);
+                str2 = this.objMain.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure6);
+                str3 = this.objMain.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure11);
                 this.pub_typInsertInf.typImage.lngApplyTime = 0x2ee0L;
                 this.pub_typInsertInf.typImage.intImgType = 0L;
             }
             else if (pPMode == "P2_C")
             {
-                str2 = this.objMain.strGetString(12407L);
-                str3 = this.objMain.strGetString(12411L);
+                str2 = this.objMain.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure6);
+                str3 = this.objMain.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure10);
                 this.pub_typInsertInf.typImage.lngApplyTime = 0x2ee0L;
                 this.pub_typInsertInf.typImage.intImgType = 0L;
             }
             else if (pPMode == "P2_V")
             {
-                str2 = this.objMain.strGetString(12407L);
-                str3 = this.objMain.strGetString(12413L);
+                str2 = this.objMain.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure6);
+                str3 = this.objMain.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure12);
                 this.pub_typInsertInf.typImage.lngApplyTime = 0x2ee0L;
                 this.pub_typInsertInf.typImage.intImgType = 0L;
             }
             else if (pPMode == "T4")
             {
-                str2 = this.objMain.strGetString(12408L);
-                str3 = this.objMain.strGetString(20212L);
+                str2 = this.objMain.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure7);
+                str3 = this.objMain.strGetString((int)E_RESOURCEID.CPC09);
                 this.pub_typInsertInf.typImage.lngApplyTime = 0x2ee0L;
                 this.pub_typInsertInf.typImage.intImgType = 1L;
             }
             else if (pPMode == "T2")
             {
-                str2 = this.objMain.strGetString(12408L);
-                str3 = this.objMain.strGetString(20208L);
+                str2 = this.objMain.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure7);
+                str3 = this.objMain.strGetString((int)E_RESOURCEID.CPC05);
                 this.pub_typInsertInf.typImage.lngApplyTime = 0x1770L;
                 this.pub_typInsertInf.typImage.intImgType = 1L;
             }
             else if (pPMode == "MS")
             {
-                str2 = this.objMain.strGetString(12409L);
+                str2 = this.objMain.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure8);
                 str3 = "";
                 this.pub_typInsertInf.typImage.lngApplyTime = 0x1f40L;
                 this.pub_typInsertInf.typImage.intImgType = 0L;
             }
             else if (pPMode == "CE_S_1")
             {
-                str2 = this.objMain.strGetString(12410L);
-                str3 = this.objMain.strGetString(20212L) + " " + this.objMain.strGetString(12415L);
+                str2 = this.objMain.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure9);
+                str3 = this.objMain.strGetString((int)E_RESOURCEID.CPC09) + " " + this.objMain.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure14);
                 this.pub_typInsertInf.typImage.lngApplyTime = 0xfa0L;
                 this.pub_typInsertInf.typImage.intImgType = 3L;
             }
             else if (pPMode == "CE_F_1")
             {
-                str2 = this.objMain.strGetString(12410L);
-                str3 = this.objMain.strGetString(20208L);
+                str2 = this.objMain.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure9);
+                str3 = this.objMain.strGetString((int)E_RESOURCEID.CPC05);
                 this.pub_typInsertInf.typImage.lngApplyTime = 0xfa0L;
                 this.pub_typInsertInf.typImage.intImgType = 3L;
             }
             else if (pPMode == "CE_S_2")
             {
-                str2 = this.objMain.strGetString(12410L);
-                str3 = this.objMain.strGetString(20212L) + " " + this.objMain.strGetString(12416L);
+                str2 = this.objMain.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure9);
+                str3 = this.objMain.strGetString((int)E_RESOURCEID.CPC09) + " " + this.objMain.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure15);
                 this.pub_typInsertInf.typImage.lngApplyTime = 0xb54L;
                 this.pub_typInsertInf.typImage.intImgType = 3L;
             }
             else if (pPMode == "CE_F_2")
             {
-                str2 = this.objMain.strGetString(12410L);
-                str3 = this.objMain.strGetString(20115L);
+                str2 = this.objMain.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure9);
+                str3 = this.objMain.strGetString((int)E_RESOURCEID.IntraOralCCD_Message15);
                 this.pub_typInsertInf.typImage.lngApplyTime = 0xfa0L;
                 this.pub_typInsertInf.typImage.intImgType = 3L;
             }
             else if (pPMode == "TL_1")
             {
-                str2 = this.objMain.strGetString(12407L);
-                str3 = this.objMain.strGetString(20204L) + this.objMain.strGetString(12439L);
+                str2 = this.objMain.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure6);
+                str3 = this.objMain.strGetString((int)E_RESOURCEID.CPC01) + this.objMain.strGetString((int)E_RESOURCEID.SettingMessage11);
                 this.pub_typInsertInf.typImage.lngApplyTime = 0x1f40L;
                 this.pub_typInsertInf.typImage.intImgType = 2L;
             }
             else if (pPMode == "TL_3")
             {
-                str2 = this.objMain.strGetString(12407L);
-                str3 = this.objMain.strGetString(20204L) + this.objMain.strGetString(12440L);
+                str2 = this.objMain.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure6);
+                str3 = this.objMain.strGetString((int)E_RESOURCEID.CPC01) + this.objMain.strGetString((int)E_RESOURCEID.SettingMessage12);
                 this.pub_typInsertInf.typImage.lngApplyTime = 0x5dc0L;
                 this.pub_typInsertInf.typImage.intImgType = 2L;
             }
             else if (pPMode == "TR_1")
             {
-                str2 = this.objMain.strGetString(12407L);
-                str3 = this.objMain.strGetString(20205L) + this.objMain.strGetString(12439L);
+                str2 = this.objMain.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure6);
+                str3 = this.objMain.strGetString((int)E_RESOURCEID.CPC02) + this.objMain.strGetString((int)E_RESOURCEID.SettingMessage11);
                 this.pub_typInsertInf.typImage.lngApplyTime = 0x1f40L;
                 this.pub_typInsertInf.typImage.intImgType = 2L;
             }
             else if (pPMode == "TR_3")
             {
-                str2 = this.objMain.strGetString(12407L);
-                str3 = this.objMain.strGetString(20205L) + this.objMain.strGetString(12440L);
+                str2 = this.objMain.strGetString((int)E_RESOURCEID.Digital_Ceph_Exposure6);
+                str3 = this.objMain.strGetString((int)E_RESOURCEID.CPC02) + this.objMain.strGetString((int)E_RESOURCEID.SettingMessage12);
                 this.pub_typInsertInf.typImage.lngApplyTime = 0x5dc0L;
                 this.pub_typInsertInf.typImage.intImgType = 2L;
             }
@@ -1502,7 +1502,7 @@ namespace LanvoTor
                 str3 = "";
                 this.pub_typInsertInf.typImage.lngApplyTime = 0L;
             }
-            str = this.objMain.strGetString(11805L) + " " + (((double)this.pub_typInsertInf.typImage.lngApplyTime) / 1000.0) + this.objMain.strGetString(20211L);
+            str = this.objMain.strGetString((int)E_RESOURCEID.Intra_Oral_Exposure_Message34) + " " + (((double)this.pub_typInsertInf.typImage.lngApplyTime) / 1000.0) + this.objMain.strGetString((int)E_RESOURCEID.CPC08);
             return str2 + "   " + str3 + "    " + str;
         }
 
