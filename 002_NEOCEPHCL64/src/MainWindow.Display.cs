@@ -749,11 +749,11 @@ namespace LanvoTor
 
             this.SetRunningMode(RunningMode.Normal);
 
-            var aaa = new SavePanoImageCeph();
+            var frmSaveImage = new SavePanoImageCeph();
             SetDispMessage("");
             this.Opacity = 0.5;
 
-            aaa.l_SaveMCDlg(1, ref stSavePicInf, this);
+            frmSaveImage.l_SaveMCDlg(1, ref stSavePicInf, this);
             this.Opacity = 1;
 
             TOrderList typTempOdr = new TOrderList();

@@ -456,7 +456,7 @@ namespace LanvoTor
             //電圧変更失敗
             else if (string.Compare(strRcvCmd, "d0") == 0)
             {
-                long lCo = pri_clsCCD.pub_lStat;
+                long lPrevStat = pri_clsCCD.pub_lStat;
 
                 pri_clsCCDdll.ucXrayOn = 0;
                 pri_iRcvXonFlag = 0;
@@ -480,7 +480,7 @@ namespace LanvoTor
                     || (pri_clsCCD.g_iRealPictTime >= 8 && IsTomo(pri_clsCCD.typDigicephInf.iDefMode)))
                 {
                     //20160714 パル積待機中での撮影終了時は状態遷移しない
-                    if (lCo == 11)
+                    if (lPrevStat == 11)
                     {
                         NeoPleoraSDK.iStopAcq();
 

@@ -187,17 +187,17 @@ namespace LanvoTor
 			voi_btTomoStatSet();
 
             //撮影モードアンラジオボタンの非活性
-			bool boo_1 = false; 
-			bool boo_2;
-			bool boo_3 = false; 
+			bool boo_Pano = false; 
+			bool boo_Ceph;
+			bool boo_Tomo = false; 
 
-			boo_2 = false; 
+			boo_Ceph = false; 
 
-			boo_1= boo_SetFlg; 
-			boo_3= boo_SetFlg; 
-			boo_2 = boo_SetFlg; 
+			boo_Pano= boo_SetFlg; 
+			boo_Tomo= boo_SetFlg; 
+			boo_Ceph = boo_SetFlg; 
 
-			if( boo_1 )
+			if( boo_Pano )
 			{
 				rctDisabledPano.Visibility = Visibility.Hidden;
 				rctDisabledAgo.Visibility = Visibility.Hidden;
@@ -224,7 +224,7 @@ namespace LanvoTor
 				rctDisabledAgo.Visibility = Visibility.Visible;
 				rctDisabledJogaku.Visibility = Visibility.Visible;
 			}
-			if( boo_2 )
+			if( boo_Ceph )
 			{
 				rctDisabledCeph.Visibility = Visibility.Hidden;
 				rbnCephShomen.IsEnabled = true;
@@ -237,11 +237,11 @@ namespace LanvoTor
 				rctDisabledCeph.Visibility = Visibility.Visible;
 			}
 
-			boo_3 = false; 
+			boo_Tomo = false; 
 			if (pri_clsCCD.typDigicephInf.iDefMode == 10)
-				boo_3 = boo_SetFlg; 
+				boo_Tomo = boo_SetFlg; 
 
-			if( boo_3 )
+			if( boo_Tomo )
 			{
 				rbnTomo1Pic.IsEnabled = true;
 				rbnTomo3Pic.IsEnabled = true;
