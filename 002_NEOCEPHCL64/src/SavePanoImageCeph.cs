@@ -60,12 +60,12 @@ namespace LanvoTor
         private bool TWAINBMP_FLG;
         public StructInsertInf pub_typInsertInf;
 
-        public SavePanoImageCeph(ref StructInsertInf a, MainWindow b)
+        public SavePanoImageCeph(ref StructInsertInf typInsertInf, MainWindow objMainWindow)
         {
             this.InitializeComponent();
-            this.pri_typInsertInf = a;
-            this.pub_typInsertInf = a;
-            this.objMain = b;
+            this.pri_typInsertInf = typInsertInf;
+            this.pub_typInsertInf = typInsertInf;
+            this.objMain = objMainWindow;
             this.btnMirror.Visibility = Visibility.Hidden;
             this.btnRotate.Visibility = Visibility.Hidden;
             this.ucToothDial.Visibility = Visibility.Hidden;
@@ -373,28 +373,28 @@ namespace LanvoTor
                 }
                 flag = true;
                 Mouse.SetCursor(Cursors.Wait);
-                string item = null;
-                string str7 = null;
-                string str8 = null;
+                string strKeyword1 = null;
+                string strKeyword2 = null;
+                string strKeyword3 = null;
                 if (this.cboKey1.SelectedItem != null)
                 {
-                    item = ((KeyValuePair<string, string>)this.cboKey1.SelectedItem).Key;
+                    strKeyword1 = ((KeyValuePair<string, string>)this.cboKey1.SelectedItem).Key;
                 }
                 if (this.cboKey2.SelectedItem != null)
                 {
-                    str7 = ((KeyValuePair<string, string>)this.cboKey2.SelectedItem).Key;
+                    strKeyword2 = ((KeyValuePair<string, string>)this.cboKey2.SelectedItem).Key;
                 }
                 if (this.cboKey3.SelectedItem != null)
                 {
-                    str8 = ((KeyValuePair<string, string>)this.cboKey3.SelectedItem).Key;
+                    strKeyword3 = ((KeyValuePair<string, string>)this.cboKey3.SelectedItem).Key;
                 }
                 TImage iMAGE_ROW = new TImage();
                 List<TImage> images = new List<TImage>();
                 iMAGE_ROW = list5[0];
                 iMAGE_ROW.strNote = this.txbRemark.Text.Trim();
-                iMAGE_ROW.strKeyword1 = (item == "00") ? null : item;
-                iMAGE_ROW.strKeyword2 = (str7 == "00") ? null : str7;
-                iMAGE_ROW.strKeyword3 = (str8 == "00") ? null : str8;
+                iMAGE_ROW.strKeyword1 = (strKeyword1 == "00") ? null : strKeyword1;
+                iMAGE_ROW.strKeyword2 = (strKeyword2 == "00") ? null : strKeyword2;
+                iMAGE_ROW.strKeyword3 = (strKeyword3 == "00") ? null : strKeyword3;
                 iMAGE_ROW.strPhotoer = (string)this.ucPhotographer.GetSelectItem();
                 images.Add(iMAGE_ROW);
                 if (AdrDb.CheckResult(AdrDb.UpdateImage(images, out num)))
@@ -758,25 +758,25 @@ namespace LanvoTor
                     if (Mouse.LeftButton == MouseButtonState.Pressed)
                     {
                         this.imgDispImage.Cursor = this._curHandGrasp;
-                        double num5 = 1.0;
+                        double dFactor = 1.0;
                         Point position = Mouse.GetPosition(this.grdImage);
-                        double num = position.X - this._nPreX;
-                        double num2 = position.Y - this._nPreY;
+                        double dX = position.X - this._nPreX;
+                        double dY = position.Y - this._nPreY;
                         this._nPreX = position.X;
                         this._nPreY = position.Y;
-                        if (((num * num) + (num2 * num2)) > 16.0)
+                        if (((dX * dX) + (dY * dY)) > 16.0)
                         {
-                            num5 = 2.0;
+                            dFactor = 2.0;
                         }
-                        num = this.translate.X + (num * num5);
-                        num2 = this.translate.Y + (num2 * num5);
+                        dX = this.translate.X + (dX * dFactor);
+                        dY = this.translate.Y + (dY * dFactor);
                         Size boundingBox = this.GetBoundingBox();
-                        num = Math.Max(num, Math.Abs((double)(this.grdImage.Width - (boundingBox.Width * this.zoom.Value))) * -0.5);
-                        num2 = Math.Max(num2, Math.Abs((double)(this.grdImage.Height - (boundingBox.Height * this.zoom.Value))) * -0.5);
-                        num = Math.Min(num, Math.Abs((double)(this.grdImage.Width - (boundingBox.Width * this.zoom.Value))) * 0.5);
-                        num2 = Math.Min(num2, Math.Abs((double)(this.grdImage.Height - (boundingBox.Height * this.zoom.Value))) * 0.5);
-                        this.translate.X = num;
-                        this.translate.Y = num2;
+                        dX = Math.Max(dX, Math.Abs((double)(this.grdImage.Width - (boundingBox.Width * this.zoom.Value))) * -0.5);
+                        dY = Math.Max(dY, Math.Abs((double)(this.grdImage.Height - (boundingBox.Height * this.zoom.Value))) * -0.5);
+                        dX = Math.Min(dX, Math.Abs((double)(this.grdImage.Width - (boundingBox.Width * this.zoom.Value))) * 0.5);
+                        dY = Math.Min(dY, Math.Abs((double)(this.grdImage.Height - (boundingBox.Height * this.zoom.Value))) * 0.5);
+                        this.translate.X = dX;
+                        this.translate.Y = dY;
                     }
                 }
                 catch (Exception exception)
