@@ -17,7 +17,7 @@ namespace LanvoTor
     public partial class SavePanoImageCeph : Window
     {
         private const string strIniSaveCMOSFile = "Ceph_Save.ini";
-        private int RES_STR_CANCEL_MES = 0x3e85;
+        private int RES_STR_CANCEL_MES = (int)E_RESOURCEID.PrintMessage4;
         private static SavePanoImageCeph WindowInstance;
         private string pri_strTmpDir;
         private string pri_strBaseName;
@@ -1234,7 +1234,7 @@ namespace LanvoTor
                 this.lblPhotograper.Content = "Taken by";
                 this.lblImageSave.Content = "Image Save";
                 this.lblImageSaveBack.Content = "Image Save";
-                this.lblSavingImage.Content = this.objMain.strGetString(0x2af9L);
+                this.lblSavingImage.Content = this.objMain.strGetString((int)E_RESOURCEID.SavingImage);
                 this.txtSetOpen.Text = "Setting Open";
                 this.txtSetClose.Text = "Setting Close";
                 this.btnDetail.Content = "Detail";
