@@ -125,8 +125,8 @@ namespace LanvoTor
             this.ucLightSlider.Value = this.iBrightness_Default;
             this.ucContrastSlider.Value = Convert.ToInt32(this.iContrast_Default);
             this.ucEdgeSlider.Value = (this.iScope_Default + 0x19) / 50;
-            this.Contrast = Convert.ToDouble((double)(((double)this.iContrast_Default) / 100.0));
-            this.Gamma = Convert.ToDouble((double)(((double)this.iGamma_Default) / 100.0));
+            this.Contrast = Convert.ToDouble(((double)this.iContrast_Default) / 100.0);
+            this.Gamma = Convert.ToDouble(((double)this.iGamma_Default) / 100.0);
             this.Brightness = this.iBrightness_Default;
             this.Amount = this.iScope_Default;
             this.Radius = this.iRadius_Default;
@@ -252,8 +252,8 @@ namespace LanvoTor
                 this.scale.ScaleY = zoomMag;
                 double x = this.imgDispImage.Margin.Left;
                 double y = this.imgDispImage.Margin.Top;
-                x = Math.Max(x, (double)(this.grdImage.Width - this.imgDispImage.ActualWidth * zoomMag));
-                y = Math.Max(y, (double)(this.grdImage.Height - this.imgDispImage.ActualHeight * zoomMag));
+                x = Math.Max(x, this.grdImage.Width - this.imgDispImage.ActualWidth * zoomMag);
+                y = Math.Max(y, this.grdImage.Height - this.imgDispImage.ActualHeight * zoomMag);
                 x = Math.Min(x, 0.0);
                 y = Math.Min(y, 0.0);
                 this.imgDispImage.Margin = new Thickness(x, y, 0.0, 0.0);
@@ -349,7 +349,7 @@ namespace LanvoTor
                     o_Image.Width = size.Width;
                     o_Image.Height = size.Height;
                     thumbnailStream = AdrCommon.MakeThumbnail(o_Image, (this.btnMirror.IsChecked != null) && this.btnMirror.IsChecked.Value, this.ucToothDial.Value - 1);
-                    fileSize = (long)this.pub_typInsertInf.strPicturePath.Length;
+                    fileSize = this.pub_typInsertInf.strPicturePath.Length;
                 }
                 TEnv strEnv = new TEnv();
                 if (!AdrDb.CheckResult(AdrDb.SelectEnv(ref strEnv, AdrDb.SelectOption.ExcludeDeleted)))
@@ -771,10 +771,10 @@ namespace LanvoTor
                         dX = this.translate.X + (dX * dFactor);
                         dY = this.translate.Y + (dY * dFactor);
                         Size boundingBox = this.GetBoundingBox();
-                        dX = Math.Max(dX, Math.Abs((double)(this.grdImage.Width - (boundingBox.Width * this.zoom.Value))) * -0.5);
-                        dY = Math.Max(dY, Math.Abs((double)(this.grdImage.Height - (boundingBox.Height * this.zoom.Value))) * -0.5);
-                        dX = Math.Min(dX, Math.Abs((double)(this.grdImage.Width - (boundingBox.Width * this.zoom.Value))) * 0.5);
-                        dY = Math.Min(dY, Math.Abs((double)(this.grdImage.Height - (boundingBox.Height * this.zoom.Value))) * 0.5);
+                        dX = Math.Max(dX, Math.Abs(this.grdImage.Width - (boundingBox.Width * this.zoom.Value)) * -0.5);
+                        dY = Math.Max(dY, Math.Abs(this.grdImage.Height - (boundingBox.Height * this.zoom.Value)) * -0.5);
+                        dX = Math.Min(dX, Math.Abs(this.grdImage.Width - (boundingBox.Width * this.zoom.Value)) * 0.5);
+                        dY = Math.Min(dY, Math.Abs(this.grdImage.Height - (boundingBox.Height * this.zoom.Value)) * 0.5);
                         this.translate.X = dX;
                         this.translate.Y = dY;
                     }
@@ -881,9 +881,9 @@ namespace LanvoTor
         public long l_CreateRefFile(string strBaseName, string strRefName, int iRadius, int iScope, long lNone)
         {
             long num = 0L;
-            this.pub_typInsertInf.typAnalysis.dblGamma = Convert.ToDouble((double)(((double)this.iGamma_Default) / 100.0));
-            this.pub_typInsertInf.typAnalysis.dblBrightness = (double)this.iBrightness_Default;
-            this.pub_typInsertInf.typAnalysis.dblContrast = Convert.ToDouble((double)(((double)this.iContrast_Default) / 100.0));
+            this.pub_typInsertInf.typAnalysis.dblGamma = Convert.ToDouble(((double)this.iGamma_Default) / 100.0);
+            this.pub_typInsertInf.typAnalysis.dblBrightness = this.iBrightness_Default;
+            this.pub_typInsertInf.typAnalysis.dblContrast = Convert.ToDouble(((double)this.iContrast_Default) / 100.0);
             int lWidth = (int)this.pub_typInsertInf.lSizeWidth;
             int lHeight = (int)this.pub_typInsertInf.lSizeHeight;
             num = clsCCDdll.NeoCeph_SaveBitmap3(strBaseName, lWidth, lHeight, iRadius, iScope, this.pub_typInsertInf.typAnalysis.dblGamma, this.pub_typInsertInf.typAnalysis.dblBrightness, this.pub_typInsertInf.typAnalysis.dblContrast, strRefName);
@@ -1184,7 +1184,7 @@ namespace LanvoTor
             string dirPath;
             if (!this.pub_typInsertInf.booSave)
             {
-                AdrMessageBox.EnResult result = AdrMessageBox.ShowSmall(this.objMain.strGetString((long)this.RES_STR_CANCEL_MES), "", AdrMessageBox.EnBtnFlag.YesNo);
+                AdrMessageBox.EnResult result = AdrMessageBox.ShowSmall(this.objMain.strGetString(this.RES_STR_CANCEL_MES), "", AdrMessageBox.EnBtnFlag.YesNo);
                 if (result == AdrMessageBox.EnResult.No)
                 {
                     this.pub_typInsertInf.bNext = false;
