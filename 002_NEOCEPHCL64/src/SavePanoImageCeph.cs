@@ -314,16 +314,14 @@ namespace LanvoTor
                     return;
                 }
                 List<TDevice> list = new List<TDevice>();
-                List<TDevice> l1 = list;
                 TDevice obj_row = new TDevice();
                 obj_row.nDeviceId = int.Parse(this.pub_typInsertInf.strDeviceId);
-                l1.Add(obj_row);
-                List<TDevice> list3 = list;
-                if (!AdrDb.CheckResult(AdrDb.SelectDevice(list3, 0, 0, AdrDb.SelectOption.ExcludeDeleted)))
+                list.Add(obj_row);
+                if (!AdrDb.CheckResult(AdrDb.SelectDevice(list, 0, 0, AdrDb.SelectOption.ExcludeDeleted)))
                 {
                     return;
                 }
-                TDevice device2 = list3.FirstOrDefault<TDevice>();
+                TDevice device2 = list.FirstOrDefault<TDevice>();
                 int lngImgID = this.objMain.iSaveImageId;
                 List<TImage> list5 = new List<TImage>();
                 if (!AdrDbCommon.SelectImage(lngImgID, list5))
@@ -407,7 +405,6 @@ namespace LanvoTor
                     else
                     {
                         List<TImgAnalysis> list8 = new List<TImgAnalysis>();
-                        List<TImgAnalysis> list9 = list8;
                         TImgAnalysis analysis2 = new TImgAnalysis {
                             nPttId = this.objMain.lstPtt[0].nPttId,
                             nImgId = lngImgID,
@@ -430,7 +427,7 @@ namespace LanvoTor
                             nFiller1 = 0,
                             nFiller2 = 0
                         };
-                        list9.Add(analysis2);
+                        list8.Add(analysis2);
                         if (AdrDb.CheckResult(AdrDb.UpdateImgAnalysis(list8, out num)))
                         {
                             if (num != 1)
