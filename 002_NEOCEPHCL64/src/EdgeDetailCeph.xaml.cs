@@ -47,8 +47,8 @@ namespace LanvoTor
 
         private void Window_Closing(object sender, CancelEventArgs e)
         {
-            this.SaveImg.iRadius = (int)this.ucSliderRadius.Value;
-            this.SaveImg.ucEdgeSlider.Value = (int)this.ucSliderRange.Value / 50;
+            this.SaveImg.iRadius = this.ucSliderRadius.Value;
+            this.SaveImg.ucEdgeSlider.Value = this.ucSliderRange.Value / 50;
             WindowInstance = null;
         }
 
@@ -83,10 +83,10 @@ namespace LanvoTor
             this.Cursor = Cursors.Wait;
             try
             {
-                if ((this.SaveImg.Radius != (int)this.ucSliderRadius.Value) || (this.SaveImg.Amount != (int)this.ucSliderRange.Value))
+                if ((this.SaveImg.Radius != this.ucSliderRadius.Value) || (this.SaveImg.Amount != this.ucSliderRange.Value))
                 {
-                    this.SaveImg.Radius = (int)this.ucSliderRadius.Value;
-                    this.SaveImg.Amount = (int)this.ucSliderRange.Value;
+                    this.SaveImg.Radius = this.ucSliderRadius.Value;
+                    this.SaveImg.Amount = this.ucSliderRange.Value;
                     this.SaveImg.Twain_BitmapChange();
                 }
             }
@@ -106,9 +106,9 @@ namespace LanvoTor
             this.Cursor = Cursors.Wait;
             try
             {
-                if (this.SaveImg.Amount != (int)this.ucSliderRange.Value)
+                if (this.SaveImg.Amount != this.ucSliderRange.Value)
                 {
-                    this.SaveImg.Amount = (int)this.ucSliderRange.Value;
+                    this.SaveImg.Amount = this.ucSliderRange.Value;
                     this.SaveImg.Twain_BitmapChange();
                 }
             }
@@ -127,9 +127,9 @@ namespace LanvoTor
             this.Cursor = Cursors.Wait;
             try
             {
-                if (this.SaveImg.Radius != (int)this.ucSliderRadius.Value)
+                if (this.SaveImg.Radius != this.ucSliderRadius.Value)
                 {
-                    this.SaveImg.Radius = (int)this.ucSliderRadius.Value;
+                    this.SaveImg.Radius = this.ucSliderRadius.Value;
                     this.SaveImg.Twain_BitmapChange();
                 }
             }
