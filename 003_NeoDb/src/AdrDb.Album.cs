@@ -432,7 +432,7 @@ namespace LanvoTor
                     }
                 }
                 strSql += " order by PTT_ID, ALBUM_ID";
-                if ((int)option == (int)SelectOption.WithLock)
+                if (option == SelectOption.WithLock)
                 {
                     strSql += " for update nowait";
                 }
@@ -527,7 +527,7 @@ namespace LanvoTor
                 strSql += " )";
                 strSql += " order by ALBUM_ID";
 
-                if ((int)option == (int)SelectOption.WithLock)
+                if (option == SelectOption.WithLock)
                 {
                     strSql += " for update nowait";
                 }
