@@ -1239,7 +1239,7 @@ namespace LanvoTor
                     {
                         strSQL += " or ";
                     }
-                    strSQL += " CONTENT_ID = '" + EscapeSqlString(Convert.ToString(lstGetData[nCountFields].strContentId)) + "'";
+                    strSQL += " CONTENT_ID = '" + EscapeSqlString(lstGetData[nCountFields].strContentId) + "'";
                 }
 
                 // Order句の作成

@@ -593,7 +593,7 @@ namespace LanvoTor
                         }
 
                         strWhere += " UPPER(ORDER_PC) = :SEL_ORDER_PC" + nCnt + " ";
-                        lstParam.Add(new OracleParameter(":SEL_ORDER_PC" + nCnt, Convert.ToString(lstGetData[nCnt].strOrderPC).ToUpper()));
+                        lstParam.Add(new OracleParameter(":SEL_ORDER_PC" + nCnt, lstGetData[nCnt].strOrderPC.ToUpper()));
                     }
                     if (lstGetData[nCnt].strTakingPC != null)
                     {
@@ -603,7 +603,7 @@ namespace LanvoTor
                         }
 
                         strWhere += " UPPER(TAKING_PC) = :SEL_TAKING_PC" + nCnt + " ";
-                        lstParam.Add(new OracleParameter(":SEL_TAKING_PC" + nCnt, Convert.ToString(lstGetData[nCnt].strTakingPC).ToUpper()));
+                        lstParam.Add(new OracleParameter(":SEL_TAKING_PC" + nCnt, lstGetData[nCnt].strTakingPC.ToUpper()));
                     }
                     if (lstGetData[nCnt].nStatus != AdrDb.NO_SELECT)
                     {
@@ -826,7 +826,7 @@ namespace LanvoTor
                         }
 
                         strWhere += " UPPER(ORDER_PC) = :SEL_ORDER_PC" + nCnt + " ";
-                        lstParam.Add(new OracleParameter(":SEL_ORDER_PC" + nCnt, Convert.ToString(lstGetData[nCnt].strOrderPC).ToUpper()));
+                        lstParam.Add(new OracleParameter(":SEL_ORDER_PC" + nCnt, lstGetData[nCnt].strOrderPC.ToUpper()));
                     }
                     if (lstGetData[nCnt].strTakingPC != null)
                     {
@@ -836,7 +836,7 @@ namespace LanvoTor
                         }
 
                         strWhere += " UPPER(TAKING_PC) = :SEL_TAKING_PC_W" + nCnt + " ";
-                        lstParam.Add(new OracleParameter(":SEL_TAKING_PC_W" + nCnt, Convert.ToString(lstGetData[nCnt].strTakingPC).ToUpper()));
+                        lstParam.Add(new OracleParameter(":SEL_TAKING_PC_W" + nCnt, lstGetData[nCnt].strTakingPC.ToUpper()));
                     }
 
                     if (strWhere != "")

@@ -299,7 +299,7 @@ namespace LanvoTor
                         strSql += " or ";
 
                     strSql += "NAME_K like :NAME_K" + i.ToString() + " || '%'";
-                    lstNameK.Add(Convert.ToString(lstGetData[i].strNameK));
+                    lstNameK.Add(lstGetData[i].strNameK);
                 }
                 strSql += " order by NAME_K, PTT_ID";
 
@@ -371,7 +371,7 @@ namespace LanvoTor
                         strSql += " or ";
 
                     strSql += "DISP_PTT_ID = :DISP_PTT_ID" + i.ToString();
-                    lstDispPttId.Add(Convert.ToString(lstGetData[i].strDispPttId));
+                    lstDispPttId.Add(lstGetData[i].strDispPttId);
                 }
                 strSql += " order by DISP_PTT_ID, PTT_ID";
 
