@@ -10,7 +10,7 @@ namespace LanvoTor
         #region DB接続、切断
         public static int LastErrNumber
         {
-            get { return _strLastErrNumber; }
+            get { return _nLastErrNumber; }
         }
         public static OracleConnection getOracleCnn
         {
@@ -1172,7 +1172,7 @@ namespace LanvoTor
         /// </summary>
         public static AdrDb.Result ProcOracleException(OracleException e)
         {
-            _strLastErrNumber = e.Number;
+            _nLastErrNumber = e.Number;
             _strLastErrMessage = e.Message;
             if (IsLogOutput)
             {

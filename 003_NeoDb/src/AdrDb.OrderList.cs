@@ -36,7 +36,7 @@ namespace LanvoTor
         /// <summary>
         /// 最終エラー番号
         /// </summary>
-        private static int _strLastErrNumber;
+        private static int _nLastErrNumber;
 
         /// <summary>
         /// 最終エラーメッセージ
