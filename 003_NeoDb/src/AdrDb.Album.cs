@@ -451,9 +451,9 @@ namespace LanvoTor
                         while (reader.Read())
                         {
                             // 取得したデータを構造体に移す
-                            TAlbum tInsperGetData = new TAlbum();
-                            SetAlbumData(ref tInsperGetData, reader);
-                            lstGetData.Add(tInsperGetData);
+                            TAlbum tGetData = new TAlbum();
+                            SetAlbumData(ref tGetData, reader);
+                            lstGetData.Add(tGetData);
                             if (lstGetData.Count == nCount)
                             {
                                 // 取得件数がパラメータで指定した件数まで満たしたなら終了
@@ -546,9 +546,9 @@ namespace LanvoTor
                         while (reader.Read())
                         {
                             // 取得したデータを構造体に移す
-                            TAlbum tInsperGetData = new TAlbum();
-                            SetAlbumData(ref tInsperGetData, reader);
-                            lstGetData.Add(tInsperGetData);
+                            TAlbum tGetData = new TAlbum();
+                            SetAlbumData(ref tGetData, reader);
+                            lstGetData.Add(tGetData);
                             if (lstGetData.Count == nCount)
                             {
                                 // 取得件数がパラメータで指定した件数まで満たしたなら終了
