@@ -105,8 +105,7 @@ namespace LanvoTor
             {
                 return Convert.ToDateTime(reader.GetValue(nColumn));
             }
-            DateTime tm = new DateTime();
-            return tm;
+            return new DateTime();
         }
         private static bool GetBoolData(OracleDataReader reader, int nColumn)
         {
