@@ -253,7 +253,7 @@ namespace LanvoTor
 
         public Int32 getUserID(String strUserName)
         {
-            if (strUserName == "メンテナンス") return 10000;
+            if (strUserName == "メンテナンス") return AdrDb.MAINTE_USER_ID;
 
             for (Int32 i = 0 ; i < USER_COUNT ; i++)
             {
@@ -267,7 +267,7 @@ namespace LanvoTor
         {
             Int32 nTemp = nUserID - 1;
             if ( (nTemp >= 0) && (nTemp < _userArray.Length) ) return _userArray[nTemp].userName;
-            if ( nUserID == 10000 ) return "メンテナンス";
+            if ( nUserID == AdrDb.MAINTE_USER_ID ) return "メンテナンス";
             return "";
         }
 
