@@ -9,7 +9,7 @@ namespace LanvoTor
         public static double[] nZoomRatio = {0.25, 0.50, 2.00 / 3.00, 1.00, 1.50, 2.00, 3.00, 4.00, 5.00};
         public const int ciInitRatio = 3;
 
-        private int _nIndex = 3;
+        private int _nIndex = ciInitRatio;
 
         // 倍率リスト内のMax番号
         private int _nMax = nZoomRatio.Count() - 1;
@@ -19,7 +19,7 @@ namespace LanvoTor
         /// </summary>
         public AdrZoom()
         {
-            _nIndex = 3;
+            _nIndex = ciInitRatio;
         }
 
         /// <summary>
