@@ -96,7 +96,7 @@ namespace LanvoTor {
 		/// <summary>
 		/// 1秒
 		/// </summary>
-		private const int __NANO_SEC_TICKS = 10000000;
+		private const int TICKS_PER_SECOND = 10000000;
 
 		/// <summary>
 		/// LangMsgを置換するための正規表現
@@ -227,7 +227,7 @@ namespace LanvoTor {
 			if (_blnAutoCloseFlag) {
 				_dispatchertimer = new System.Windows.Threading.DispatcherTimer();
 				_dispatchertimer.Tick += new EventHandler(_dispatchertimer_Tick);
-				_dispatchertimer.Interval = new TimeSpan((long)(_nAutoCloseSecond * __NANO_SEC_TICKS));
+				_dispatchertimer.Interval = new TimeSpan((long)(_nAutoCloseSecond * TICKS_PER_SECOND));
 				_dispatchertimer.Start();
 				btnOK.Visibility = Visibility.Hidden;
 			} 
@@ -250,8 +250,8 @@ namespace LanvoTor {
 		/// メッセージボックス表示メソッド
 		/// </summary>
 		public void ShowDialog(string strMessage, string strTitle) {
-			bool refb =false;
-			ShowDialog(strMessage, strTitle, "", ref refb);
+			bool bChecked =false;
+			ShowDialog(strMessage, strTitle, "", ref bChecked);
 		}
 
 		/// <summary>
@@ -714,17 +714,17 @@ namespace LanvoTor {
 				return AdrMessageBox.EnResult.EnNone;
 			}
 			//コンテンツ表示
-			AdrMessageBox w = new AdrMessageBox(nWidth, nHeight, btnFlag, enFocus, strBtnMsg);
+			AdrMessageBox msgBox = new AdrMessageBox(nWidth, nHeight, btnFlag, enFocus, strBtnMsg);
 			if (flgAlula == true) {
-				w.Topmost = true;
+				msgBox.Topmost = true;
 			}
 			string strMessage = AdrCommon.GetLangMessage(strMsgID);
 			string strTitle = (string) Application.Current.Resources[strTitleID] == null ? strTitleID : (string)Application.Current.Resources[strTitleID];
 			//メッセージボックスオーバーライド関数の呼び出し
-			w.ShowDialog(strMessage, strTitle, strCheckBoxContent, ref refbChecked);
+			msgBox.ShowDialog(strMessage, strTitle, strCheckBoxContent, ref refbChecked);
 			//自動クローズモードをオフ
 			_blnAutoCloseFlag = false;
-			return w.getResult();
+			return msgBox.getResult();
 		}
 #endregion
 
