@@ -456,7 +456,7 @@ namespace LanvoTor
             txbTarget.Text += AdrDbCommon.GetLangMessageByEnum((AdrDb.EnImgType)tGetData.nImgType);
             txbTarget.Text += "\r\n";
             //通常画像なら歯位置情報をだす
-            if ((tGetData.nImgType == 1) || (tGetData.nImgType == 2))
+            if ((tGetData.nImgType == (int)AdrDb.EnImgType.EnDental) || (tGetData.nImgType == (int)AdrDb.EnImgType.EnCamera))
             {
                 txbTarget.Text += (String)Application.Current.Resources["LangNoteToothC"];
                 if (tGetData.nDentalPos >= 1 && tGetData.nDentalPos <= 59)
@@ -466,7 +466,7 @@ namespace LanvoTor
                 txbTarget.Text += "\r\n";
             }
             //2D画像なら撮影モードを表示させる
-            if (tGetData.nImgType == 0)
+            if (tGetData.nImgType == (int)AdrDb.EnImgType.EnPanorama)
             {
                 txbTarget.Text += (String)Application.Current.Resources["LangPhotoModeC"];
                 nTmpPMode = 0;
@@ -479,7 +479,7 @@ namespace LanvoTor
                 txbTarget.Text += "\r\n";
             }
             //3D画像なら撮影モードを表示させる
-            if (tGetData.nImgType == 3)
+            if (tGetData.nImgType == (int)AdrDb.EnImgType.EnCephalo)
             {
                 txbTarget.Text += (String)Application.Current.Resources["LangPhotoModeC"];
                 nTmpPMode = 0;
@@ -564,7 +564,7 @@ namespace LanvoTor
             txbTarget.Text += AdrDbCommon.GetLangMessageByEnum((AdrDb.EnImgType)tGetDate.nImgType);
             txbTarget.Text += "\r\n";
             //通常画像なら歯位置情報をだす
-            if ((tGetDate.nImgType == 1) || (tGetDate.nImgType == 2))
+            if ((tGetDate.nImgType == (int)AdrDb.EnImgType.EnDental) || (tGetDate.nImgType == (int)AdrDb.EnImgType.EnCamera))
             {
                 txbTarget.Text += (String)Application.Current.Resources["LangNoteToothC"];
                 if (tGetDate.nDentalPos >= 1 && tGetDate.nDentalPos <= 59)
@@ -574,7 +574,7 @@ namespace LanvoTor
                 txbTarget.Text += "\r\n";
             }
             //2D画像なら撮影モードを表示させる
-            if (tGetDate.nImgType == 0)
+            if (tGetDate.nImgType == (int)AdrDb.EnImgType.EnPanorama)
             {
                 txbTarget.Text += (String)Application.Current.Resources["LangPhotoModeC"];
                 nTmpPMode = 0;
@@ -587,7 +587,7 @@ namespace LanvoTor
                 txbTarget.Text += "\r\n";
             }
             //3D画像なら撮影モードを表示させる
-            if (tGetDate.nImgType == 3)
+            if (tGetDate.nImgType == (int)AdrDb.EnImgType.EnCephalo)
             {
                 txbTarget.Text += (String)Application.Current.Resources["LangPhotoModeC"];
                 nTmpPMode = 0;
@@ -829,7 +829,7 @@ namespace LanvoTor
             for (int i = 0; i < tImageList.Count; i++)
             {
                 // 通常画像/埋込画像は、必ず歯位置を持っているのでチェックする
-                if ((tImageList[i].nImgType == 1) || (tImageList[i].nImgType == 2))
+                if ((tImageList[i].nImgType == (int)AdrDb.EnImgType.EnDental) || (tImageList[i].nImgType == (int)AdrDb.EnImgType.EnCamera))
                 {
                     blnIsExists = false;
                     for (int j = 0; j < lstDentalPos.Count; j++)
@@ -1320,11 +1320,11 @@ namespace LanvoTor
                 string strFoloer;
 
                 AdrDb.Result rslt_SavePath;
-                if (tImage.nImgType == 7)
+                if (tImage.nImgType == (int)AdrDb.EnImgType.EnCt)
                 {
                     rslt_SavePath = AdrDb.GetSavePath3d(out strFoloer);
                 }
-                else if (tImage.nImgType == 4)
+                else if (tImage.nImgType == (int)AdrDb.EnImgType.EnMovie)
                 {
                     rslt_SavePath = AdrDb.GetSavePathMovie(out strFoloer);
                 }
@@ -1350,7 +1350,7 @@ namespace LanvoTor
                 }
 
                 //val 2.画像コンテンツのファイルが存在したときのみ、画像コンテンツのIDを作成する
-                if (tImage.nImgType == 7)
+                if (tImage.nImgType == (int)AdrDb.EnImgType.EnCt)
                 {
                     if (Directory.Exists(tImage.strOContentFileName) && (tImage.strOContentId != null))
                     {
@@ -1441,7 +1441,7 @@ namespace LanvoTor
 
                 // 画像コンテンツファイル保存処理
                 //val 1.画像コンテンツファイルの保存処理
-                if (tImage.nImgType == 7)
+                if (tImage.nImgType == (int)AdrDb.EnImgType.EnCt)
                 {
                     if (Directory.Exists(strTmpPath) && (tImage.strOContentId != null))
                     {
