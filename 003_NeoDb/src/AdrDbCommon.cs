@@ -920,7 +920,7 @@ namespace LanvoTor
             int nCount = 0;
 
             //SELECT発行
-            lstGetData.Add(new TOrderList { nOrderNo = nOrderNo, nPttId = -1, strOrderPC = null, strTakingPC = null, nStatus = -1 });
+            lstGetData.Add(new TOrderList { nOrderNo = nOrderNo, nPttId = AdrDb.NO_SELECT, strOrderPC = null, strTakingPC = null, nStatus = AdrDb.NO_SELECT });
             if (!AdrDb.CheckResult(AdrDb.SelectOrderList(lstGetData, 0, 1, AdrDb.SelectOption.None)))
             {
                 return false;
@@ -979,7 +979,7 @@ namespace LanvoTor
             int nCount = 0;
 
             //SELECT発行
-            lstGetData.Add(new TOrderList { nOrderNo = -1, nPttId = nPatientId, strOrderPC = null, strTakingPC = null, nStatus = -1 });
+            lstGetData.Add(new TOrderList { nOrderNo = AdrDb.NO_SELECT, nPttId = nPatientId, strOrderPC = null, strTakingPC = null, nStatus = AdrDb.NO_SELECT });
             if (!AdrDb.CheckResult(AdrDb.SelectOrderList(lstGetData, 0, 0, AdrDb.SelectOption.None)))
             {
                 return false;
