@@ -997,7 +997,7 @@ namespace LanvoTor
             {
                 if (lstGetData[i].nImgType == (int)enImgType)
                 {
-                    if (lstGetData[i].nStatus == 0)
+                    if (lstGetData[i].nStatus == (int)AdrDb.EnStatus.EnWait)
                     {
                         tOrderList = lstGetData[i];
 
