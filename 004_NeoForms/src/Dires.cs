@@ -15,13 +15,13 @@ namespace LanvoTor
         {
             try
             {
-                Dires _nriverItem;
+                Dires _driveItem;
                 foreach (DriveInfo _drive in DriveInfo.GetDrives())
                 {
                     if (this._lstdrivetypeAllowed.Contains(_drive.DriveType) && _drive.IsReady)
                     {
-                        _nriverItem = new Dires(_drive);
-                        this._lstDrives.Add(_nriverItem);
+                        _driveItem = new Dires(_drive);
+                        this._lstDrives.Add(_driveItem);
                     }
                 }
             }

@@ -269,9 +269,9 @@ namespace LanvoTor
         public object Convert(object value, Type targetType, object parameter,
             System.Globalization.CultureInfo culture)
         {
-            double l = (double)value;
-            int iarg = (int)l;
-            return (double)iarg;
+            double dblValue = (double)value;
+            int nValue = (int)dblValue;
+            return (double)nValue;
 
         }
 

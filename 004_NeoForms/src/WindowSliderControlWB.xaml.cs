@@ -326,9 +326,9 @@ namespace LanvoTor
 
 		public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture) {
 
-			double temp = (double)value;
-			int tem2 = (int)temp;
-			return (double)tem2;
+			double dblValue = (double)value;
+			int nValue = (int)dblValue;
+			return (double)nValue;
 		}
 
 		public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture) {
