@@ -30,7 +30,7 @@ namespace LanvoTor
 
         private void rbnSelect_Checked(object sender, System.Windows.RoutedEventArgs e)
         {
-            EventHandler eventHandler = Checked as EventHandler;
+            EventHandler eventHandler = Checked;
 
             if (eventHandler != null)
             {
@@ -43,7 +43,7 @@ namespace LanvoTor
 
         private void rbnSelect_Unchecked(object sender, System.Windows.RoutedEventArgs e)
         {
-            EventHandler eventHandler = Unchecked as EventHandler;
+            EventHandler eventHandler = Unchecked;
 
             if (eventHandler != null)
             {
@@ -74,7 +74,7 @@ namespace LanvoTor
                 return;
             }
 
-            EventHandler eventHandler = MouseDoubleClickUc as EventHandler;
+            EventHandler eventHandler = MouseDoubleClickUc;
 
             if (eventHandler != null)
             {

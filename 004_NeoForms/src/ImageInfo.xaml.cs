@@ -1158,7 +1158,7 @@ namespace LanvoTor
                     case (int)AdrDb.EnInputType.enIpScanner:        // IP Scanner
                         #region for IP Scanner
                         string strDispValue;
-                        string strKey = ((int)_tImage.nDeviceId).ToString();
+                        string strKey = _tImage.nDeviceId.ToString();
                         AdrDb.Result enResult;
                         enResult = AdrDb.GetRefList("DEV_NAME", strKey, out strDispValue);
                         if (enResult == AdrDb.Result.enOK)

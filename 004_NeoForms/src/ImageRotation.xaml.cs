@@ -170,7 +170,7 @@ namespace LanvoTor
             {
                 try
                 {
-                    return (int)this.ucAngle.Value % 360;
+                    return this.ucAngle.Value % 360;
                 }
                 catch (Exception err)
                 {
