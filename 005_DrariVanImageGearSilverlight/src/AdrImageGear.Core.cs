@@ -1131,7 +1131,7 @@ namespace LanvoTor
 					{
 						x = 0;
 					}
-					d = (double)255 - (double)x;
+					d = (double)255 - x;
 					avg = (long)d;
 					nValue2 = (byte)(avg + (((long)atQuad2.atRGB[i].rgbBlue - min) * (255 - avg + 1) / (max - min + 1)));
 					atQuad2.atRGB[i].rgbBlue  = nValue2;

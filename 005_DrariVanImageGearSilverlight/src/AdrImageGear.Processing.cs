@@ -106,7 +106,7 @@ namespace LanvoTor
                         ptrParam = Marshal.AllocCoTaskMem((int)uiSz);
                         Marshal.StructureToPtr(_EmbossRect, ptrParam, false);
                     }
-                    nResVal = IGLib.IG_FX_emboss(nHiGear_target, ptrParam, (double)Strength, (uint)CompassDir);
+                    nResVal = IGLib.IG_FX_emboss(nHiGear_target, ptrParam, Strength, CompassDir);
                     if (nResVal > 0)
                     {
                         return ProcImageGearException(nResVal);
@@ -280,7 +280,7 @@ namespace LanvoTor
                         ptrParam = Marshal.AllocCoTaskMem((int)uiSz);
                         Marshal.StructureToPtr(_EmbossRect, ptrParam, false);
                     }
-                    nResVal = IGLib.IG_FX_emboss(nHiGear_target, ptrParam, (double)Strength, (uint)CompassDir);
+                    nResVal = IGLib.IG_FX_emboss(nHiGear_target, ptrParam, Strength, CompassDir);
                     if (nResVal > 0)
                     {
                         return ProcImageGearException(nResVal);
