@@ -397,8 +397,7 @@ namespace LanvoTor
             }
             catch (Exception exGene)
             {
-                imageGearException exNew = new imageGearException(1, exGene.Message);
-                throw exNew;
+                throw new imageGearException(1, exGene.Message);
             }
         }
 
@@ -446,8 +445,7 @@ namespace LanvoTor
             }
             catch (Exception exGene)
             {
-                imageGearException exNew = new imageGearException(1, exGene.Message);
-                throw exNew;
+                throw new imageGearException(1, exGene.Message);
             }
         }
 
@@ -519,8 +517,7 @@ namespace LanvoTor
             }
             catch (Exception exGene)
             {
-                imageGearException exNew = new imageGearException(1, exGene.Message);
-                throw exNew;
+                throw new imageGearException(1, exGene.Message);
             }
 		}
 		#endregion
