@@ -1124,7 +1124,7 @@ namespace LanvoTor
                 }
                 else
                 {
-                    if (_tImage.nImgType == 7)
+                    if (_tImage.nImgType == (int)AdrDb.EnImgType.enCTSlice)
                     {
                         if (File.Exists(_tImage.strTContentFileName))
                         {
@@ -1684,7 +1684,7 @@ namespace LanvoTor
             mitItem.Name = "Print";
             mitItem.AddHandler(System.Windows.Controls.MenuItem.ClickEvent, new RoutedEventHandler(ContextMenuPrint), true);
             if ((_tImage.nImgType == (int)AdrDb.EnImgType.enCTSlice) ||
-                (_tImage.nImgType == 4))
+                (_tImage.nImgType == (int)AdrDb.EnImgType.EnMovie))
             {
                 mitItem.IsEnabled = false;
             }

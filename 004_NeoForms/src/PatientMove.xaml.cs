@@ -201,11 +201,11 @@ namespace LanvoTor
                 nImgId = _tImage.nImgId;
                 nNewPatientID = PtSearchRet.SelectPatientId;
                 string strDirectory;
-                if (_tImage.nImgType==7)
+                if (_tImage.nImgType==(int)AdrDb.EnImgType.EnCt)
                 {
                     resDB = AdrDb.GetSavePath3d(out strDirectory);
                 }
-                else if (_tImage.nImgType==4)
+                else if (_tImage.nImgType==(int)AdrDb.EnImgType.EnMovie)
                 {
                     resDB = AdrDb.GetSavePathMovie(out strDirectory);
                 }
@@ -249,7 +249,7 @@ namespace LanvoTor
                     return;
                 }
                 TImgAn = listImgAns[0];
-                if (_tImage.nImgType == 7)
+                if (_tImage.nImgType == (int)AdrDb.EnImgType.EnCt)
                 {
                     if(System.IO.Directory.Exists(_tImage.strOContentFileName))
                     {
@@ -336,7 +336,7 @@ namespace LanvoTor
                     Close();
                     return;
                 }
-                if (_tImage.nImgType==7)
+                if (_tImage.nImgType==(int)AdrDb.EnImgType.EnCt)
                 {
                     if (System.IO.Directory.Exists(oldOContFileName))
                     {
