@@ -1023,7 +1023,7 @@ namespace LanvoTor
 
                 // 歯部位未指定などの場合は患者の歯列サイズを表示
                 bool bolAdautToothFlg;
-                if ((_tImage.nDentalPos == 0) || (_tImage.nDentalPos == 33) || (_tImage.nDentalPos == 34) || (_tImage.nDentalPos == 36) || (_tImage.nDentalPos == 35))
+                if ((_tImage.nDentalPos == 0) || (_tImage.nDentalPos == (int)AdrDb.EnDentalPos.EnBWL) || (_tImage.nDentalPos == (int)AdrDb.EnDentalPos.EnBWR) || (_tImage.nDentalPos == (int)AdrDb.EnDentalPos.EnETC) || (_tImage.nDentalPos == (int)AdrDb.EnDentalPos.EnOCCL))
                 {
                     bolAdautToothFlg = true;
                     // 成人歯フラグを取得
@@ -1268,17 +1268,17 @@ namespace LanvoTor
                             {
                                 // Iモードでの撮影の場合
                                 // 左
-                                if (_tImage.nDentalPos == 59)
+                                if (_tImage.nDentalPos == (int)AdrDb.EnDentalPos.EnLeft)
                                 {
                                     lblPart.Content = "左";
                                 }
                                 // 前歯部
-                                else if (_tImage.nDentalPos == 58)
+                                else if (_tImage.nDentalPos == (int)AdrDb.EnDentalPos.EnFront)
                                 {
                                     lblPart.Content = "前歯部";
                                 }
                                 // 右
-                                else if (_tImage.nDentalPos == 57)
+                                else if (_tImage.nDentalPos == (int)AdrDb.EnDentalPos.EnRight)
                                 {
                                     lblPart.Content = "右";
                                 }
@@ -1383,17 +1383,17 @@ namespace LanvoTor
                         else if (_tImage.nCtPMode == 2 || _tImage.nCtPMode == 6)
                         {
                             // 左
-                            if (_tImage.nDentalPos == 59)
+                            if (_tImage.nDentalPos == (int)AdrDb.EnDentalPos.EnLeft)
                             {
                                 lblPart.Content = "左";
                             }
                             // 前歯部
-                            else if (_tImage.nDentalPos == 58)
+                            else if (_tImage.nDentalPos == (int)AdrDb.EnDentalPos.EnFront)
                             {
                                 lblPart.Content = "前歯部";
                             }
                             // 右
-                            else if (_tImage.nDentalPos == 57)
+                            else if (_tImage.nDentalPos == (int)AdrDb.EnDentalPos.EnRight)
                             {
                                 lblPart.Content = "右";
                             }
