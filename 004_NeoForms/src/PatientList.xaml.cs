@@ -303,12 +303,12 @@ namespace LanvoTor
                         data.Sex = AdrCommon.GetSeibetsu(listPatient[i].strSex);
                         data.Birthday = AdrCommon.FormatDate(listPatient[i].dtBirthDay);
 
+                        _patientList.Add(data);
+
                         if (_nSelectPatientId == listPatient[i].nPttId)
                         {
                             this.lstPatient.SelectedIndex = i;
                         }
-
-                        _patientList.Add(data);
                     }
                 }
 
