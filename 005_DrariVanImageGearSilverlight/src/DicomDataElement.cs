@@ -251,6 +251,8 @@ namespace LanvoTor
                     return DrariVan.ImageGear.NativeMethods.MED_DCM_DS_DE_insert(hIGear, tag, vr, this.GetIntValue() ?? new int[] { });
                 case DrariVan.ImageGear.enumIGMedVR.MED_DCM_VR_SS:
                     return DrariVan.ImageGear.NativeMethods.MED_DCM_DS_DE_insert(hIGear, tag, vr, this.GetShortValue() ?? new short[] { });
+                case DrariVan.ImageGear.enumIGMedVR.MED_DCM_VR_OB:
+                    return DrariVan.ImageGear.NativeMethods.MED_DCM_DS_DE_insert(hIGear, tag, vr, this.GetByteValueHex() ?? new byte[] { });
                 case DrariVan.ImageGear.enumIGMedVR.MED_DCM_VR_OW:
                     return DrariVan.ImageGear.NativeMethods.MED_DCM_DS_DE_insert(hIGear, tag, vr, this.GetUShortValueHex() ?? new ushort[] { });
                 case DrariVan.ImageGear.enumIGMedVR.MED_DCM_VR_UL:
@@ -374,6 +376,35 @@ namespace LanvoTor
                 ushort.TryParse(strItem, NumberStyles.Integer, NumberFormatInfo.InvariantInfo, out ret);
                 return ret;
             }).ToArray();
+        }
+
+        private byte[] GetByteValueHex()
+        {
+            string Value = this.StringValue;
+            if (string.IsNullOrEmpty(Value))
+            {
+                return new byte[] { };
+            }
+
+            string[] Items = Value.Split(BINARY_VALUE_SEPARATOR);
+
+            return Items.Select(strItem =>
+                                    {
+                                        try
+                                        {
+                                            return Convert.ToByte(strItem, 16);
+                                        }
+                                        catch (ArgumentException)
+                                        {
+                                        }
+                                        catch (FormatException)
+                                        {
+                                        }
+                                        catch (OverflowException)
+                                        {
+                                        }
+                                        return (byte)0;
+                                    }).ToArray();
         }
 
         private ushort[] GetUShortValueHex()
