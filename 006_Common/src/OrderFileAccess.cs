@@ -184,7 +184,7 @@ namespace LanvoTor
             {
                 if (bResult == false)
                 {
-                    strWriteFileName = _strOrderFilePath.Replace(".txt", String.Format("_{0:D3}_ERR.txt.tmp", iIndex));
+                    strWriteFileName = Path.ChangeExtension(_strOrderFilePath, null) + String.Format("_{0:D3}_ERR.txt.tmp", iIndex);
 					
                     // オーダー結果ファイルのディレクトリが作成されていたら、そっちにエラーファイルを記録する
                     if (Directory.Exists(_strWriteErrorDirectoryPath))
@@ -197,7 +197,7 @@ namespace LanvoTor
                 }
                 else 
                 {
-                    strWriteFileName = _strOrderFilePath.Replace(".txt", String.Format("_{0:D3}.txt.tmp", iIndex));
+                    strWriteFileName = Path.ChangeExtension(_strOrderFilePath, null) + String.Format("_{0:D3}.txt.tmp", iIndex);
 					
                     // オーダー結果ファイルのディレクトリが作成されていたら、そっちにオーダー結果ファイルを記録する
                     if (Directory.Exists(_strWriteResultDirectoryPath))

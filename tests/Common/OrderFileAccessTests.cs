@@ -74,6 +74,18 @@ namespace NeoTests.Common
             Assert.True(File.Exists(strResult));
         }
 
+        [Fact]
+        public void CancelledExposureOfAnUpperCaseOrderFileKeepsTheOrder()
+        {
+            string strPath = WriteOrder("ORDER5.TXT", "PatID=5", "PatBirthday=20000101");
+            var order = new OrderFileAccessShimadzu(strPath);
+
+            string strResult = order.WriteResultOrderFile(5, false);
+
+            Assert.Equal(Path.Combine(_strDir, "ORDER5_005_ERR.txt"), strResult);
+            Assert.Equal(new[] { "PatID=5", "PatBirthday=20000101" }, File.ReadAllLines(strPath, Encoding.Default));
+        }
+
         [Theory]
         [InlineData("19800231")]
         [InlineData("1980013")]
