@@ -73,13 +73,20 @@ namespace LanvoTor
         /// </summary>
         ~OrderFileAccessBase()
         {
-            if (_bAutoErrorEnding)
+            try
             {
-                WriteErrorOrderFile();
+                if (_bAutoErrorEnding)
+                {
+                    WriteErrorOrderFile();
+                }
+                if ((_bAutoDeleteEnding) && (File.Exists(_strOrderFilePath)))
+                {
+                    File.Delete(_strOrderFilePath);
+                }
             }
-            if ((_bAutoDeleteEnding) && (File.Exists(_strOrderFilePath)))
+            catch (Exception)
             {
-                File.Delete(_strOrderFilePath);
+                // ファイナライザの例外はプロセスを終了させるため、ここで止める
             }
         }
 
