@@ -669,7 +669,7 @@ namespace LanvoTor
                 int nWindowWidth, nWindowCenter;
                 bool bFound;
 
-                nResVal = IGLib.MED_DCM_DS_Rescale_get(_nHiGear_Org, &dblSlope, &dblIntercept, &bFound);
+                nResVal = IGLib.MED_DCM_DS_Rescale_get(_nHiGear_Org, &dblSlope, &dblIntercept, out bFound);
                 if (nResVal > 0)
                 {
                     return nResVal;
@@ -680,7 +680,7 @@ namespace LanvoTor
                     Rescale_Intercept = dblIntercept;
                 }
 
-                nResVal = IGLib.MED_DCM_DS_Window_Level_get(_nHiGear_Org, &nWindowWidth, &nWindowCenter, &bFound);
+                nResVal = IGLib.MED_DCM_DS_Window_Level_get(_nHiGear_Org, &nWindowWidth, &nWindowCenter, out bFound);
                 if (nResVal > 0)
                 {
                     return nResVal;

@@ -40,7 +40,7 @@ namespace DrariVan.ImageGear.Library
         public static extern int IG_util_MMX_usage_set(bool bMMXUsage);
 
         [DllImport("igcore15d.dll")]
-        public static extern unsafe int IG_util_MMX_usage_get(bool* lpbMMXUsage);
+        public static extern int IG_util_MMX_usage_get(out bool lpbMMXUsage);
 
         [DllImport("igcore15d.dll")]
         public static extern unsafe int IG_IP_NR_ROI_control_get(uint hIGear, uint nAttributeID, void* lpData);
@@ -61,7 +61,7 @@ namespace DrariVan.ImageGear.Library
         public static extern unsafe int IG_IP_NR_ROI_to_HIGEAR_mask(uint nSimpleAreaTypeID, void* lpAreaSegmentDesc, ref AT_NR_ROI_MASK lpNR_ROI);
 
         [DllImport("igcore15d.dll")]
-        public static extern unsafe int IG_clipboard_paste_available_ex(bool* lpPasteStatus, uint* lpRegionType);
+        public static extern unsafe int IG_clipboard_paste_available_ex(out bool lpPasteStatus, uint* lpRegionType);
 
         [DllImport("igcore15d.dll")]
         public static extern int IG_clipboard_paste_merge_ex(uint hIGear, uint nLeftPos, uint nTopPos);
@@ -145,7 +145,7 @@ namespace DrariVan.ImageGear.Library
         public static extern int IG_util_CutHeight_set(bool bCutHeight);
 
         [DllImport("igcore15d.dll")]
-        public static extern unsafe int IG_util_CutHeight_get(bool* lpbCutHeight);
+        public static extern int IG_util_CutHeight_get(out bool lpbCutHeight);
 
         [DllImport("igcore15d.dll")]
         public static extern unsafe int IG_util_NAG_timeout_info_get(uint* lpnState, uint* lpnMaxTotal, uint lpnTotalDays, uint* lpnDaysLeft);
@@ -437,10 +437,10 @@ namespace DrariVan.ImageGear.Library
         private static extern int MED_IP_contrast_A([MarshalAs(UnmanagedType.LPStr)]string lpszExtension, uint hIGear, double rescale_slope, double rescale_intercept, int window_center, int window_width, double gamma);
 
         [DllImport("igcore15d.dll", EntryPoint = "IG_comm_function_call", CharSet = CharSet.Auto)]
-        private static extern unsafe int MED_DCM_DS_Rescale_get_A([MarshalAs(UnmanagedType.LPStr)]string lpszExtension, uint hIGear, double* lpRescale_Slope, double* lpRescale_Intercept, bool* lpFound);
+        private static extern unsafe int MED_DCM_DS_Rescale_get_A([MarshalAs(UnmanagedType.LPStr)]string lpszExtension, uint hIGear, double* lpRescale_Slope, double* lpRescale_Intercept, out bool lpFound);
 
         [DllImport("igcore15d.dll", EntryPoint = "IG_comm_function_call", CharSet = CharSet.Auto)]
-        private static extern unsafe int MED_DCM_DS_Window_Level_get_A([MarshalAs(UnmanagedType.LPStr)]string lpszExtension, uint hIGear, int* lpWindow_Width, int* lpWindow_Center, bool* lpFound);
+        private static extern unsafe int MED_DCM_DS_Window_Level_get_A([MarshalAs(UnmanagedType.LPStr)]string lpszExtension, uint hIGear, int* lpWindow_Width, int* lpWindow_Center, out bool lpFound);
 
         [DllImport("igcore15d.dll")]
         public static extern int IG_DIB_line_get(uint hIGear, int nX1, int nY1, int nX2, int nY2, IntPtr lpPixel, int nlenOfArray, ref int lpNumPixels);
@@ -499,14 +499,14 @@ namespace DrariVan.ImageGear.Library
             return MED_IP_contrast_A("MED.MED_IP_contrast", hIGear, rescale_slope, rescale_intercept, window_center, window_width, gamma);
         }
 
-        public unsafe static int MED_DCM_DS_Rescale_get(uint hIGear, double* lpRescale_Slope, double* lpRescale_Intercept, bool* lpFound)
+        public unsafe static int MED_DCM_DS_Rescale_get(uint hIGear, double* lpRescale_Slope, double* lpRescale_Intercept, out bool lpFound)
         {
-            return MED_DCM_DS_Rescale_get_A("MED.MED_DCM_DS_Rescale_get", hIGear, lpRescale_Slope, lpRescale_Intercept, lpFound);
+            return MED_DCM_DS_Rescale_get_A("MED.MED_DCM_DS_Rescale_get", hIGear, lpRescale_Slope, lpRescale_Intercept, out lpFound);
         }
 
-        public unsafe static int MED_DCM_DS_Window_Level_get(uint hIGear, int* lpWindow_Width, int* lpWindow_Center, bool* lpFound)
+        public unsafe static int MED_DCM_DS_Window_Level_get(uint hIGear, int* lpWindow_Width, int* lpWindow_Center, out bool lpFound)
         {
-            return MED_DCM_DS_Window_Level_get_A("MED.MED_DCM_DS_Window_Level_get", hIGear, lpWindow_Width, lpWindow_Center, lpFound);
+            return MED_DCM_DS_Window_Level_get_A("MED.MED_DCM_DS_Window_Level_get", hIGear, lpWindow_Width, lpWindow_Center, out lpFound);
         }
 
         public static int MED_IP_normalize(uint hIGear, long lMin)
